@@ -1,0 +1,26 @@
+using System;
+using System.Windows.Forms;
+
+using KAdminView;
+
+namespace Deactivate
+{
+public class Deactivate
+{
+  [STAThread]
+  public static int Main(string[] args)
+  {
+    if (Utility.ApplicationRunning("Activate"))
+      {
+        return 0;
+      }
+    else
+      {
+        // Must run before any form is created, or styles won't apply.
+        Application.EnableVisualStyles();
+        Application.DoEvents();
+        return new KAdminView.Deactivate().Body(args);
+      }
+  }
+}
+}

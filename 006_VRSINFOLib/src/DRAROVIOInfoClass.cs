@@ -1,0 +1,135 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+
+namespace VRSINFOLib
+{
+	/// <summary>
+	/// The coclass behind DRAROVIOInfo. It implements IVRSInfoEx, whose DispIds differ from those on
+	/// IVRSInfoOT.
+	/// </summary>
+	[ComImport]
+	[Guid("A6721FDA-92EE-40FF-BC2C-32760574B2F5")]
+	[ClassInterface(ClassInterfaceType.None)]
+	[TypeLibType(TypeLibTypeFlags.FCanCreate)]
+	public class DRAROVIOInfoClass : IVRSInfoEx, DRAROVIOInfo
+	{
+		/// <summary>
+		/// Each method is an extern COM call, and its DispId must match the IVRSInfoEx type
+		/// library. A failing HRESULT is raised as a COMException.
+		/// </summary>
+		[DispId(1)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void GetDRAROVIOScannerModel([MarshalAs(UnmanagedType.BStr)] ref string pbstrScannerModel);
+
+		[DispId(2)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void GetDRAROVIOVersion([MarshalAs(UnmanagedType.BStr)] ref string pbstrVersionNumber);
+
+		[DispId(3)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void GetDRAROVIOLocation([MarshalAs(UnmanagedType.BStr)] ref string pbstrLocation);
+
+		[DispId(4)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void GetDRAROVIOScannerDriverName([MarshalAs(UnmanagedType.BStr)] ref string pbstrScannerDriverName);
+
+		[DispId(5)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void GetDRAROVIOScannerDriverDescription([MarshalAs(UnmanagedType.BStr)] ref string pbstrScannerDriverDescription);
+
+		[DispId(6)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void EnableInteractiveDRAROVIO(int bEnable);
+
+		[DispId(7)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void EnableHardwareErrors(int bEnable);
+
+		[DispId(8)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void GetProductCode([MarshalAs(UnmanagedType.BStr)] ref string pbstrProductCode);
+
+		[DispId(9)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void GetDefaultProfile([MarshalAs(UnmanagedType.BStr)] ref string pbstrDefaultProfileName);
+
+		[DispId(10)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void SetDefaultProfile([MarshalAs(UnmanagedType.BStr)] string bstrProfileName);
+
+		[DispId(11)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void CreateSource([MarshalAs(UnmanagedType.BStr)] string bstrScannerName, [MarshalAs(UnmanagedType.BStr)] string bstrSourceName, [MarshalAs(UnmanagedType.BStr)] string bstrSourceType);
+
+		[DispId(12)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void SetSourceProperty([MarshalAs(UnmanagedType.BStr)] string bstrSourceName, [MarshalAs(UnmanagedType.BStr)] string bstrSourceProperty, [MarshalAs(UnmanagedType.Struct)] object vValue);
+
+		[DispId(13)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void GetProfileFolder([MarshalAs(UnmanagedType.BStr)] ref string pbstrProfileFolder);
+
+		[DispId(14)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void SetSourceProperties([MarshalAs(UnmanagedType.BStr)] string bstrScannerName, [MarshalAs(UnmanagedType.BStr)] string bstrSourceName, bool bEnableWidthAlignment, int alignmentOption, int jpegCompression);
+
+		[DispId(15)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void SetDefaultSource([MarshalAs(UnmanagedType.BStr)] string bstrScannerName, [MarshalAs(UnmanagedType.BStr)] string bstrSourceName);
+
+		[DispId(16)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void DeleteSource([MarshalAs(UnmanagedType.BStr)] string bstrScannerName, [MarshalAs(UnmanagedType.BStr)] string bstrSourceName);
+
+		[DispId(17)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void GetDRAROVIOCertifiedScannercount(ref int pScannerCount);
+
+		[DispId(18)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void GetDRAROVIOCertifiedScannerName(int index, [MarshalAs(UnmanagedType.BStr)] ref string pbstrScannerName);
+
+		[DispId(19)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void SetDefaultScanner([MarshalAs(UnmanagedType.BStr)] string bstrScannerName);
+
+		[DispId(20)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void GetDefaultScanner([MarshalAs(UnmanagedType.BStr)] ref string pbstrScannerName);
+
+		[DispId(21)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void StopOnFirstPage(int bEnable);
+
+		/// <summary>
+		/// DispIds from 22 on differ from the same-named methods on IVRSInfoOT. For example,
+		/// GetFullProfilePath is 22 here and 28 there, and SaveDRAROVIOProfile is 25 here and 30 there.
+		/// </summary>
+		[DispId(22)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void GetFullProfilePath([MarshalAs(UnmanagedType.BStr)] ref string pbstrProfilePath);
+
+		[DispId(23)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void SetFullProfilePath([MarshalAs(UnmanagedType.BStr)] string bstrProfilePath);
+
+		/// <summary>
+		/// Takes no arguments and exists only on this class among the ones shown here.
+		/// </summary>
+		[DispId(24)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void SetStopMode2QCLater();
+
+		[DispId(25)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void SaveDRAROVIOProfile([MarshalAs(UnmanagedType.BStr)] string bstrProfileName);
+
+		/// <summary>
+		/// Load and save take only a profile name. The folder comes from the component and can be
+		/// read back with GetFullProfilePath.
+		/// </summary>
+		[DispId(26)]
+		[MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
+		public virtual extern void LoadDRAROVIOProfile([MarshalAs(UnmanagedType.BStr)] string bstrProfileName);
+	}
+}
