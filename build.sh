@@ -24,10 +24,10 @@ if [ "$1" = test ]; then
 	dotnet build tests/Tests.csproj
 	packages=$(dotnet nuget locals global-packages -l | sed 's/^[^:]*: *//')
 	runner="${packages%/}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
-	# The tests run with a home, registry and install folder of their own.
+	# The tests run with a home, registry and run folder of their own.
 	scratch=$(mktemp -d)
 	set +e
-	HOME="$scratch" MONO_IOMAP=all MONO_REGISTRY_PATH="$scratch/registry" \
+	HOME="$scratch" RUN_DIR="$scratch/run" MONO_IOMAP=all MONO_REGISTRY_PATH="$scratch/registry" \
 		xvfb-run -a mono "$runner" bin/Tests.dll -noshadow -parallel none 2>&1 | tee "$scratch/result.txt"
 	set -e
 	summary=$(grep -E "Total: [0-9]+" "$scratch/result.txt" | tail -1)
