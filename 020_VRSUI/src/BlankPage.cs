@@ -583,7 +583,7 @@ namespace VRSUI
 
                     // Update Page determination Text
                     string strMessage;
-                    Color messageColor;
+                    System.Drawing.Color messageColor;
 
                     if (true == IsBlank())
                     {
@@ -592,19 +592,19 @@ namespace VRSUI
                         if( chkDeleteBlankPages.Checked == true )
                         {
                             strMessage = StringResourceManager.getString("Info.BlankPage.Viewer.Warning.BlankAndDelete");
-                            messageColor = Color.Red;
+                            messageColor = System.Drawing.Color.Red;
                         }
                         else
                         {
                             strMessage = StringResourceManager.getString("Info.BlankPage.Viewer.Warning.BlankDetectOnly");
-                            messageColor = Color.Black;
+                            messageColor = System.Drawing.Color.Black;
                         }
                         ((VRSUIForm)ParentForm).ShowMessageInViewer(true, strMessage, messageColor);
                     }
                     else
                     {
                         lblBlankPageDetermination.Text = StringResourceManager.getString("Info.BlankPage.PageIsNotBlank");
-                        ((VRSUIForm)ParentForm).ShowMessageInViewer(false, lblBlankPageDetermination.Text, Color.Black);
+                        ((VRSUIForm)ParentForm).ShowMessageInViewer(false, lblBlankPageDetermination.Text, System.Drawing.Color.Black);
                     }
 
 

@@ -28,8 +28,8 @@ namespace VRSUI
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
-		private Pen gBlackPen = new Pen(Color.Black,1);
-		private Pen gBluePen = new Pen(Color.DodgerBlue,4);
+		private Pen gBlackPen = new Pen(System.Drawing.Color.Black,1);
+		private Pen gBluePen = new Pen(System.Drawing.Color.DodgerBlue,4);
 
 		/// <summary>
 		/// Pixel margins between the DrawingBox edges and the plot axes.

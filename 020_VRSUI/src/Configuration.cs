@@ -21,6 +21,10 @@ namespace VRSUI
 
         #endregion
 
+        /// <summary> Types of the generated settings; kBool is the default of an unset flag.
+        /// </summary>
+        public enum CodeGenTypes { kBool }
+
         public Configuration() {
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using CONDORCENTRALLib;
 using TRAPSETTINGSLib;
+using eCondor_SettingID = TRAPSETTINGSLib.eCondor_SettingID;
 using System.Collections;
 
 namespace VRSUI

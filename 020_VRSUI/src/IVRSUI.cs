@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using CONDORCENTRALLib;
 using TRAPSETTINGSLib;
 
-using DorvolinConfigIOForVRSUI;
 
 namespace VRSUI
 {

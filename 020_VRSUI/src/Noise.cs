@@ -4,9 +4,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Threading;
 using CONDORCENTRALLib;
-using KODAKUTIL;
-using IPCResponse;
 using TRAPSETTINGSLib;
+using eCondor_SettingID = CONDORCENTRALLib.eCondor_SettingID;
 
 namespace VRSUI
 {

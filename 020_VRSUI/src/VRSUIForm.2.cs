@@ -6,12 +6,9 @@ using System.Threading;			// to get CurrentCulture
 using System.Globalization;		// for NumberFormatInfo
 using System.Text;
 
-using Trapeze;
 
-using Drarovio.Interfaces.Interactive; // for IDrarovioInteractiveInterface
 using Microsoft.Win32;
 
-using GaltarixImage;
 
 
 using System.Security.AccessControl;

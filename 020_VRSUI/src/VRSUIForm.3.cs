@@ -104,7 +104,7 @@ namespace VRSUI
 
         }
 
-        public void ShowMessageInViewer(bool bShowIt, string szTextToShow, Color nColorForText)
+        public void ShowMessageInViewer(bool bShowIt, string szTextToShow, System.Drawing.Color nColorForText)
         {
 
             m_ViewerCtl.ShowCenteredMessage(bShowIt, szTextToShow, nColorForText);

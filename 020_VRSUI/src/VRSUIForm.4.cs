@@ -518,17 +518,17 @@ namespace VRSUI
 				//			12	200% zoom
 
 				if (tbrZoom.ImageIndex == 2)
-					ZoomToLevel((int)eZoomLevel.eZoomFit);
+					ZoomToLevel((int)eZoomLevel.eFitToWindow);
 				else if (tbrZoom.ImageIndex == 4)
-					ZoomToLevel((int)eZoomLevel.eZoom25);
+					ZoomToLevel((int)eZoomLevel.e25Percent);
 				else if( tbrZoom.ImageIndex == 6 )
-					ZoomToLevel((int)eZoomLevel.eZoom50);
+					ZoomToLevel((int)eZoomLevel.e50Percent);
 				else if( tbrZoom.ImageIndex == 8 )
-					ZoomToLevel((int)eZoomLevel.eZoom75);
+					ZoomToLevel((int)eZoomLevel.e75Percent);
 				else if( tbrZoom.ImageIndex == 10 )
-					ZoomToLevel((int)eZoomLevel.eZoom100);
+					ZoomToLevel((int)eZoomLevel.e100Percent);
 				else if( tbrZoom.ImageIndex == 12 )
-					ZoomToLevel((int)eZoomLevel.eZoom200);
+					ZoomToLevel((int)eZoomLevel.e200Percent);
 			}
 		}
 
@@ -552,23 +552,23 @@ namespace VRSUI
 
 				switch( zoomfactor )
 				{
-					case (int)eZoomLevel.eZoom25:
+					case (int)eZoomLevel.e25Percent:
                         tbrZoom.ImageIndex = 4;
                         tbrZoom.ToolTipText = StringResourceManager.getString("Info.Zoom25.TooltipString");
                         break;
-					case (int)eZoomLevel.eZoom50:
+					case (int)eZoomLevel.e50Percent:
                         tbrZoom.ImageIndex = 6;
                         tbrZoom.ToolTipText = StringResourceManager.getString("Info.Zoom50.TooltipString");
                         break;
-					case (int)eZoomLevel.eZoom75:
+					case (int)eZoomLevel.e75Percent:
                         tbrZoom.ImageIndex = 8;
                         tbrZoom.ToolTipText = StringResourceManager.getString("Info.Zoom75.TooltipString");
                         break;
-					case (int)eZoomLevel.eZoom100:
+					case (int)eZoomLevel.e100Percent:
                         tbrZoom.ImageIndex = 10;
                         tbrZoom.ToolTipText = StringResourceManager.getString("Info.Zoom100.TooltipString");
                         break;
-					case (int)eZoomLevel.eZoom200:
+					case (int)eZoomLevel.e200Percent:
                         tbrZoom.ImageIndex = 12;
                         tbrZoom.ToolTipText = StringResourceManager.getString("Info.Zoom200.TooltipString");
                         break;

@@ -342,7 +342,7 @@ namespace VRSUI
 			{
 				// Unsaved changes ask for confirmation. Answering No keeps the window open and, if
 				// it was minimized, restores the saved window state so the user sees it.
-				if(this.Changed == true)
+				if(Changed == true)
 				{
 					DialogResult result = MessageBox.Show(StringResourceManager.getString("Info.VRSUIForm.Canceling"), StringResourceManager.getString("Info.VRSUIForm.CancelCaption"), System.Windows.Forms.MessageBoxButtons.YesNo);
 					if(result==DialogResult.No)
@@ -620,7 +620,7 @@ namespace VRSUI
 		private void EnablePlusFeaturesMenu_Click(System.Object sender, System.EventArgs e)
 		{
 			// mark the VRSUI as changed, we do not want to lose the enable plus feature setting
-			this.Changed = true;
+			Changed = true;
 
 			try
 			{
@@ -946,7 +946,7 @@ namespace VRSUI
 
 						// Changed is cleared before Apply, so the reset values do not count as
 						// unsaved changes when the window closes.
-						this.Changed = false;
+						Changed = false;
 						m_CondorSettings.Apply();
 					}
 				}
@@ -1074,7 +1074,7 @@ namespace VRSUI
 			else // draw a colored rectangle
 			{
 				Brush br2 = null;
-				br2 = new SolidBrush(Color.GhostWhite);
+				br2 = new SolidBrush(System.Drawing.Color.GhostWhite);
 				e.Graphics.FillRectangle(br2, e.Bounds.X + 1, e.Bounds.Y + 1, cMenuIconWidth, cMenuIconHeight);
 			}
 		}

@@ -69,6 +69,10 @@ namespace VRSUI
 			eColor = 1,
 			eGrayscale = 2,
 			eBitonal = 3,
+			/// <summary>
+			/// A mode the engine reported that is none of the above
+			/// </summary>
+			eInvalid = -1,
 		}
 
 		/// <summary>

@@ -210,66 +210,6 @@ namespace VRSUI
         private static extern int GetPixel(int hdc, int x, int y);
         #endregion win32 APIs
 
-        #region Enums
-        /// <summary>
-        /// Currently supported zoom levels
-        /// </summary>
-        private enum eZoomLevel
-        {
-	        /// <summary>
-	        /// The other values are percentages. Fit-to-window uses 999, which is outside that
-	        /// range, so it cannot be mistaken for a real zoom percentage.
-	        /// </summary>
-	        eFitToWindow    = 999,
-	        e25Percent		= 25,
-	        e50Percent		= 50,
-	        e75Percent		= 75,
-	        e100Percent		= 100,
-	        e200Percent     = 200
-        };
-
-        /// <summary>
-        /// DRAROVIO recognized license levels
-        /// </summary>
-        private enum eLicenseLevel
-        {
-	        eDemo = 0,
-	        eStandard = 1,
-	        ePlus = 2
-        };
-
-        /// <summary>
-        /// Currently supported color modes.
-        /// </summary>
-        private enum eColorMode
-        {
-	        eColor			    = 0,
-	        eBitonal			= 1,
-	        eGray				= 2,
-	        /// <summary>
-	        /// This is the starting value of m_DetectedColor, so it stands for "no color detected
-	        /// yet" rather than a real mode.
-	        /// </summary>
-	        eUnknown			= 99
-        };
-
-        /// <summary>
-        /// Currently supported multifeed modes.
-        /// </summary>
-        private enum eMultifeedMode
-        {
-            /// <summary>
-            /// These values are implicit: 0 through 3 in declaration order. Inserting a member
-            /// renumbers every one after it.
-            /// </summary>
-            MULTIFEED_MODE_STOP_FEEDER,
-            MULTIFEED_MODE_DISCARD_IMAGES,
-            MULTIFEED_MODE_STOP_FEEDER_ASK_USER,
-            MULTIFEED_MODE_DEFAULT
-
-        };
-        #endregion Enums
-
         #region Window Level constants
         private System.Windows.Forms.Panel m_MultifeedPanel;
         private System.Windows.Forms.Button m_BtnMultifeedCancel;

@@ -166,7 +166,7 @@ public partial class ViewerControl : System.Windows.Forms.UserControl
 	private int m_HorizontalOffset = 0;
 	private int m_VerticalOffset = 0;
 
-	private Color m_BackColor = Color.Gray;
+	private System.Drawing.Color m_BackColor = System.Drawing.Color.Gray;
 	private Graphics m_gfx = null;
 	private IntPtr m_hdc = IntPtr.Zero;
 	private IntPtr m_View = IntPtr.Zero;
@@ -203,7 +203,7 @@ public partial class ViewerControl : System.Windows.Forms.UserControl
 		this.InitializeComponent();
 	}
 
-    public void ShowCenteredMessage( bool bShowIt, string szTextToShow, Color nColorForText )
+    public void ShowCenteredMessage( bool bShowIt, string szTextToShow, System.Drawing.Color nColorForText )
     { 
         // Layout re-applies this visibility and re-centres the label; this method does not move
         // it.
@@ -323,7 +323,7 @@ public partial class ViewerControl : System.Windows.Forms.UserControl
 
 		public bool FastScale { set { m_FastScale = value; } }
 
-		public Color BackgroundColor { get { return m_BackColor; }  set { m_BackColor = value; } }
+		public System.Drawing.Color BackgroundColor { get { return m_BackColor; }  set { m_BackColor = value; } }
 
 		public bool ScaleToGray { get { return m_Gray; }  set { m_Gray = value; } }
 
