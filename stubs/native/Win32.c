@@ -6,9 +6,56 @@
 #include <string.h>
 
 /*
+ * user32 window calls of 007 KAdminView Utility.cs (single-instance guard: FindWindow, GetAppName).
+ * There are no Windows windows here: the lookups answer "none" and the window calls do nothing.
+ */
+#include <stdint.h>
+
+intptr_t SetForegroundWindow(intptr_t hWnd)
+{
+	return 0;
+}
+
+int BringWindowToTop(intptr_t hWnd)
+{
+	return 0;
+}
+
+intptr_t GetForegroundWindow(void)
+{
+	return 0;
+}
+
+intptr_t GetWindow(intptr_t hWnd, unsigned int cmd)
+{
+	return 0;
+}
+
+intptr_t GetWindowText(intptr_t hWnd, char *text, int maxCount)
+{
+	if (text != NULL && maxCount > 0)
+		text[0] = '\0';
+	return 0;
+}
+
+intptr_t GetWindowThreadProcessId(intptr_t hWnd, int *processId)
+{
+	if (processId != NULL)
+		*processId = 0;
+	return 0;
+}
+
+void GetWindowModuleFileName(intptr_t hWnd, char *fileName, int max)
+{
+	if (fileName != NULL && max > 0)
+		fileName[0] = '\0';
+}
+
+/*
  * kernel32: OpenProcess and GetProcessTimes, for 020 VRSUI (VRSUIForm.5.cs LaunchUpdateManager,
  * the host process's start time). A process handle here is the process id; the times come from
  * /proc as FILETIME values (100 ns units; the creation time since 1601).
+ * user32: MessageBeep, for the viewers of 018 and 020 (ViewerControl.cs); there is no sound.
  */
 #include <stdio.h>
 #include <stdint.h>
@@ -47,5 +94,10 @@ int GetProcessTimes(void *process, int64_t *creation, int64_t *exit, int64_t *ke
 	*exit = 0;
 	*kernel = (int64_t)(stime * 10000000ULL / ticks);
 	*user = (int64_t)(utime * 10000000ULL / ticks);
+	return 1;
+}
+
+int MessageBeep(unsigned int type)
+{
 	return 1;
 }
