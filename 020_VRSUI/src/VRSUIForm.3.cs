@@ -915,8 +915,11 @@ namespace VRSUI
 
             //
             // If any buttons were clicked, then click them now in sequence
+            // (cleared first: UserIsClosing does not close while a button is still delayed)
             //
-            switch (m_DelayedButton)
+            eDelayedButtonClick delayedButton = m_DelayedButton;
+            m_DelayedButton = eDelayedButtonClick.None;
+            switch (delayedButton)
             {
 
                 case eDelayedButtonClick.OK:
