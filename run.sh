@@ -12,7 +12,7 @@ export RUN_DIR=${RUN_DIR:-$here/run}
 export MONO_IOMAP=all
 export MONO_REGISTRY_PATH=$RUN_DIR/registry
 mkdir -p "$MONO_REGISTRY_PATH"
-# the help viewer and document opener stand-ins (stubs/path) come first on the PATH
+# the help viewer stand-in (stubs/path) comes first on the PATH
 export PATH="$here/stubs/path:$PATH"
 
 cmd=(mono "$here/bin/$name.exe" "$@")
