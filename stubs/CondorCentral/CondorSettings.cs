@@ -213,7 +213,7 @@ namespace CONDORCENTRALLib
 			if (!File.Exists(file))
 			{
 				m_Profiles.Add(new Profile { Name = "F1 - Default settings" });
-				Profile light = new Profile { Name = "F2 - Light originals" };
+				Profile light = new Profile { Name = "F5 - Light originals" };
 				light.Values[eCondor_SettingID.eSetting_Brightness] = 35;
 				light.Values[eCondor_SettingID.eSetting_GrayscaleBrightness] = 65;
 				m_Profiles.Add(light);
