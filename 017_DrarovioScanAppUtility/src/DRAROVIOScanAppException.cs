@@ -417,11 +417,11 @@ namespace Drarovio.ScanApp.Utility
 			m_strModuleID = strModuleID;
 			// Attempt to extract a DRAROVIO- error number out of the message
 			int nStart	= strMessage.IndexOf("DRAROVIO-");
-			if (nStart >= 0 && nStart+4 < strMessage.Length)
+			if (nStart >= 0 && nStart+9 < strMessage.Length)
 			{
 				try
 				{
-					string strErrNum	= strMessage.Substring(nStart+4);
+					string strErrNum	= strMessage.Substring(nStart+9);
 					string[] saSplit	= strErrNum.Split(new char[]{' ', ']', ':', '\t'}, 2);
 					if (saSplit.Length > 0)
 						m_nError	= Int32.Parse( saSplit[0] );
