@@ -38,7 +38,11 @@ namespace Drarovio.ScanApp.Library
             }
         }
 
-        public enum UIMode { ScanDialog, NoScanDialog, PreviewNoScanDialog }
+        /// <summary>
+        /// The scan application names the same modes Headless (with the scan dialog),
+        /// InteractiveViewMode (/S, no dialog) and PreviewViewMode (/V).
+        /// </summary>
+        public enum UIMode { ScanDialog, NoScanDialog, PreviewNoScanDialog, Headless = ScanDialog, InteractiveViewMode = NoScanDialog, PreviewViewMode = PreviewNoScanDialog }
 
         private string m_OutputDirectory = string.Empty;
         private UIMode m_StartupUIMode;

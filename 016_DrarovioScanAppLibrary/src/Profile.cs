@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using Kofax.Eclipse.Toolkit;
-using Kofax.Eclipse.Toolkit.ScannerSetting;
+using static Kofax.Eclipse.Toolkit.ScannerSetting;
 using System.IO;
 using Drarovio.ScanApp.Library.Properties;
 using System.Runtime.InteropServices;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Kofax.Eclipse.Toolkit;
-using Kofax.Eclipse.Toolkit.ScannerSetting;
+using static Kofax.Eclipse.Toolkit.ScannerSetting;
 using Drarovio.ScanApp.Library.Properties;
 using System.Threading;
 using Drarovio.Shared.DataTypes;

@@ -4,3 +4,62 @@
  * dllmap in its own .config file beside it in bin/. Only the calls the code makes are here.
  */
 #include <string.h>
+
+/*
+ * shlwapi and mpr calls of 016 UNCConverter.cs (GetUniversalName) and the kernel32 call of 016
+ * Profile.cs (GetLocaleInfo, the locale's paper size). Paths here are local: only a "\\server"
+ * path is UNC, and no path is on a network drive, so WNetGetUniversalName answers
+ * ERROR_BAD_DEVICE. The paper size comes from the C library's LC_PAPER locale.
+ */
+#define _GNU_SOURCE
+#include <ctype.h>
+#include <langinfo.h>
+#include <locale.h>
+#include <stdint.h>
+#include <stdio.h>
+
+int PathIsUNC(const char *path)
+{
+	return path != NULL && path[0] == '\\' && path[1] == '\\';
+}
+
+/* A URL starts with a scheme of two or more letters, digits, '+', '-' or '.' and a colon. */
+int PathIsURL(const char *path)
+{
+	int i = 0;
+	if (path == NULL || !isalpha((unsigned char)path[0]))
+		return 0;
+	while (isalnum((unsigned char)path[i]) || path[i] == '+' || path[i] == '-' || path[i] == '.')
+		i++;
+	return i >= 2 && path[i] == ':';
+}
+
+int WNetGetUniversalName(const char *localPath, int infoLevel, void *buffer, int *bufferSize)
+{
+	return 1200; /* ERROR_BAD_DEVICE: not a redirected network path */
+}
+
+#define LOCALE_IPAPERSIZE 0x100a
+
+/* Writes the Windows paper size code (1 Letter, 5 Legal, 8 A3, 9 A4) for LOCALE_IPAPERSIZE. */
+int GetLocaleInfo(unsigned int locale, unsigned int lcType, char *data, int size)
+{
+	char code[4];
+	int height = 297, length;
+	locale_t paper;
+	if (lcType != LOCALE_IPAPERSIZE)
+		return 0;
+	paper = newlocale(LC_PAPER_MASK, "", (locale_t)0);
+	if (paper != (locale_t)0) {
+		height = (int)(intptr_t)nl_langinfo_l(_NL_PAPER_HEIGHT, paper);
+		freelocale(paper);
+	}
+	snprintf(code, sizeof code, "%d", height == 279 ? 1 : height == 356 ? 5 : height == 420 ? 8 : 9);
+	length = (int)strlen(code) + 1;
+	if (size == 0)
+		return length;
+	if (data == NULL || size < length)
+		return 0;
+	memcpy(data, code, length);
+	return length;
+}
