@@ -15,6 +15,8 @@
  *   names     the output file names (without folder), separated by ';'
  * Output files are named after the input: NAME.tif or NAME.pdf, or NAME_001.jpg ... a page.
  * Returns 0, or 1 bad argument, 2 input not readable, 3 output not writable, 4 names too long.
+ * Paths may be written with backslashes, as the callers' Windows paths are (MONO_IOMAP maps
+ * them for managed code only).
  */
 #include <stdint.h>
 #include <stdio.h>
@@ -305,6 +307,16 @@ static int FinishPdf(Pdf *pdf, int pages)
 }
 
 /* ---- the converter ---- */
+/* A copy of the path with '/' for every backslash. */
+static void UnixPath(char *path, size_t size, const char *windowsPath)
+{
+	char *c;
+	snprintf(path, size, "%s", windowsPath);
+	for (c = path; *c; c++)
+		if (*c == '\\')
+			*c = '/';
+}
+
 static const char *Extension(int type)
 {
 	switch (type) {
@@ -330,12 +342,12 @@ int ImgConvEx(const char *inFile, const char *outDir, int outType, int quality, 
 {
 	static int started = 0;
 	uintptr_t token;
-	GdiplusStartupInput input = { 1, NULL, 0, 0 };
+	GdiplusStartupInput startup = { 1, NULL, 0, 0 };
 	void *image = NULL;
 	WCHAR *wide;
 	unsigned int frames = 1, frame;
 	const char *slash;
-	char base[1024], name[1100], path[4096], temporary[4200], jpegPath[4300];
+	char input[4096], output[4096], base[4096], name[4200], path[8400], temporary[8500], jpegPath[8600];
 	size_t needed = 0;
 	int status = OK, i, allInOne = outType == MULTI_TIFF || outType == PDF;
 	TIFF *tif = NULL;
@@ -346,10 +358,14 @@ int ImgConvEx(const char *inFile, const char *outDir, int outType, int quality, 
 	if (inFile == NULL || outDir == NULL || rotation < 1 || rotation > 5 || (rotation > 1 && (outType < MULTI_TIFF || outType > PNG)))
 		return BAD_ARGUMENT;
 	if (!started) {
-		if (GdiplusStartup(&token, &input, NULL))
+		if (GdiplusStartup(&token, &startup, NULL))
 			return INPUT_ERROR;
 		started = 1;
 	}
+	UnixPath(input, sizeof input, inFile);
+	UnixPath(output, sizeof output, outDir);
+	inFile = input;
+	outDir = output;
 	wide = Wide(inFile);
 	status = GdipLoadImageFromFile(wide, &image) ? INPUT_ERROR : OK;
 	free(wide);
