@@ -302,7 +302,7 @@ namespace Kofax.Eclipse.Toolkit
 		{
 			string name = Path.Combine(ToolkitManager.ImageFolder, string.Format("{0:D4}{1}", sheetNumber, side));
 			PageImage master = FolderFeeder.Scan(file, ScannerSettings);
-			master.Save(name + "_master.tif");
+			master.Save(name + "_master.tif", ScannerSettings.MasterImageColorMode);
 
 			Image masterImage = new Image(name + "_master.tif");
 			masterImage.LicenseValidator = new LicenseValidator(ToolkitManager.CallerId);
