@@ -12,6 +12,39 @@ export RUN_DIR=${RUN_DIR:-$here/run}
 export MONO_IOMAP=all
 export MONO_REGISTRY_PATH=$RUN_DIR/registry
 mkdir -p "$MONO_REGISTRY_PATH"
+# The licence API stand-in answers this install folder; the browser and help viewer stand-ins are on PATH.
+export DRAROVIO_INSTALL_DIR=$here
+export PATH=$here/stubs/path:$PATH
+export MONO_HELP_VIEWER=$here/stubs/path/hh.exe
+
+# start_server PROGRAM PORT: starts a stand-in server on 127.0.0.1 unless the port is served already,
+# and stops it when the run ends.
+start_server() {
+	(exec 3<>"/dev/tcp/127.0.0.1/$2") 2>/dev/null && return
+	mono "$here/bin/$1.exe" "$2" >> "$RUN_DIR/$1.log" 2>&1 &
+	server_pids="$server_pids $!"
+	trap 'kill $server_pids 2>/dev/null' EXIT
+	for i in 1 2 3 4 5 6 7 8 9 10; do
+		(exec 3<>"/dev/tcp/127.0.0.1/$2") 2>/dev/null && return
+		sleep 0.5
+	done
+}
+
+case "$name" in
+Activate|Deactivate|Register|Buy)
+	# The licence programs reach the activation web service stand-in through their .config.
+	start_server ActivationServer 18081
+	cat > "$here/bin/$name.exe.config" <<EOF
+<?xml version="1.0" encoding="utf-8"?>
+<!-- Written by run.sh: the activation web service is the stand-in on this machine. -->
+<configuration>
+  <appSettings>
+    <add key="KAdminView.com.galtarix.activation.ActServer" value="http://127.0.0.1:18081/ActivationServer/ActSever.asmx" />
+  </appSettings>
+</configuration>
+EOF
+	;;
+esac
 
 cmd=(mono "$here/bin/$name.exe" "$@")
 if [ -z "$DISPLAY" ]; then

@@ -1070,7 +1070,7 @@ namespace KAdminView
 			KAdminView.com.galtarix.activation.LicError err = asi.Activate(m_strUserName, m_strEmail, 
 				m_strCompany, m_strPartNum, m_strSerialNum, m_strChecksum, m_strMachineID, 
 				m_strVersion, m_strScanner, out dtExpiration, out strLicenseCode, out strServiceMsg);
-			if (err == KAdminView.com.galtarix.activation.LicError.Success)
+			if (err == KAdminView.com.galtarix.activation.LicError.OK)
 			{
 				textLicenseCode.Text = strLicenseCode;
 				textLicenseCode.Focus();

@@ -468,7 +468,15 @@ namespace KAdminView
 				"&Email="       + Encode(userContact);
 
 			// Navigate to a web page where the user can buy the license.
-			Process.Start(buyURL);
+			try
+			{
+				Process.Start(buyURL);
+			}
+			catch (System.ComponentModel.Win32Exception)
+			{
+				// Mono hands no web address to a browser by itself: ask the desktop's opener.
+				Process.Start("xdg-open", buyURL);
+			}
 		}
 
 		/// <summary>

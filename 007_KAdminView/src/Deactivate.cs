@@ -84,7 +84,7 @@ namespace KAdminView
                         error = iface.Deactivate(productCode, licenseID, out serverReply);
                         // NoActiveLicense counts as success because the server no longer holds an
                         // activation for this license, so the local copy can still be dropped.
-                        deactivated = (error == LicError.Success) || (error == LicError.NoActiveLicense);
+                        deactivated = (error == LicError.OK) || (error == LicError.NoActiveLicense);
                         // The local license is removed only after the server accepts, so a failed
                         // request leaves the activation intact and returns 1.
                         if (deactivated)

@@ -8,12 +8,19 @@ namespace KAdminView {
   /// so inserting one shifts the numbers of those after it.
   /// </summary>
   public enum LicenseLevel {
+    // Below None, so None stays 0: the licence API answers it for "no level (yet)".
+    NotLicensed = -1,
     None,
-    Purchased,
+    // The demo levels (1, shown as demo in the about boxes); Pilot and above count as active.
+    Pilot,
+    DemoServer = Pilot,
     Standard,
     Desktop,
     Workgroup,
-    Production
+    Production,
+    LEVEL_PROFESSIONAL,
+    // Bought but not yet activated: above every level that can be upgraded (BuyDlg_Load).
+    Purchased
   }
 
   public enum LicensingFileStatus {

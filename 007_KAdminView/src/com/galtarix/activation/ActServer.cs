@@ -17,7 +17,14 @@ namespace KAdminView.com.galtarix.activation {
         public ActServer() {
             // Default endpoint for every call on this proxy; a caller can set Url to point at
             // another server before invoking.
-            this.Url = "https://activation.example/drarovio/ActivationServer/ActSever.asmx";
+            // The program's .config may name another server under the proxy's class name.
+            string urlSetting = System.Configuration.ConfigurationManager.AppSettings["KAdminView.com.galtarix.activation.ActServer"];
+            if ((urlSetting != null)) {
+                this.Url = urlSetting;
+            }
+            else {
+                this.Url = "https://activation.example/drarovio/ActivationServer/ActSever.asmx";
+            }
         }
         
         /// <remarks/>
