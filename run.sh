@@ -13,6 +13,13 @@ export MONO_IOMAP=all
 export MONO_REGISTRY_PATH=$RUN_DIR/registry
 mkdir -p "$MONO_REGISTRY_PATH"
 
+case "$name" in
+DrarovioScanAppAdmin)
+	# The host programs that the add-ins go into (a stand-in installation), laid down the first time.
+	[ -d "$RUN_DIR/hosts" ] || "$here/stubs/AddInHosts/install-hosts.sh" "$RUN_DIR/hosts" "$MONO_REGISTRY_PATH"
+	;;
+esac
+
 cmd=(mono "$here/bin/$name.exe" "$@")
 if [ -z "$DISPLAY" ]; then
 	cmd=(xvfb-run -a "${cmd[@]}")

@@ -154,9 +154,8 @@ namespace Drarovio.ScanApp.Admin {
                 Resources.Admin_StatusMessageDisable;
             this.progressBar1.Increment(10);
 
-            // Only a result of None takes the cancelled branch; every other result goes on to
-            // enable or disable.
-            if (ApplicationsManager.CheckForRunningApplications(this, updateProgress, statusMessage) != DialogResult.None)
+            // Only a Cancel takes the cancelled branch; Ok and Ignore go on to enable or disable.
+            if (ApplicationsManager.CheckForRunningApplications(this, updateProgress, statusMessage) != RunningAppsStatus.Cancel)
             {
                 this.progressBar1.Increment(10);
 

@@ -74,6 +74,10 @@ namespace Drarovio.ScanApp.Admin
                             throw;
                     }
                 }
+                catch (InvalidOperationException)
+                {
+                    // Mono reports a process that was terminated meanwhile this way: skipped too.
+                }
             }
             return runningApplicationName;
         }
@@ -94,12 +98,11 @@ namespace Drarovio.ScanApp.Admin
             {
                 if (registryKey != null && registryKey.SubKeyCount > 0)
                 {
-                    // Matching is exact and case-sensitive against the existing names, so a name
-                    // differing only by case is not deleted.
+                    // Names are matched without case, as the registry does.
                     string[] subKeyNames = registryKey.GetSubKeyNames();
                     foreach (string existingSubKey in subKeyNames)
                     {
-                        if (existingSubKey.Equals(subKey))
+                        if (existingSubKey.Equals(subKey, StringComparison.OrdinalIgnoreCase))
                         {
                             try
                             {

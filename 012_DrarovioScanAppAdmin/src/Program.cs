@@ -5,7 +5,6 @@ using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Drarovio.ScanApp.Library.Properties;
-using Drarovio.ScanApp.Utility.Services;
 
 namespace Drarovio.ScanApp.Admin {
 	internal static class Program {
