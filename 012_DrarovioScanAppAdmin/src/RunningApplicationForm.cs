@@ -20,7 +20,7 @@ namespace Drarovio.ScanApp.Admin
 
         /// <summary>
         /// "Enable" asks the enable question; "Disable" and the empty string of the command line
-        /// ask the disable one, as the admin window picks its texts.
+        /// ask the other one, as the admin window picks its texts (its text fits both actions).
         /// </summary>
         public RunningApplicationForm(string statusMessage)
         {
