@@ -103,7 +103,7 @@ namespace Drarovio.ScanApp.Admin
             this.MinimizeBox = false;
             this.Name = "RunningApplicationForm";
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.ResumeLayout(false);
         }
 
