@@ -46,6 +46,13 @@ EOF
 	;;
 esac
 
+case "$name" in
+DrarovioScanAppAdmin)
+	# The host programs that the add-ins go into (a stand-in installation), laid down the first time.
+	[ -d "$RUN_DIR/hosts" ] || "$here/stubs/AddInHosts/install-hosts.sh" "$RUN_DIR/hosts" "$MONO_REGISTRY_PATH"
+	;;
+esac
+
 cmd=(mono "$here/bin/$name.exe" "$@")
 if [ -z "$DISPLAY" ]; then
 	cmd=(xvfb-run -a "${cmd[@]}")
