@@ -63,3 +63,67 @@ int GetLocaleInfo(unsigned int locale, unsigned int lcType, char *data, int size
 	memcpy(data, code, length);
 	return length;
 }
+
+/*
+ * kernel32 GetShortPathName, called by 012 DrarovioScanAppAdmin (NativeMethods.cs, for the Notes
+ * add-in's path in notes.ini). Linux has no 8.3 short names: the path is copied as it is and its
+ * length returned; a buffer too small gets nothing and the size it needs, with the final NUL.
+ */
+int GetShortPathName(const char *longPath, char *shortPath, int bufferLength)
+{
+	int length;
+
+	if (longPath == NULL)
+		return 0;
+	length = (int)strlen(longPath);
+	if (shortPath == NULL || bufferLength <= length)
+		return length + 1;
+	memcpy(shortPath, longPath, length + 1);
+	return length;
+}
+
+/*
+ * user32 window calls of 007 KAdminView Utility.cs (single-instance guard: FindWindow, GetAppName).
+ * There are no Windows windows here: the lookups answer "none" and the window calls do nothing.
+ */
+#include <stdint.h>
+
+intptr_t SetForegroundWindow(intptr_t hWnd)
+{
+	return 0;
+}
+
+int BringWindowToTop(intptr_t hWnd)
+{
+	return 0;
+}
+
+intptr_t GetForegroundWindow(void)
+{
+	return 0;
+}
+
+intptr_t GetWindow(intptr_t hWnd, unsigned int cmd)
+{
+	return 0;
+}
+
+intptr_t GetWindowText(intptr_t hWnd, char *text, int maxCount)
+{
+	if (text != NULL && maxCount > 0)
+		text[0] = '\0';
+	return 0;
+}
+
+intptr_t GetWindowThreadProcessId(intptr_t hWnd, int *processId)
+{
+	if (processId != NULL)
+		*processId = 0;
+	return 0;
+}
+
+void GetWindowModuleFileName(intptr_t hWnd, char *fileName, int max)
+{
+	if (fileName != NULL && max > 0)
+		fileName[0] = '\0';
+}
