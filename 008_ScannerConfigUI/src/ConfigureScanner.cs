@@ -1187,7 +1187,7 @@ namespace ScannerConfigUI
 			// The node text is fixed. The tag carries the FileImport object, so Set Default and
 			// Configure Sources treat it like a scanner.
 			otherNodes[0] = new TreeNode("File Import", iconInx, iconInx);
-			DeviceListNodeTag otherTag = new DeviceListNodeTag(DeviceListNodeTag.c_otherScannerTyp,
+			DeviceListNodeTag otherTag = new DeviceListNodeTag(DeviceListNodeTag.c_fileImportNode,
 				null, fileImport);
 			otherNodes[0].Tag = otherTag;
 			if (isDefault)
@@ -1195,7 +1195,7 @@ namespace ScannerConfigUI
 				m_selectedNode = otherNodes[0];
 			}
 			TreeNode tn2 = new TreeNode(m_strOther, c_FolderImageInx, c_FolderSelectedImageInx, otherNodes);
-			DeviceListNodeTag othersTag = new DeviceListNodeTag(DeviceListNodeTag.c_othersTyp,
+			DeviceListNodeTag othersTag = new DeviceListNodeTag(DeviceListNodeTag.c_otherRootNode,
 				null, null);
 			tn2.Tag = othersTag;
 			ScannerList.Nodes.Add(tn2);
@@ -1210,7 +1210,7 @@ namespace ScannerConfigUI
 				DeviceListNodeTag tag = (DeviceListNodeTag)tn.Tag;
 				// Either the text or the tag identifies the Other root. DisplayFileImport always
 				// appends it after the Scanners root.
-				if (tn.Text.Equals(m_strOther) || tag.typ == DeviceListNodeTag.c_othersTyp)
+				if (tn.Text.Equals(m_strOther) || tag.typ == DeviceListNodeTag.c_otherRootNode)
 				{
 					found = tn;
 				}
@@ -1319,7 +1319,7 @@ namespace ScannerConfigUI
             ScannerList.Nodes.Clear();
 			m_selectedNode = null;
 			TreeNode tn = new TreeNode(m_strScanners, c_FolderImageInx, c_FolderSelectedImageInx);
-			DeviceListNodeTag scannersTag = new DeviceListNodeTag(DeviceListNodeTag.c_scannersTyp,
+			DeviceListNodeTag scannersTag = new DeviceListNodeTag(DeviceListNodeTag.c_scannersRootNode,
 				null, null);
 			tn.Tag = scannersTag;
 			ScannerList.Nodes.Add(tn);
@@ -1375,7 +1375,7 @@ namespace ScannerConfigUI
 					{
 						int iconInx = GetIconInx(si);
 						scannerNodes[qualifiedScannerCnt] = new TreeNode(si.Name, iconInx, iconInx);
-						DeviceListNodeTag tag = new DeviceListNodeTag(DeviceListNodeTag.c_scannerTyp,
+						DeviceListNodeTag tag = new DeviceListNodeTag(DeviceListNodeTag.c_scannerNode,
 							mfg, si);
 						scannerNodes[qualifiedScannerCnt].Tag = tag;
 						// Remembered so ShowInitialSelection can select the default device. It
@@ -1399,7 +1399,7 @@ namespace ScannerConfigUI
 				{
 					tn2 = new TreeNode(mfg.Name, c_FolderImageInx, c_FolderSelectedImageInx);
 				}
-				DeviceListNodeTag mfgTag = new DeviceListNodeTag(DeviceListNodeTag.c_mfgTyp,
+				DeviceListNodeTag mfgTag = new DeviceListNodeTag(DeviceListNodeTag.c_mfgNode,
 					mfg, null);
 				tn2.Tag = mfgTag;
 				ScannerList.Nodes[0].Nodes.Add(tn2);
@@ -1444,7 +1444,7 @@ namespace ScannerConfigUI
 			}
 			// Every node built in this class carries a DeviceListNodeTag, so the cast holds.
 			DeviceListNodeTag tag = (DeviceListNodeTag)tn.Tag;
-			if (tag.typ != DeviceListNodeTag.c_scannerTyp && tag.typ != DeviceListNodeTag.c_otherScannerTyp)
+			if (tag.typ != DeviceListNodeTag.c_scannerNode && tag.typ != DeviceListNodeTag.c_fileImportNode)
 			{
 				return null;
 			}
@@ -1610,7 +1610,7 @@ namespace ScannerConfigUI
 				return;
 			}
 			DeviceListNodeTag tag = (DeviceListNodeTag)tn.Tag;
-			if (tag.typ != DeviceListNodeTag.c_scannerTyp && tag.typ != DeviceListNodeTag.c_otherScannerTyp)
+			if (tag.typ != DeviceListNodeTag.c_scannerNode && tag.typ != DeviceListNodeTag.c_fileImportNode)
 			{
 				return;
 			}
@@ -1700,11 +1700,11 @@ namespace ScannerConfigUI
 			int err = 0;
             if (m_bRunFromAscent)
             {
-                ScannerConfig_ConfigScanner_ForAscent(si.Name, si.Driver, i1, ic, false);
+                err = ScannerConfig_ConfigScanner_ForAscent(si.Name, si.Driver, i1, ic, false);
             }
             else
             {
-                ScannerConfig_ConfigScanner(si.Name, si.Driver, i1, ic, false);
+                err = ScannerConfig_ConfigScanner(si.Name, si.Driver, i1, ic, false);
             }
 			if (err != 0)
 			{
@@ -1786,7 +1786,7 @@ namespace ScannerConfigUI
 			if (node != null)
 			{
 				DeviceListNodeTag nTag = (DeviceListNodeTag)node.Tag;
-				if (nTag.typ == DeviceListNodeTag.c_scannerTyp || nTag.typ == DeviceListNodeTag.c_otherScannerTyp)
+				if (nTag.typ == DeviceListNodeTag.c_scannerNode || nTag.typ == DeviceListNodeTag.c_fileImportNode)
 				{
 					if (node.Bounds.Contains(this.ScannerList.PointToClient(Cursor.Position)))
 					{
@@ -1857,7 +1857,7 @@ namespace ScannerConfigUI
 				return;
 			}
 			DeviceListNodeTag tag = (DeviceListNodeTag)tn.Tag;
-            if ((tag.typ == DeviceListNodeTag.c_scannerTyp) || (tag.typ == DeviceListNodeTag.c_otherScannerTyp))
+            if ((tag.typ == DeviceListNodeTag.c_scannerNode) || (tag.typ == DeviceListNodeTag.c_fileImportNode))
 			{
 				this.SetDefaultButton.Enabled = true;
 			}
@@ -1865,7 +1865,7 @@ namespace ScannerConfigUI
 			{
 				this.SetDefaultButton.Enabled = false;
 			}
-            if ((tag.typ == DeviceListNodeTag.c_scannerTyp) || (tag.typ == DeviceListNodeTag.c_otherScannerTyp))
+            if ((tag.typ == DeviceListNodeTag.c_scannerNode) || (tag.typ == DeviceListNodeTag.c_fileImportNode))
 			{
 				this.ConfigureSourcesButton.Enabled = true;
 			}
@@ -1875,7 +1875,7 @@ namespace ScannerConfigUI
 			}
 			// Restore is offered only for listed scanners that already have sources (native result
 			// 1). File Import never gets it.
-			if (tag.typ == DeviceListNodeTag.c_scannerTyp)
+			if (tag.typ == DeviceListNodeTag.c_scannerNode)
 			{
 				int info = ScannerConfig_DeviceHasSources(tag.scanner.Name);
 				if (info == 1)

@@ -1,5 +1,4 @@
 using System;
-using ConfigXML;
 
 namespace ScannerConfigUI
 {

@@ -1,4 +1,3 @@
-using ScannerData;
 using System.Windows.Forms;
 
 namespace ScannerConfigUI
