@@ -13,6 +13,13 @@ export MONO_IOMAP=all
 export MONO_REGISTRY_PATH=$RUN_DIR/registry
 mkdir -p "$MONO_REGISTRY_PATH"
 
+case "$name" in
+ScannerConfigUtil)
+	# The ScannerConfig stand-in's scanner list, seeded the first time; edit run/scannerlist.txt to change it.
+	[ -f "$RUN_DIR/scannerlist.txt" ] || cp "$here/stubs/scannerlist.txt" "$RUN_DIR/"
+	;;
+esac
+
 cmd=(mono "$here/bin/$name.exe" "$@")
 if [ -z "$DISPLAY" ]; then
 	cmd=(xvfb-run -a "${cmd[@]}")

@@ -88,12 +88,14 @@ namespace ScannerConfigUtil
 				}
 				else if( args.Length > 1 && args[0].Equals( "-s" ) )
 				{
-					String scannername = args[1];
+					// With "-ac" first, the name starts after it.
+					int first = ( args.Length > 2 && String.Compare( args[1], "-ac", true ) == 0 ) ? 2 : 1;
+					String scannername = args[first];
 					// Rejoins the remaining arguments with single spaces so a name split by the
 					// shell is restored, e.g. "-s Fast Scan 200" gives "Fast Scan 200". Runs of
 					// spaces inside a quoted name are kept, but spaces between separate arguments
 					// become one.
-					for( int i=2 ; i < args.Length ; i++ )
+					for( int i=first+1 ; i < args.Length ; i++ )
 					{
 						scannername += " ";
 						scannername += args[i];
@@ -103,9 +105,9 @@ namespace ScannerConfigUtil
 					int configError = 0;
 					// The "-ac" test needs at least one more argument after it.
 					if( args.Length > 2 && String.Compare( args[1], "-ac", true ) == 0 )
-						ScannerConfig_ConfigScanner_ForAscent( scannername, "", icDefault, warnDriverNotInstalled, false );
+						configError = ScannerConfig_ConfigScanner_ForAscent( scannername, "", icDefault, warnDriverNotInstalled, false );
 					else
-						ScannerConfig_ConfigScanner( scannername, "", icDefault, warnDriverNotInstalled, false );
+						configError = ScannerConfig_ConfigScanner( scannername, "", icDefault, warnDriverNotInstalled, false );
 					if( configError != 0 )
 					{
 						String errorCodeMsg = String.Format( ScannerConfigUI.StringResourceManager.getString("Error.Configure.Scanner"),configError.ToString( ) );
@@ -116,8 +118,9 @@ namespace ScannerConfigUtil
 				{
 					// Same joining as for "-s", but the name starts one argument later because of
 					// the leading "-i".
-					String scannername = args[2];
-					for( int i=3 ; i < args.Length ; i++ )
+					int first = ( args.Length > 3 && String.Compare( args[2], "-ac", true ) == 0 ) ? 3 : 2;
+					String scannername = args[first];
+					for( int i=first+1 ; i < args.Length ; i++ )
 					{
 						scannername += " ";
 						scannername += args[i];
