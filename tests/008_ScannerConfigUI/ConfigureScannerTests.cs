@@ -221,6 +221,8 @@ namespace Tests.ScannerConfig
 			Reset(List, "");
 			using (ConfigureScanner cs = Shown())
 			{
+				// As the program starts it: the help file is chosen by the (static) Ascent flag.
+				cs.RunFromAscent = false;
 				List<string> boxes = new List<string>();
 				Modal(() => Click(cs, "MyHelpButton"), Box(DialogResult.OK, boxes));
 				Assert.StartsWith("Help File Not Found", boxes[0]);

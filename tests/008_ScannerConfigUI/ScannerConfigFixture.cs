@@ -37,6 +37,9 @@ namespace Tests.ScannerConfig
 		{
 			File.WriteAllText(Path.Combine(RunDir, "scannerlist.txt"), list);
 			File.WriteAllText(Path.Combine(RunDir, "scannerconfig.state"), state);
+			// The settings file is the machine's; a run cut short may have left it empty.
+			ScannerConfigUI.Configuration.Initialize();
+			ScannerConfigUI.Configuration.DeleteConfigurationFile();
 			new ScannerConfigUI.ConfigureScannerUI_Settings(true, false, "").Saved();
 		}
 
