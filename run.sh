@@ -51,6 +51,10 @@ DrarovioScanAppAdmin)
 	# The host programs that the add-ins go into (a stand-in installation), laid down the first time.
 	[ -d "$RUN_DIR/hosts" ] || "$here/stubs/AddInHosts/install-hosts.sh" "$RUN_DIR/hosts" "$MONO_REGISTRY_PATH"
 	;;
+ScannerConfigUtil)
+	# The ScannerConfig stand-in's scanner list, seeded the first time; edit run/scannerlist.txt to change it.
+	[ -f "$RUN_DIR/scannerlist.txt" ] || cp "$here/stubs/scannerlist.txt" "$RUN_DIR/"
+	;;
 esac
 
 cmd=(mono "$here/bin/$name.exe" "$@")
