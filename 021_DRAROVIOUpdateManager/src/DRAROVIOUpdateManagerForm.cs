@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.Globalization;
 using System.Security.Principal;
 using DRAROVIOUpdateManager.GaltarixUpdateServer;
+using Galtarix.DRAROVIO.UpdateClient;
 using Microsoft.Win32;
 using KAdminView;
 
@@ -813,6 +814,7 @@ namespace DRAROVIOUpdateManager
 				EventLogger.log("GetVersionNumber: Enter");
 				RegistryKey regKey = Registry.LocalMachine.OpenSubKey("SOFTWARE\\Galtarix\\Condor");
 				version = (string)regKey.GetValue("Version");
+				regKey.Close();
 				if (version != null && version.Length >= 5 && version[0] == 'V')
 				{
 					// Registry value "Version" is Vn.nn_Bbbb. Extract n.nn
@@ -1070,8 +1072,8 @@ namespace DRAROVIOUpdateManager
 			EventLogger.log("ConnectToServer: Entry");
 			string ErrorMessage = "";
 			string[] servers = new string[2] {
-				"https://updates.vendor.example/drarovio/UpdateServer.asmx", 
-				"http://updates.vendor.example/drarovio/UpdateServer.asmx"
+				Configuration.GetSetting("UpdateServer", "SecureUrl", "https://updates.vendor.example/drarovio/UpdateServer.asmx"), 
+				Configuration.GetSetting("UpdateServer", "Url", "http://updates.vendor.example/drarovio/UpdateServer.asmx")
 			};
 
 			try
@@ -1545,7 +1547,6 @@ namespace DRAROVIOUpdateManager
 				if (StartInstall(updateCtl))
 				{						// don't allow updates while install in progress
 					this.Cursor = Cursors.WaitCursor;
-					Application.Exit();
 				}
 				else
 				{
@@ -1573,6 +1574,9 @@ namespace DRAROVIOUpdateManager
 					p.StartInfo.RedirectStandardOutput = false;
 					p.StartInfo.FileName = exeFilePath;
 					p.StartInfo.UseShellExecute = false;
+					p.EnableRaisingEvents = true;
+					p.SynchronizingObject = this;
+					p.Exited += new System.EventHandler(this.InstallFinished);
 					p.Start();
 
 					return true;
@@ -1644,6 +1648,9 @@ namespace DRAROVIOUpdateManager
 					{
 						str = (string)val;
 					}
+					// Closed, so that the next read sees what the installer wrote (Mono keeps an
+					// open key's values).
+					regKey.Close();
 				}
 				return new UpdateNumber(str);
 			}
@@ -1660,6 +1667,7 @@ namespace DRAROVIOUpdateManager
 			if (regKey != null)
 			{
 				regKey.SetValue("UpdatesDir", dirPath);
+				regKey.Close();
 			}
 		}
 
