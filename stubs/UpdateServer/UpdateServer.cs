@@ -23,6 +23,8 @@ namespace UpdateServerStandIn
 		private string m_ListPath;
 		private string m_Folder;
 		private HttpListener m_Listener;
+		// Where the requests are written (the program's console), if anywhere.
+		public TextWriter Log = null;
 
 		private class Update
 		{
@@ -49,6 +51,7 @@ namespace UpdateServerStandIn
 			}
 			int port = (args.Length > 2) ? Int32.Parse(args[2]) : 18082;
 			UpdateServer server = new UpdateServer(args[0], args[1]);
+			server.Log = Console.Out;
 			server.Start(port);
 			Console.WriteLine("update server stand-in listening on http://127.0.0.1:" + port + "/");
 			while (true)
@@ -113,7 +116,11 @@ namespace UpdateServerStandIn
 		private string Answer(XmlElement call)
 		{
 			string name = call.LocalName;
-			Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " " + name + Arguments(call));
+			if (Log != null)
+			{
+				Log.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " " + name + Arguments(call));
+				Log.Flush();
+			}
 			if (name == "Ping")
 			{
 				return "<PingResponse xmlns=\"" + Namespace + "\" />";
