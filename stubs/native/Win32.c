@@ -127,3 +127,18 @@ void GetWindowModuleFileName(intptr_t hWnd, char *fileName, int max)
 	if (fileName != NULL && max > 0)
 		fileName[0] = '\0';
 }
+
+/*
+ * kernel32 calls of 021 DRAROVIOUpdateManagerForm.BtnInstall_Click, which frees its copy of the licence
+ * library before the installer runs. No library is known by a Windows module name here: the lookup
+ * answers "not loaded", and freeing that frees nothing.
+ */
+intptr_t GetModuleHandle(const char *fileName)
+{
+	return 0;
+}
+
+int FreeLibrary(intptr_t lib)
+{
+	return 0;
+}
