@@ -55,6 +55,11 @@ ScannerConfigUtil)
 	# The ScannerConfig stand-in's scanner list, seeded the first time; edit run/scannerlist.txt to change it.
 	[ -f "$RUN_DIR/scannerlist.txt" ] || cp "$here/stubs/scannerlist.txt" "$RUN_DIR/"
 	;;
+VRSUIHost)
+	# VRSUI starts the update manager as <install>\bin\DRAROVIOUpdateManager.exe; Mono does not split
+	# that path at the backslashes, so the update manager finds its assemblies through MONO_PATH.
+	export MONO_PATH=$here/bin
+	;;
 esac
 
 cmd=(mono "$here/bin/$name.exe" "$@")
