@@ -32,7 +32,7 @@ namespace Drarovio.ScanApp.Controls
 		private static extern int IFLoadBitmapPage(int hdc, string filename, int pagenum);
 
 		[DllImport("IFImage.dll",CharSet = CharSet.Ansi, EntryPoint = "_IFLoadThumbnail@20")]
-		private static extern int IFLoadThumbnail(int hdc, string filename, int pagenum, int width, int height);
+		private static extern IntPtr IFLoadThumbnail(int hdc, string filename, int pagenum, int width, int height);
 
 		[DllImport("IFImage.dll",CharSet = CharSet.Ansi, EntryPoint = "_IFGetImageType@4")]
 		private static extern int IFGetImageType(string filename);
@@ -114,9 +114,9 @@ namespace Drarovio.ScanApp.Controls
 			{
 				try
 				{
-					int hwnd = IFImageAPI.IFLoadThumbnail(0,imageURL,pagenum,width,height);
-					if(hwnd!=0)
-						bitmap = Bitmap.FromHbitmap(new IntPtr(hwnd));
+					IntPtr hwnd = IFImageAPI.IFLoadThumbnail(0,imageURL,pagenum,width,height);
+					if(hwnd!=IntPtr.Zero)
+						bitmap = Bitmap.FromHbitmap(hwnd);
 					else
 					{
 						string msg = string.Format("Error GetThumbnail for URL '{0}' for page Index {1}- Error - '{2}'",imageURL,pagenum, IFImageAPI.IFGetLastError());

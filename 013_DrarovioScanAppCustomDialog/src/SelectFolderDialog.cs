@@ -1,3 +1,4 @@
+using System.IO;
 using System.Security.Permissions;
 using System.Windows.Forms;
 using System.Windows.Forms.Design;
@@ -67,6 +68,43 @@ namespace Drarovio.ScanApp.CustomDialog
             get { return m_folderNames; } 
         }
         #endregion
+
+        /// <summary>
+        /// Shows the folder browser at CurrentFolderName. On OK the chosen folder is split into its
+        /// parent, which becomes CurrentFolderName, and its name, the one entry of FolderNames; a
+        /// root folder stays whole in CurrentFolderName with no folder names. With ValidateFolder
+        /// set, a folder that does not exist is not accepted and the result is Cancel.
+        /// </summary>
+        public DialogResult ShowDialog()
+        {
+            using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+            {
+                dialog.Description = this.m_title;
+                dialog.SelectedPath = this.m_currentFolderName;
+                DialogResult result = dialog.ShowDialog();
+                if (result != DialogResult.OK)
+                {
+                    return result;
+                }
+                string folder = dialog.SelectedPath;
+                if (this.m_validateFolder && !Directory.Exists(folder))
+                {
+                    return DialogResult.Cancel;
+                }
+                string parent = Path.GetDirectoryName(folder);
+                if (string.IsNullOrEmpty(parent))
+                {
+                    this.m_currentFolderName = folder;
+                    this.m_folderNames = new string[0];
+                }
+                else
+                {
+                    this.m_currentFolderName = parent;
+                    this.m_folderNames = new string[] { Path.GetFileName(folder) };
+                }
+                return result;
+            }
+        }
     }
 
 }

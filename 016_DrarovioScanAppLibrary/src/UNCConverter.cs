@@ -55,8 +55,10 @@ namespace Drarovio.ScanApp.Library
                 //Getting the required buffer size can be tricked by passing a bad pointer. Even though the function returns an error code, the API still returns the required buffer size.
                 int apiResult = WNetGetUniversalName( localPath, UNIVERSAL_NAME_INFO_LEVEL, (IntPtr)IntPtr.Size, ref bufferSize );
 
-                // Any result other than "more data" means the path can't be resolved, for example
-                // a local drive that isn't mapped, and it surfaces as a Win32Exception.
+                // A path that is not on a network device is its own universal name. Any other result
+                // than "more data" means the path can't be resolved and surfaces as a Win32Exception.
+                if ( apiResult == ERROR_BAD_DEVICE )
+                    return localPath;
                 if ( apiResult != ERROR_MORE_DATA )
                     throw new Win32Exception( apiResult );
 

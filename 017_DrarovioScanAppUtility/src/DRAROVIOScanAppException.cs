@@ -24,6 +24,7 @@ namespace Drarovio.ScanApp.Utility
 
 		static EventLogger()
 		{
+			Initialize();
 		}
 
 		public static void Close()

@@ -4,15 +4,12 @@ using System.IO;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using Microsoft.Win32;
-using Toolkit;
-using Drarovio.Controls;
 using Drarovio.ScanApp.Controls;
 using Drarovio.ScanApp.Library;
 using Drarovio.ScanApp.Library.Properties;
 using Drarovio.ScanApp.Utility;
 using Drarovio.ScanApp.Viewer.InteractiveViewer;
 using Drarovio.Shared.DataTypes;
-using Drarovio.Shared.DataTypes.AppSettings;
 
 namespace Drarovio.ScanApp.Viewer
 {
@@ -790,8 +787,8 @@ namespace Drarovio.ScanApp.Viewer
             GetConfigurationInformation();
             m_InteractiveViewer.Initialize(null);
             m_InteractiveViewer.SetMainViewer(this);
-            m_MinimumHeight = m_InteractiveViewer.MinimumSize.Width;
-            m_MinimumWidth = m_InteractiveViewer.MinimumSize.Height + m_statusBar.Height + ThumbnailViewerToolbar.Height + MainMenu.Height;
+            m_MinimumWidth = m_InteractiveViewer.MinimumSize.Width;
+            m_MinimumHeight = m_InteractiveViewer.MinimumSize.Height + m_statusBar.Height + ThumbnailViewerToolbar.Height + MainMenu.Height;
             MinimumSize = new Size(m_MinimumWidth, m_MinimumHeight + Height - ClientRectangle.Height);
             Utility.InitMainFormInfo(this, AcceptButton);
             m_ThumbnailViewer.BeforeSelectedPagesMoved += new EventHandler<MoveThumbnailEventArgs>(m_ThumbnailViewer_BeforeSelectedPagesMoved);
@@ -1663,14 +1660,16 @@ namespace Drarovio.ScanApp.Viewer
             {
                 // The empty-document check applies only when the viewer is shown. In hidden mode
                 // an empty document is still accepted.
-                if (!m_ScanWorker.ScanTaskParameters.Document.HasPages && m_showViewer)
+                if (m_ScanWorker != null && !m_ScanWorker.ScanTaskParameters.Document.HasPages && m_showViewer)
                 {
                     MessageBox.Show(this, Resources.Viewer_EmptyDocument, Drarovio.ScanApp.Library.Properties.Resources.DRAROVIO_DRAROVIOProfessionalScan);
                     return;
                 }
                 m_FinishButtonClicked = true;
                 SaveConfigurationInformation();
-                if (m_ScanWorker != null)
+                // In hidden mode the worker has already accepted the document when the scan ended
+                // (or marked it cancelled), so it is converted only from the shown viewer.
+                if (m_ScanWorker != null && m_showViewer)
                 {
                     m_ScanWorker.AcceptDocument();
                 }

@@ -6,7 +6,7 @@ using Drarovio.ScanApp.Utility;
 
 namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 {
-	public class Background : Drarovio.Controls.DRAROVIOUserControl
+	public class Background : DRAROVIOUserControl
 	{
 		public Background()
 		{
@@ -639,7 +639,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 		/// </summary>
 		public void Background_HelpRequested(object sender, System.Windows.Forms.HelpEventArgs hlpevent)
 		{
-			Drarovio.Controls.DRAROVIOHelp.ShowHelp(this, "Connectivity_Use/Background_Panel.htm");
+			DRAROVIOHelp.ShowHelp(this, "Connectivity_Use/Background_Panel.htm");
 			hlpevent.Handled = true;
 		}
 		#endregion

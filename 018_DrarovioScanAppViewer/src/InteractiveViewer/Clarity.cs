@@ -8,7 +8,7 @@ using Drarovio.Shared.DataTypes;
 
 namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 {
-    public class Clarity : Drarovio.Controls.DRAROVIOUserControl
+    public class Clarity : DRAROVIOUserControl
     {
         #region "Constructors/Destructors"
 

@@ -19,8 +19,8 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
         /// Constants are fixed at compile time, so these pens can use the widths declared below
         /// them.
         /// </summary>
-        private Pen   gBlackPen = new Pen(Color.Black, gBlackPenWidth);
-        private Pen   gBluePen  = new Pen(Color.DodgerBlue, gBluePenWidth);
+        private Pen   gBlackPen = new Pen(System.Drawing.Color.Black, gBlackPenWidth);
+        private Pen   gBluePen  = new Pen(System.Drawing.Color.DodgerBlue, gBluePenWidth);
         private const int XLeftOffset = 3;
         private const int XRightOffset = 13;
         private const int YTopOffset = 6;

@@ -8,10 +8,8 @@ using System.Threading;
 using System.Collections;
 using System.IO;
 
-using Drarovio.ScanApp.Library.Configuration;
 using Drarovio.ScanApp.Utility;
 using Drarovio.ScanApp.Library;
-using Drarovio.ScanApp.Library.Enum;
 using Drarovio.Shared.DataTypes;
 
 namespace Drarovio.ScanApp.Viewer.InteractiveViewer

@@ -7,7 +7,6 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
     using System.Windows.Forms;
     using Drarovio.ScanApp.Library;
     using Drarovio.ScanApp.Utility;
-    using Drarovio.Top;
 
     /// <summary>
     /// Panel for speckle removal, line weight and hole filling. It loads values from the settings

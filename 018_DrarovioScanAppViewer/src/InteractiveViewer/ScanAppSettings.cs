@@ -12,7 +12,6 @@ using Kofax.Eclipse.Toolkit.DrarovioRequest;
 using Kofax.Eclipse.Toolkit.Processors.Acquisition;
 
 using Drarovio.ScanApp.Library;
-using Drarovio.ScanApp.Library.Acquisition;
 using DRAROVIO = Kofax.Eclipse.Toolkit.DRAROVIO;
 using DataTypes = Drarovio.Shared.DataTypes;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Data;
 using System.Threading;
 using Drarovio.ScanApp;
-using Drarovio.Shared.Controls;
 using Drarovio.ScanApp.Utility;
 
 namespace Drarovio.ScanApp.Viewer.InteractiveViewer

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Drarovio.Shared.DataTypes;
 using System.Drawing.Drawing2D;
-using Drarovio.ScanApp.Library.DocClass;
 using Drarovio.ScanApp.Utility;
 using Drarovio.ScanApp.Library;
 
@@ -394,16 +393,16 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
                         g = SkewAngleGraph.CreateGraphics();
                     }
                     g.Clear(SkewAngleGraph.BackColor);
-                    Pen blackPen = new Pen(Color.Black, 1.0f);
+                    Pen blackPen = new Pen(System.Drawing.Color.Black, 1.0f);
                     // Draw Horizontal Line.
                     g.DrawLine(blackPen, 0, SkewAngleGraph.Height / 2, SkewAngleGraph.Width, SkewAngleGraph.Height / 2);
                     // Draw Vertical Line.
                     g.DrawLine(blackPen, SkewAngleGraph.Width / 2, 0, SkewAngleGraph.Width / 2, SkewAngleGraph.Height);
                     // Draw Red Pie.
-                    Pen redPen = new Pen(Color.Red, 3.0f);
+                    Pen redPen = new Pen(System.Drawing.Color.Red, 3.0f);
                     // Marks the dial centre with a filled 10×10 square.
                     g.DrawRectangle(blackPen, (SkewAngleGraph.Width) / 2 - 5, (SkewAngleGraph.Height) / 2 - 5, 10, 10);
-                    SolidBrush blackBrush = new SolidBrush( Color.Black );
+                    SolidBrush blackBrush = new SolidBrush( System.Drawing.Color.Black );
                     g.FillRectangle( blackBrush, (SkewAngleGraph.Width) / 2 - 5, (SkewAngleGraph.Height) / 2 - 5, 10, 10 );
 
                     int dialRadius = (int) ((float)SkewAngleGraph.Height / 2);

@@ -136,7 +136,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 		}
 
 		// for when an interactive viewer control is used to show a blank page:
-		public void ShowCenteredMessage(bool bShowIt, string szTextToShow, Color nColorForText)
+		public void ShowCenteredMessage(bool bShowIt, string szTextToShow, System.Drawing.Color nColorForText)
 		{
 			// m_IsBlank is kept so each layout pass can restore the label's visibility.
 			m_IsBlank = bShowIt;
@@ -304,7 +304,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 			}
 		}
 
-		public Color BackgroundColor
+		public System.Drawing.Color BackgroundColor
 		{
 			set
 			{
@@ -1343,7 +1343,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 		private double m_Scale = 1.0;
 		private int m_ImageHeight = 100;
 		private int m_ImageWidth = 100;
-		private Color m_BackColor = System.Drawing.Color.Gray;
+		private System.Drawing.Color m_BackColor = System.Drawing.Color.Gray;
 
 		private bool m_FastScale;
 		private bool m_Gray;
