@@ -71,9 +71,10 @@ namespace Drarovio.ScanApp.CustomDialog
 
         /// <summary>
         /// Shows the folder browser at CurrentFolderName. On OK the chosen folder is split into its
-        /// parent, which becomes CurrentFolderName, and its name, the one entry of FolderNames; a
-        /// root folder stays whole in CurrentFolderName with no folder names. With ValidateFolder
-        /// set, a folder that does not exist is not accepted and the result is Cancel.
+        /// parent, which becomes CurrentFolderName without a closing separator (callers join the
+        /// two with one), and its name, the one entry of FolderNames; a root folder stays whole in
+        /// CurrentFolderName with no folder names. With ValidateFolder set, a folder that does not
+        /// exist is not accepted and the result is Cancel.
         /// </summary>
         public DialogResult ShowDialog()
         {
@@ -99,7 +100,7 @@ namespace Drarovio.ScanApp.CustomDialog
                 }
                 else
                 {
-                    this.m_currentFolderName = parent;
+                    this.m_currentFolderName = parent.TrimEnd(Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar);
                     this.m_folderNames = new string[] { Path.GetFileName(folder) };
                 }
                 return result;

@@ -304,8 +304,12 @@ namespace Drarovio.ScanApp.Controls.ImageBrowser
 
         #region Content
 
+        /// <summary>
+        /// Removes every group and item; the selected items are reported deselected.
+        /// </summary>
         public void Clear()
         {
+            ChangeSelection(null, new List<Item>());
             m_groups.Clear();
             m_activeGroup = null;
             m_anchorItem = null;

@@ -159,12 +159,16 @@ namespace Drarovio.ScanApp.Dialog.Controls
                                                textBoxSaveToDirectoryURL.Text);
             }
             // value must not be null. Applying it goes through the same control setters a user
-            // edit would.
+            // edit would; with no profile bound yet (the designer sets a default) the change
+            // handlers are held off as in the constructor, since they write into the profile.
             set
             {
+                bool initializing = m_Initializing;
+                m_Initializing = initializing || m_Profile == null;
                 SetOutputCBO( value.DocOutputType );
                 SetInsertAsLink( value );
                 SetUI();
+                m_Initializing = initializing;
             }
         }
 
