@@ -63,3 +63,21 @@ int GetLocaleInfo(unsigned int locale, unsigned int lcType, char *data, int size
 	memcpy(data, code, length);
 	return length;
 }
+
+/*
+ * kernel32 GetShortPathName, called by 012 DrarovioScanAppAdmin (NativeMethods.cs, for the Notes
+ * add-in's path in notes.ini). Linux has no 8.3 short names: the path is copied as it is and its
+ * length returned; a buffer too small gets nothing and the size it needs, with the final NUL.
+ */
+int GetShortPathName(const char *longPath, char *shortPath, int bufferLength)
+{
+	int length;
+
+	if (longPath == NULL)
+		return 0;
+	length = (int)strlen(longPath);
+	if (shortPath == NULL || bufferLength <= length)
+		return length + 1;
+	memcpy(shortPath, longPath, length + 1);
+	return length;
+}
