@@ -39,7 +39,11 @@ namespace Drarovio.ScanApp.Controls
                 }
             }
             thumbnail = m_ifimageAPI.GetThumbnail(imageURL, 0, size, size);
-            thumbnails[imageURL] = new ThumbnailDisp(thumbnail, size);
+            // A missing file gives no bitmap, which is not kept (Reset disposes what is kept).
+            if (thumbnail != null)
+            {
+                thumbnails[imageURL] = new ThumbnailDisp(thumbnail, size);
+            }
             return thumbnail;
         }
 
