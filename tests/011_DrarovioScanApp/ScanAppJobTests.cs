@@ -19,11 +19,6 @@ namespace Tests.ScanApp
 	/// </summary>
 	public class ScanAppJobTests
 	{
-		static T Find<T>(Control parent, string name) where T : Control
-		{
-			return (T)parent.Controls.Find(name, true)[0];
-		}
-
 		// Job 1: the dialog scans with the viewer hidden into the chosen type and name; the changed
 		// profile is asked about first, and the registry keeps the file name and profile.
 		[Fact]
@@ -34,12 +29,12 @@ namespace Tests.ScanApp
 			bool ended = false;
 			ScanDialog dialog = new ScanDialog(delegate { ended = true; }, AppStartupOptions.Instance);
 			dialog.Show();
-			Find<TextBox>(dialog, "textBoxAttachmentName").Text = "invoice";
-			ComboBox type = Find<ComboBox>(dialog, "comboBoxOutputFileType");
+			ScanRun.Find<TextBox>(dialog, "textBoxAttachmentName").Text = "invoice";
+			ComboBox type = ScanRun.Find<ComboBox>(dialog, "comboBoxOutputFileType");
 			type.SelectedIndex = type.FindStringExact("PDF");
 			using (BoxAnswers boxes = ScanRun.Answer(DialogResult.No))
 			{
-				Find<Button>(dialog, "buttonScan").PerformClick();
+				ScanRun.Find<Button>(dialog, "buttonScan").PerformClick();
 				Assert.Equal(1, boxes.Captions.Count);
 			}
 			Assert.True(ended);
@@ -58,15 +53,15 @@ namespace Tests.ScanApp
 			bool ended = false;
 			ScanDialog dialog = new ScanDialog(delegate { ended = true; }, AppStartupOptions.Instance);
 			dialog.Show();
-			Find<CheckBox>(dialog, "checkBoxInsertAsLink").Checked = true;
+			ScanRun.Find<CheckBox>(dialog, "checkBoxInsertAsLink").Checked = true;
 			using (BoxAnswers boxes = ScanRun.Answer(DialogResult.No))
 			{
-				Find<Button>(dialog, "buttonScan").PerformClick();
+				ScanRun.Find<Button>(dialog, "buttonScan").PerformClick();
 				Assert.Equal(2, boxes.Captions.Count);
 			}
 			Assert.False(ended);
 			Assert.True(dialog.Visible);
-			Find<Button>(dialog, "buttonCancel").PerformClick();
+			ScanRun.Find<Button>(dialog, "buttonCancel").PerformClick();
 			Assert.True(ended);
 			Assert.False(Directory.Exists("out"));
 		}
@@ -81,8 +76,8 @@ namespace Tests.ScanApp
 			Directory.CreateDirectory(Path.Combine(root, "links"));
 			ScanDialog dialog = new ScanDialog(delegate { }, AppStartupOptions.Instance);
 			dialog.Show();
-			Find<CheckBox>(dialog, "checkBoxInsertAsLink").Checked = true;
-			TextBox folder = Find<TextBox>(dialog, "textBoxSaveToDirectoryURL");
+			ScanRun.Find<CheckBox>(dialog, "checkBoxInsertAsLink").Checked = true;
+			TextBox folder = ScanRun.Find<TextBox>(dialog, "textBoxSaveToDirectoryURL");
 			folder.Text = Path.Combine(root, "links");
 			Timer ok = new Timer();
 			ok.Interval = 200;
@@ -100,7 +95,7 @@ namespace Tests.ScanApp
 				}
 			};
 			ok.Start();
-			Find<Button>(dialog, "buttonBrowseURL").PerformClick();
+			ScanRun.Find<Button>(dialog, "buttonBrowseURL").PerformClick();
 			ok.Dispose();
 			Assert.Equal(root + "\\links", folder.Text);
 			Assert.Equal(folder.Text, AppStartupOptions.Instance.Profile.AttachmentOptions.SaveToBaseDirectoryURL);
@@ -145,9 +140,9 @@ namespace Tests.ScanApp
 			ScanRun.Prepare(Sheet.Top, Sheet.Red, Sheet.Bottom);
 			ScanApplicationContext context = new ScanApplicationContext(new[] { "/V", "1", "/O", "out", "/A", "preview" });
 			Viewer viewer = Viewer.m_instance;
-			DocThumbnailViewer pages = Find<DocThumbnailViewer>(viewer, "m_ThumbnailViewer");
-			Control browser = Find<Control>(pages, "thumbBrowser");
-			ToolStrip tools = Find<ToolStrip>(viewer, "ThumbnailViewerToolbar");
+			DocThumbnailViewer pages = ScanRun.Find<DocThumbnailViewer>(viewer, "m_ThumbnailViewer");
+			Control browser = ScanRun.Find<Control>(pages, "thumbBrowser");
+			ToolStrip tools = ScanRun.Find<ToolStrip>(viewer, "ThumbnailViewerToolbar");
 			viewer.ClientSize = new System.Drawing.Size(900, 500);
 
 			pages.SelectedPageIndices = new[] { 2 };
@@ -165,7 +160,7 @@ namespace Tests.ScanApp
 			Invoke(browser, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 20, 80, 0));
 			Invoke(browser, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 20, 80, 0));
 
-			Find<TrackBar>(viewer, "ZoomSlider").Value = 150;
+			ScanRun.Find<TrackBar>(viewer, "ZoomSlider").Value = 150;
 			tools.Items["AcceptDocument"].PerformClick();
 			Assert.True(context.Terminated);
 			Assert.Equal(new[] { "Top", "Red turned", "Top turned", "Red", "Top" }, ScanRun.Pages("out/preview.tif"));
@@ -178,7 +173,7 @@ namespace Tests.ScanApp
 		{
 			ScanRun.Prepare(Sheet.Top);
 			ScanApplicationContext context = new ScanApplicationContext(new[] { "/V", "1", "/O", "out", "/A", "rejected" });
-			Find<ToolStrip>(Viewer.m_instance, "ThumbnailViewerToolbar").Items["RejectDocument"].PerformClick();
+			ScanRun.Find<ToolStrip>(Viewer.m_instance, "ThumbnailViewerToolbar").Items["RejectDocument"].PerformClick();
 			Assert.True(context.Terminated);
 			Assert.True(File.Exists("out/canceled.txt"));
 			Assert.False(File.Exists("out/rejected.tif"));
@@ -219,10 +214,10 @@ namespace Tests.ScanApp
 			ScanRun.Options("/O", "out", "/P", "Draft Color", "/1", "1", "/X", "1", "/A", "one");
 			ScanDialog dialog = new ScanDialog(delegate { }, AppStartupOptions.Instance);
 			dialog.Show();
-			Assert.Equal("Draft Color", Find<ComboBox>(dialog, "comboBoxProfiles").Text);
-			Assert.False(Find<CheckBox>(dialog, "checkBoxInsertAsLink").Visible);
-			Assert.Equal("one", Find<TextBox>(dialog, "textBoxAttachmentName").Text);
-			Find<Button>(dialog, "buttonScan").PerformClick();
+			Assert.Equal("Draft Color", ScanRun.Find<ComboBox>(dialog, "comboBoxProfiles").Text);
+			Assert.False(ScanRun.Find<CheckBox>(dialog, "checkBoxInsertAsLink").Visible);
+			Assert.Equal("one", ScanRun.Find<TextBox>(dialog, "textBoxAttachmentName").Text);
+			ScanRun.Find<Button>(dialog, "buttonScan").PerformClick();
 			Assert.Equal(new[] { "Top" }, ScanRun.Pages("out/one.tif"));
 		}
 

@@ -106,6 +106,11 @@ namespace Tests.ScanApp
 			return new BoxAnswers(answer);
 		}
 
+		public static T Find<T>(Control parent, string name) where T : Control
+		{
+			return (T)parent.Controls.Find(name, true)[0];
+		}
+
 		public static Button FindButton(Control parent, string text)
 		{
 			foreach (Control c in parent.Controls)

@@ -10,11 +10,6 @@ namespace Tests.ScanAppDialog
 	/// <summary>The scan dialog's profile commands: Save As with its name rules, and Delete.</summary>
 	public class ProfileTests
 	{
-		static T Find<T>(Control parent, string name) where T : Control
-		{
-			return (T)parent.Controls.Find(name, true)[0];
-		}
-
 		// Save As refuses an empty name and the names of the system profiles, saves under a new
 		// name as the last used profile, and asks before overwriting (No keeps the dialog open).
 		[Fact]
@@ -23,8 +18,8 @@ namespace Tests.ScanAppDialog
 			string name = "Test " + Guid.NewGuid().ToString("N").Substring(0, 8);
 			SaveProfileAsDlg dialog = new SaveProfileAsDlg(SystemProfileBuilder.DraftColor);
 			dialog.Show();
-			TextBox text = Find<TextBox>(dialog, "textBox1");
-			Button ok = Find<Button>(dialog, "buttonOK");
+			TextBox text = ScanRun.Find<TextBox>(dialog, "textBox1");
+			Button ok = ScanRun.Find<Button>(dialog, "buttonOK");
 			text.Text = "   ";
 			Assert.False(ok.Enabled);
 			text.Text = "normal color";
@@ -40,10 +35,10 @@ namespace Tests.ScanAppDialog
 
 				SaveProfileAsDlg again = new SaveProfileAsDlg(SystemProfileBuilder.HighColor);
 				again.Show();
-				Find<TextBox>(again, "textBox1").Text = name;
+				ScanRun.Find<TextBox>(again, "textBox1").Text = name;
 				using (BoxAnswers boxes = ScanRun.Answer(DialogResult.No))
 				{
-					Find<Button>(again, "buttonOK").PerformClick();
+					ScanRun.Find<Button>(again, "buttonOK").PerformClick();
 					Assert.Equal(1, boxes.Captions.Count);
 				}
 				Assert.Equal(DialogResult.None, again.DialogResult);
@@ -67,11 +62,11 @@ namespace Tests.ScanAppDialog
 			ScanRun.Options("/O", "out", "/P", name);
 			ScanDialog dialog = new ScanDialog(delegate { }, AppStartupOptions.Instance);
 			dialog.Show();
-			ComboBox profiles = Find<ComboBox>(dialog, "comboBoxProfiles");
+			ComboBox profiles = ScanRun.Find<ComboBox>(dialog, "comboBoxProfiles");
 			Assert.Equal(name, profiles.Text);
 			using (BoxAnswers boxes = ScanRun.Answer(DialogResult.Yes))
 			{
-				Find<Button>(dialog, "buttonDeleteProfile").PerformClick();
+				ScanRun.Find<Button>(dialog, "buttonDeleteProfile").PerformClick();
 				Assert.Equal(1, boxes.Captions.Count);
 			}
 			Assert.False(ProfileFileManager.ProfileExists(name));
