@@ -22,7 +22,7 @@ namespace Tests.ScanApp
 	{
 		public static string Prepare(params Sheet[] sheets)
 		{
-			string root = Path.Combine(Path.GetTempPath(), "scanrun-" + Guid.NewGuid().ToString("N"));
+			string root = Path.Combine(Environment.GetEnvironmentVariable("RUN_DIR") ?? Path.GetTempPath(), "scanrun-" + Guid.NewGuid().ToString("N"));
 			string feeder = Path.Combine(root, "feeder");
 			Directory.CreateDirectory(feeder);
 			for (int i = 0; i < sheets.Length; i++)
