@@ -129,21 +129,6 @@ void GetWindowModuleFileName(intptr_t hWnd, char *fileName, int max)
 }
 
 /*
- * kernel32 calls of 021 DRAROVIOUpdateManagerForm.BtnInstall_Click, which frees its copy of the licence
- * library before the installer runs. No library is known by a Windows module name here: the lookup
- * answers "not loaded", and freeing that frees nothing.
- */
-intptr_t GetModuleHandle(const char *fileName)
-{
-	return 0;
-}
-
-int FreeLibrary(intptr_t lib)
-{
-	return 0;
-}
-
-/*
  * kernel32: OpenProcess and GetProcessTimes, for 020 VRSUI (VRSUIForm.5.cs LaunchUpdateManager,
  * the host process's start time). A process handle here is the process id; the times come from
  * /proc as FILETIME values (100 ns units; the creation time since 1601).
@@ -192,4 +177,19 @@ int GetProcessTimes(void *process, int64_t *creation, int64_t *exit, int64_t *ke
 int MessageBeep(unsigned int type)
 {
 	return 1;
+}
+
+/*
+ * kernel32 calls of 021 DRAROVIOUpdateManagerForm.BtnInstall_Click, which frees its copy of the licence
+ * library before the installer runs. No library is known by a Windows module name here: the lookup
+ * answers "not loaded", and freeing that frees nothing.
+ */
+intptr_t GetModuleHandle(const char *fileName)
+{
+	return 0;
+}
+
+int FreeLibrary(intptr_t lib)
+{
+	return 0;
 }
