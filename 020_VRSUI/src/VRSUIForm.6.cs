@@ -493,8 +493,8 @@ namespace VRSUI
 							UpgradeMsg upgradeMsg = new UpgradeMsg();
 							upgradeMsg.ShowDialog(this);
 
-							// Ticking the box only clears the in-memory flag here; the configured
-							// setting is not written back in this method.
+							// Ticking the box clears the in-memory flag here; the dialog has kept
+							// the choice in the settings file.
 							if (upgradeMsg.DoNotDisplay)
 							{
 								m_ShowUpgradeMsg = false;

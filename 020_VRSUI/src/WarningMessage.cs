@@ -4,17 +4,20 @@ using System.Windows.Forms;
 namespace VRSUI
 {
 	/// <summary>
-	/// A warning with a "do not display this message again" box; its caller reads DoNotDisplay
-	/// after ShowDialog and keeps the choice in the settings file.
+	/// A warning with a "do not display this message again" box. Closed with the box ticked, it
+	/// keeps DisplayWarning = false in its section of the settings file, where its caller reads
+	/// whether to show it; the caller also reads DoNotDisplay after ShowDialog.
 	/// </summary>
 	public class WarningMessage : Form
 	{
 		private CheckBox m_DoNotDisplay = new CheckBox();
+		private string m_Section;
 
 		public const string strDisplayWarning = "DisplayWarning";
 
-		protected WarningMessage(string textKey)
+		protected WarningMessage(string section, string textKey)
 		{
+			m_Section = section;
 			Text = StringResourceManager.getString("Info.VRSUI.GlobalName");
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			StartPosition = FormStartPosition.CenterParent;
@@ -37,6 +40,15 @@ namespace VRSUI
 		{
 			get { return m_DoNotDisplay.Checked; }
 		}
+
+		protected override void OnClosed(System.EventArgs e)
+		{
+			if (DoNotDisplay)
+			{
+				Configuration.SaveSetting(m_Section, strDisplayWarning, false);
+			}
+			base.OnClosed(e);
+		}
 	}
 
 	/// <summary>
@@ -46,7 +58,7 @@ namespace VRSUI
 	{
 		public const string UpgradeMsgSection = "UpgradeMsg";
 
-		public UpgradeMsg() : base("Info.UpgradeMsg.Text")
+		public UpgradeMsg() : base(UpgradeMsgSection, "Info.UpgradeMsg.Text")
 		{
 		}
 	}
@@ -58,7 +70,7 @@ namespace VRSUI
 	{
 		public const string strColorSwitchingWarningSection = "ColorSwitchingWarning";
 
-		public ColorSwitchingWarning() : base("Info.ColorSwitchingWarning.Text")
+		public ColorSwitchingWarning() : base(strColorSwitchingWarningSection, "Info.ColorSwitchingWarning.Text")
 		{
 		}
 	}

@@ -1,7 +1,8 @@
 // Stand-in for the scanning engine (CONDORCENTRALLib's CondorSettings) that hosts the
 // image-adjustment window VRSUI. It is not the engine: it holds the settings VRSUI reads and
-// writes, keeps one sample page, reprocesses it with the current settings on Apply() and calls
-// the window back through Update. Profiles are a list it keeps in $RUN_DIR/condor/profiles.txt;
+// writes (those of the six tabs with their ranges: a value outside one is refused), answers what
+// it can do (field 9 and the capability settings), keeps one sample page, reprocesses it with the
+// current settings on Apply() and calls the window back through Update. Profiles are a list it keeps in $RUN_DIR/condor/profiles.txt;
 // each processed page goes to the image store $RUN_DIR/condor/himage/<id>.png, where the CKView
 // renderer stand-in finds it by its id. Licence answers: the standard level, plus mode refused.
 using System;
@@ -9,6 +10,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Runtime.InteropServices;
+using VelnetoDRAROVIO.KfxConfigIOCls;
 
 namespace CONDORCENTRALLib
 {
@@ -31,23 +33,74 @@ namespace CONDORCENTRALLib
 		/// <summary>Field 9 of a setting answers whether the engine can do it.</summary>
 		const int c_CapabilityField = 9;
 
-		/// <summary>The image-processing settings a profile holds, with their defaults (Reset).</summary>
-		static readonly Dictionary<eCondor_SettingID, int> s_Defaults = new Dictionary<eCondor_SettingID, int>
+		/// <summary>The image-processing settings of the six tabs, which a profile holds: the default
+		/// (Reset), the lowest and the highest value the engine takes.</summary>
+		static readonly Dictionary<eCondor_SettingID, int[]> s_Ranges = new Dictionary<eCondor_SettingID, int[]>
 		{
-			{ eCondor_SettingID.eSetting_Brightness, 50 }, { eCondor_SettingID.eSetting_Contrast, 50 },
-			{ eCondor_SettingID.eSetting_GrayscaleBrightness, 50 }, { eCondor_SettingID.eSetting_GrayscaleContrast, 50 },
-			{ eCondor_SettingID.eSetting_ColorSwitchingDetectedBrightness, 50 },
-			{ eCondor_SettingID.eSetting_ColorSwitchingDetectedContrast, 50 },
-			{ eCondor_SettingID.eSetting_Gamma, 0 }, { eCondor_SettingID.eSetting_ColorSwitchingDetectedGamma, 0 },
-			{ eCondor_SettingID.eSetting_AutoClarityDetectAndSetEnable, 0 }, { eCondor_SettingID.eSetting_AutoContrastEnable, 0 },
-			{ eCondor_SettingID.eSetting_AdaptiveThresholding, 0 }, { eCondor_SettingID.eSetting_ThresholdingPerformanceLevel, 3 },
-			{ eCondor_SettingID.eCondor_DespeckleEnable, 0 }, { eCondor_SettingID.eCondor_DespeckleLevel, 0 },
-			{ eCondor_SettingID.eCondor_ErosionDilation, 5 }, { eCondor_SettingID.eCondor_ErosionDilationEnable, 1 },
-			{ eCondor_SettingID.v8_Capability_Grayscale_AutoDeskew, 0 }, { eCondor_SettingID.v8_Grayscale_AutoDeskewRotateEnable, 0 },
-			{ eCondor_SettingID.v8_Grayscale_AutoDeskewRotateOrigin, 1 }, { eCondor_SettingID.v8_Grayscale_AutoDeskewRotateAngle, 0 },
-			{ eCondor_SettingID.eCondor_AutoQuality_Detection_Mode, 0 }, { eCondor_SettingID.eCondor_DetectOnly, 1 },
-			{ eCondor_SettingID.eCondor_AutoQuality_DetectionThreshold, 128 },
+			// Clarity
+			{ eCondor_SettingID.eSetting_Brightness, new[] { 50, 0, 100 } }, { eCondor_SettingID.eSetting_Contrast, new[] { 50, 0, 100 } },
+			{ eCondor_SettingID.eSetting_GrayscaleBrightness, new[] { 50, 0, 100 } }, { eCondor_SettingID.eSetting_GrayscaleContrast, new[] { 50, 0, 100 } },
+			{ eCondor_SettingID.eSetting_ColorSwitchingDetectedBrightness, new[] { 50, 0, 100 } },
+			{ eCondor_SettingID.eSetting_ColorSwitchingDetectedContrast, new[] { 50, 0, 100 } },
+			{ eCondor_SettingID.eSetting_Gamma, new[] { 0, -100, 100 } }, { eCondor_SettingID.eSetting_ColorSwitchingDetectedGamma, new[] { 0, -100, 100 } },
+			{ eCondor_SettingID.eSetting_AutoClarityDetectAndSetEnable, new[] { 0, 0, 1 } }, { eCondor_SettingID.eSetting_AutoContrastEnable, new[] { 0, 0, 1 } },
+			{ eCondor_SettingID.eSetting_AdaptiveThresholding, new[] { 0, 0, 1 } }, { eCondor_SettingID.eSetting_ThresholdingPerformanceLevel, new[] { 3, 1, 5 } },
+			{ eCondor_SettingID.eSetting_DetermineColorUsingColorAndGrayscaleInformation, new[] { 0, 0, 1 } },
+			{ eCondor_SettingID.eSetting_SeparateTextAndPictorialImages, new[] { 0, 0, 1 } },
+			{ eCondor_SettingID.eSetting_RescanFactorToApplyToActualImageAcquisitionVerticalSize, new[] { 100, 1, 100 } },
+			// Noise
+			{ eCondor_SettingID.eCondor_DespeckleEnable, new[] { 0, 0, 1 } }, { eCondor_SettingID.eCondor_DespeckleLevel, new[] { 0, 0, 100 } },
+			{ eCondor_SettingID.eCondor_EnhancementFiltersEnable, new[] { 0, 0, 1 } }, { eCondor_SettingID.eCondor_EnhancementFilterID, new[] { 0, 0, 3 } },
+			{ eCondor_SettingID.eCondor_ErosionDilation, new[] { 5, 1, 9 } }, { eCondor_SettingID.eCondor_ErosionDilationEnable, new[] { 1, 0, 1 } },
+			{ eCondor_SettingID.eCondor_FillHoles, new[] { 0, 0, 1 } },
+			// Skew: the angle in hundredths of a degree from the origin 1, 2, 4 or 8 (0, 90, 180, 270 degrees)
+			{ eCondor_SettingID.v8_Capability_Grayscale_AutoDeskew, new[] { 0, 0, 1 } }, { eCondor_SettingID.v8_Grayscale_AutoDeskewRotateEnable, new[] { 0, 0, 1 } },
+			{ eCondor_SettingID.v8_Grayscale_AutoDeskewPolarRotateEnable, new[] { 0, 0, 1 } },
+			{ eCondor_SettingID.v8_Grayscale_AutoDeskewRotateOrigin, new[] { 1, 1, 8 } }, { eCondor_SettingID.v8_Grayscale_AutoDeskewRotateAngle, new[] { 0, -4500, 4500 } },
+			{ eCondor_SettingID.v8_Grayscale_AutoCropEnable, new[] { 0, 0, 1 } }, { eCondor_SettingID.v8_Grayscale_EdgeCleanupEnable, new[] { 0, 0, 1 } },
+			{ eCondor_SettingID.v8_Grayscale_AutoOrientationEnable, new[] { 0, 0, 1 } }, { eCondor_SettingID.v8_Internal_Refresh_Factor, new[] { 100, 1, 100 } },
+			// Color: sensitivities on 0..255, output choice 1 as detected, 2 color, 3 black and white
+			{ eCondor_SettingID.setColorDetectEnable, new[] { 0, 0, 1 } }, { eCondor_SettingID.setSuppressColorDetectedWarning, new[] { 0, 0, 1 } },
+			{ eCondor_SettingID.setColorSensitivity, new[] { 128, 0, 255 } }, { eCondor_SettingID.setColorPropDet, new[] { 128, 0, 255 } },
+			{ eCondor_SettingID.setColorAreaDetectionEnable, new[] { 1, 0, 1 } }, { eCondor_SettingID.setColorPropEnable, new[] { 1, 0, 1 } },
+			{ eCondor_SettingID.setColorAreaSensitivity, new[] { 128, 0, 255 } }, { eCondor_SettingID.setColorAreaPropDet, new[] { 128, 0, 255 } },
+			{ eCondor_SettingID.setColorOutputChoice, new[] { 1, 1, 3 } }, { eCondor_SettingID.setColorProcessingMode, new[] { 1, 1, 3 } },
+			{ eCondor_SettingID.setDropBackgroundOnlyWithBitonal, new[] { 0, 0, 1 } },
+			// Background: tolerances on 0..255, choice 1 automatic, 2 white, 3 black
+			{ Background(DRAROVIOUserInterface.eCondorSettingID.BackgroundColorSaturationOn), new[] { 0, 0, 1 } },
+			{ Background(DRAROVIOUserInterface.eCondorSettingID.BackgroundColorSaturationTol), new[] { 128, 0, 255 } },
+			{ Background(DRAROVIOUserInterface.eCondorSettingID.BackgroundColorSaturationChoice), new[] { 1, 1, 3 } },
+			{ Background(DRAROVIOUserInterface.eCondorSettingID.BackgroundBleachOn), new[] { 0, 0, 1 } },
+			{ Background(DRAROVIOUserInterface.eCondorSettingID.BackgroundBleachTol), new[] { 128, 0, 255 } },
+			{ Background(DRAROVIOUserInterface.eCondorSettingID.BackgroundBleachChoice), new[] { 1, 1, 3 } },
+			{ Background(DRAROVIOUserInterface.eCondorSettingID.BackgroundBleachSnapToWhiteOn), new[] { 0, 0, 1 } },
+			{ Background(DRAROVIOUserInterface.eCondorSettingID.ColorDetectOn), new[] { 0, 0, 1 } },
+			// Blank page: the content threshold on 0..255
+			{ eCondor_SettingID.eCondor_AutoQuality_Detection_Mode, new[] { 0, 0, 1 } }, { eCondor_SettingID.eCondor_DetectOnly, new[] { 1, 0, 1 } },
+			{ eCondor_SettingID.eCondor_AutoQuality_DetectionThreshold, new[] { 128, 0, 255 } },
+			{ eCondor_SettingID.eCondor_AutoQuality_BlankIgnoreHoles, new[] { 0, 0, 1 } },
 		};
+
+		static eCondor_SettingID Background(DRAROVIOUserInterface.eCondorSettingID id)
+		{
+			return (eCondor_SettingID)id;
+		}
+
+		/// <summary>The name of a setting id, whichever of the engine's id lists holds it.</summary>
+		static string Name(eCondor_SettingID id)
+		{
+			if (Enum.IsDefined(typeof(eCondor_SettingID), id))
+				return id.ToString();
+			if (Enum.IsDefined(typeof(DRAROVIOUserInterface.eCondorSettingID), (int)id))
+				return ((DRAROVIOUserInterface.eCondorSettingID)id).ToString();
+			return ((eCondor)id).ToString();
+		}
+
+		static eCondor_SettingID Parse(string name)
+		{
+			eCondor_SettingID id;
+			return Enum.TryParse(name, out id) ? id : Background((DRAROVIOUserInterface.eCondorSettingID)Enum.Parse(typeof(DRAROVIOUserInterface.eCondorSettingID), name));
+		}
 
 		/// <summary>Settings that are the engine's licence answers: no one may write them.</summary>
 		static readonly eCondor_SettingID[] s_Licence = {
@@ -57,7 +110,15 @@ namespace CONDORCENTRALLib
 		class Profile
 		{
 			public string Name;
-			public Dictionary<eCondor_SettingID, int> Values = new Dictionary<eCondor_SettingID, int>(s_Defaults);
+			public Dictionary<eCondor_SettingID, int> Values = Defaults();
+		}
+
+		static Dictionary<eCondor_SettingID, int> Defaults()
+		{
+			Dictionary<eCondor_SettingID, int> values = new Dictionary<eCondor_SettingID, int>();
+			foreach (KeyValuePair<eCondor_SettingID, int[]> r in s_Ranges)
+				values[r.Key] = r.Value[0];
+			return values;
 		}
 
 		readonly Dictionary<string, object> m_Settings = new Dictionary<string, object>();
@@ -89,6 +150,12 @@ namespace CONDORCENTRALLib
 			Set(eCondor_SettingID.eSetting_AdaptiveThresholding, 1, c_CapabilityField);
 			Set(eCondor_SettingID.eSetting_AutoClarityDetectAndSetEnable, 1, c_CapabilityField);
 			Set(eCondor_SettingID.v8_Capability_Grayscale_AutoCrop, 1);
+			// adaptive thresholding is on in the engine; background saturation (color), bleaching
+			// (grayscale) and snap to white can be done, background suppression by the scanner not
+			Set(eCondor_SettingID.eSetting_AdaptiveThresholdingEnable, 1);
+			Set(eCondor_SettingID.eCondor_SettingColorSupported, 1);
+			Set(eCondor_SettingID.eCondor_SettingBleachingSupported, 1);
+			Set(eCondor_SettingID.eCondor_SettingSnapToWhiteSupported, 1);
 			Set(eCondor_SettingID.SID_MULTIFEED_MODE, 2);
 			int input = ImageProcessing.DetectColorMode(m_Page, out int confidence);
 			Set(eCondor_SettingID.CKF_DRAROVIO_INPUT_IMAGE_MODE, input == 1 ? 1 : 2);
@@ -131,14 +198,16 @@ namespace CONDORCENTRALLib
 
 		public void SetSetting(eCondor_SettingID id, ref object value, int index = 0, int field = 0)
 		{
-			Written.Add(string.Format("{0}[{1},{2}] = {3}", Enum.IsDefined(typeof(eCondor_SettingID), id) ?
-				id.ToString() : ((eCondor)id).ToString(), index, field, value));
+			Written.Add(string.Format("{0}[{1},{2}] = {3}", Name(id), index, field, value));
 			if (Array.IndexOf(s_Licence, id) >= 0 ||
 				(id == eCondor_SettingID.eCondor_SettingDRAROVIOPlusMode && Convert.ToInt32(value) != 0))
 			{
 				// The licence says standard: plus mode and the licence answers stay as they are.
 				throw new COMException("Plus features are not licensed on this system.", unchecked((int)0x80070005));
 			}
+			int[] range;
+			if (s_Ranges.TryGetValue(id, out range) && (Convert.ToInt32(value) < range[1] || Convert.ToInt32(value) > range[2]))
+				throw new COMException(string.Format("{0} takes {1} to {2}, not {3}.", Name(id), range[1], range[2], value), unchecked((int)0x80070057));
 			string name = value as string;
 			switch ((int)id)
 			{
@@ -165,7 +234,7 @@ namespace CONDORCENTRALLib
 						saved.Values = CurrentValues();
 					return;
 				case (int)eCondor_SettingID.eCondor_SettingImageProcessingControlsDefault:
-					foreach (KeyValuePair<eCondor_SettingID, int> d in s_Defaults)
+					foreach (KeyValuePair<eCondor_SettingID, int> d in Defaults())
 						Set(d.Key, d.Value);
 					return;
 			}
@@ -175,7 +244,7 @@ namespace CONDORCENTRALLib
 		Dictionary<eCondor_SettingID, int> CurrentValues()
 		{
 			Dictionary<eCondor_SettingID, int> values = new Dictionary<eCondor_SettingID, int>();
-			foreach (eCondor_SettingID id in s_Defaults.Keys)
+			foreach (eCondor_SettingID id in s_Ranges.Keys)
 				values[id] = Int(id);
 			return values;
 		}
@@ -230,7 +299,7 @@ namespace CONDORCENTRALLib
 				for (int j = 1; j < parts.Length; j++)
 				{
 					string[] pair = parts[j].Split('=');
-					p.Values[(eCondor_SettingID)Enum.Parse(typeof(eCondor_SettingID), pair[0])] = int.Parse(pair[1]);
+					p.Values[Parse(pair[0])] = int.Parse(pair[1]);
 				}
 				m_Profiles.Add(p);
 			}
@@ -245,21 +314,38 @@ namespace CONDORCENTRALLib
 			{
 				string line = p.Name;
 				foreach (KeyValuePair<eCondor_SettingID, int> v in p.Values)
-					line += "\t" + v.Key + "=" + v.Value;
+					line += "\t" + Name(v.Key) + "=" + v.Value;
 				lines.Add(line);
 			}
 			File.WriteAllLines(Path.Combine(m_Folder, "profiles.txt"), lines.ToArray());
+		}
+
+		/// <summary>The output mode of the page: the session's, unless color detection (on a color
+		/// session) chooses black and white: always, or as detected when the page's share of color
+		/// is below what the sensitivity asks for (higher sensitivity, smaller share; detecting
+		/// small areas has a sensitivity of its own).</summary>
+		int OutputMode()
+		{
+			int mode = Int(eCondor_SettingID.CKF_DRAROVIO_OUTPUT_IMAGE_MODE);
+			if (mode != 1 || Int(eCondor_SettingID.setColorDetectEnable) != 1)
+				return mode;
+			int choice = Int(eCondor_SettingID.setColorOutputChoice);
+			double share = ImageProcessing.ColorShare(m_Page);
+			bool color = share > 0.05 * (255 - Int(eCondor_SettingID.setColorSensitivity)) / 255 ||
+				(Int(eCondor_SettingID.setColorAreaDetectionEnable) == 1 && share > 0.005 * (255 - Int(eCondor_SettingID.setColorAreaSensitivity)) / 255);
+			return choice == 2 || (choice == 1 && color) ? 1 : 3;
 		}
 
 		/// <summary>Processes the page with the current settings, stores it under a new image id and
 		/// sets the values the engine detected.</summary>
 		void Process()
 		{
-			int mode = Int(eCondor_SettingID.CKF_DRAROVIO_OUTPUT_IMAGE_MODE);
+			int mode = OutputMode();
 			bool bitonal = mode != 1 && mode != 2;
 			double skew = ImageProcessing.DetectSkew(m_Page);
 			double angle = 0;
-			if (Int(eCondor_SettingID.v8_Capability_Grayscale_AutoDeskew) == 1)
+			bool deskew = Int(eCondor_SettingID.v8_Capability_Grayscale_AutoDeskew) == 1;
+			if (deskew)
 				angle -= skew;
 			if (Int(eCondor_SettingID.v8_Grayscale_AutoDeskewRotateEnable) == 1)
 			{
@@ -267,15 +353,27 @@ namespace CONDORCENTRALLib
 				angle += (origin == 2 ? 90 : origin == 4 ? 180 : origin == 8 ? 270 : 0) +
 					Int(eCondor_SettingID.v8_Grayscale_AutoDeskewRotateAngle) / 100.0;
 			}
+			// the clarity values of the mode: black and white, grayscale, or the color ones
+			eCondor_SettingID[] clarity = bitonal ?
+				new[] { eCondor_SettingID.eSetting_Brightness, eCondor_SettingID.eSetting_Contrast, eCondor_SettingID.eSetting_Gamma } :
+				mode == 2 ? new[] { eCondor_SettingID.eSetting_GrayscaleBrightness, eCondor_SettingID.eSetting_GrayscaleContrast, eCondor_SettingID.eSetting_Gamma } :
+				new[] { eCondor_SettingID.eSetting_ColorSwitchingDetectedBrightness, eCondor_SettingID.eSetting_ColorSwitchingDetectedContrast,
+					eCondor_SettingID.eSetting_ColorSwitchingDetectedGamma };
 			int speckles = 0;
 			using (Bitmap rotated = ImageProcessing.Rotate(m_Page, angle))
-			using (Bitmap result = ImageProcessing.Adjust(rotated, mode,
-				Int(bitonal ? eCondor_SettingID.eSetting_Brightness : eCondor_SettingID.eSetting_GrayscaleBrightness),
-				Int(bitonal ? eCondor_SettingID.eSetting_Contrast : eCondor_SettingID.eSetting_GrayscaleContrast),
-				Int(eCondor_SettingID.eSetting_Gamma)))
+			using (Bitmap cropped = deskew && Int(eCondor_SettingID.v8_Grayscale_AutoCropEnable) == 1 ? ImageProcessing.Crop(rotated) : new Bitmap(rotated))
+			using (Bitmap result = ImageProcessing.Adjust(cropped, mode, Int(clarity[0]), Int(clarity[1]), Int(clarity[2])))
 			{
 				if (bitonal && Int(eCondor_SettingID.eCondor_DespeckleEnable) == 1)
 					speckles = ImageProcessing.Despeckle(result, Int(eCondor_SettingID.eCondor_DespeckleLevel) / 4);
+				if (bitonal && Int(eCondor_SettingID.eCondor_ErosionDilationEnable) == 1)
+					ImageProcessing.ChangeLineThickness(result, Int(eCondor_SettingID.eCondor_ErosionDilation));
+				// background smoothing: saturation on color pages, bleaching on grayscale ones
+				eCondor_SettingID on = Background(mode == 1 ? DRAROVIOUserInterface.eCondorSettingID.BackgroundColorSaturationOn :
+					DRAROVIOUserInterface.eCondorSettingID.BackgroundBleachOn);
+				if (!bitonal && Int(on) == 1)
+					ImageProcessing.SmoothBackground(result, Int(on + 1), Int(on + 2),
+						Int(Background(DRAROVIOUserInterface.eCondorSettingID.BackgroundBleachSnapToWhiteOn)) == 1);
 				int brightness, contrast;
 				double dark = ImageProcessing.Measure(result, out brightness, out contrast);
 				int confidence;
@@ -292,6 +390,7 @@ namespace CONDORCENTRALLib
 				Set(eCondor_SettingID.eSetting_ReturnDataDetectedAndSetContrast, contrast);
 				Set(eCondor_SettingID.SID_SPECKLE_COUNT, speckles);
 				Set(eCondor_SettingID.SID_OUTPUTCOLORMODE, bitonal ? 3 : mode);
+				Set(eCondor_SettingID.eSetting_ImageColorValue, bitonal ? 3 : mode);
 				Set(eCondor_SettingID.SID_QC_COLOR, content);
 				Set(eCondor_SettingID.CKF_DETECT_COLOR_WITH_COLOR_INPUT, content);
 				Set(eCondor_SettingID.CKF_DETECT_COLOR_WITH_BW_INPUT, content);

@@ -2,8 +2,9 @@
 // image-adjustment window VRSUI. It sets up the engine stand-in over a sample page, creates the
 // window (new CVRSUI()), Initialize(engine), Show(viewerOnly, hint) on this STA thread until the
 // window closes, then prints what the session wrote back to the engine and ends it (Hide, Terminate).
-//   VRSUIHost PAGE [HINT] [-viewer] [-color|-gray|-bitonal]
+//   VRSUIHost PAGE [HINT] [-viewer] [-editor] [-color|-gray|-bitonal]
 // HINT: bits 24-31 the UI mode, the low bits 0 (preview) or the trap that stopped the scan.
+// -editor: the engine asks for the profile editor (OK saves the active profile).
 using System;
 using System.IO;
 using CONDORCENTRALLib;
@@ -16,15 +17,17 @@ static class Program
 	{
 		if (args.Length < 1 || !File.Exists(args[0]))
 		{
-			Console.Error.WriteLine("usage: VRSUIHost PAGE [HINT] [-viewer] [-color|-gray|-bitonal]   (PAGE: an image file)");
+			Console.Error.WriteLine("usage: VRSUIHost PAGE [HINT] [-viewer] [-editor] [-color|-gray|-bitonal]   (PAGE: an image file)");
 			return 2;
 		}
 		int hint = 0, mode = 3;
-		bool viewerOnly = false;
+		bool viewerOnly = false, editor = false;
 		for (int i = 1; i < args.Length; i++)
 		{
 			if (args[i] == "-viewer")
 				viewerOnly = true;
+			else if (args[i] == "-editor")
+				editor = true;
 			else if (args[i] == "-color" || args[i] == "-gray" || args[i] == "-bitonal")
 				mode = args[i] == "-color" ? 1 : args[i] == "-gray" ? 2 : 3;
 			else
@@ -34,6 +37,12 @@ static class Program
 		CondorSettingsClass engine = new CondorSettingsClass(args[0], mode);
 		CVRSUI session = new CVRSUI();
 		engine.UpdateCallback = session.Update;
+		if (editor)
+		{
+			object on = 1;
+			engine.SetSetting(eCondor_SettingID.CKF_PROFILE_EDITOR_MODE, ref on);
+			engine.Written.Clear();
+		}
 		session.Initialize(engine);
 		session.Show(viewerOnly, hint);
 

@@ -13,7 +13,8 @@ namespace Tests.VRSUI
 	/// <summary>
 	/// Runs a session as the engine's host does: the engine stand-in over a sample page, new CVRSUI(),
 	/// Initialize, Show(hint) on an STA thread. Each step runs in the window's message loop; a modal
-	/// box that is open when a step is due is closed first and its texts kept in Dialogs.
+	/// box that is open when a step is due is answered by the next of Answers, or else closed with
+	/// OK and its texts kept in Dialogs. Each session starts from the engine's two sample profiles.
 	/// </summary>
 	class Session
 	{
@@ -21,6 +22,7 @@ namespace Tests.VRSUI
 		public CVRSUI UI;
 		public VRSUIForm Form;
 		public List<string> Dialogs = new List<string>();
+		public Queue<Action<Form>> Answers = new Queue<Action<Form>>();
 
 		public static string SamplePage()
 		{
@@ -41,28 +43,44 @@ namespace Tests.VRSUI
 
 		public static Session Run(int hint, params Action<Session>[] steps)
 		{
+			return Run(3, null, hint, steps);
+		}
+
+		/// <summary>A session over a page scanned in outputMode (1 color, 2 grayscale, 3 bitonal);
+		/// before runs after Initialize, before Show.</summary>
+		public static Session Run(int outputMode, Action<Session> before, int hint, params Action<Session>[] steps)
+		{
 			Session s = new Session();
+			File.Delete(Path.Combine(Environment.GetEnvironmentVariable("RUN_DIR") ?? "run", "condor", "profiles.txt"));
 			Exception failure = null;
 			Thread thread = new Thread(() =>
 			{
 				try
 				{
-					s.Engine = new CondorSettingsClass(SamplePage(), 3);
+					s.Engine = new CondorSettingsClass(SamplePage(), outputMode);
 					s.UI = new CVRSUI();
 					s.Engine.UpdateCallback = s.UI.Update;
 					s.UI.Initialize(s.Engine);
 					s.Form = Get<VRSUIForm>(s.UI, "form");
-					// A timer does not tick again while its own Tick runs, so a second one closes the
-					// modal boxes that a step opens.
+					if (before != null)
+						before(s);
+					// A timer does not tick again while its own Tick runs, so a second one answers the
+					// modal boxes that a step opens, the topmost first.
 					System.Windows.Forms.Timer closer = new System.Windows.Forms.Timer();
 					closer.Interval = 200;
 					closer.Tick += delegate
 					{
-						foreach (Form open in Application.OpenForms)
+						for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
 						{
-							if (open != s.Form && open.Visible)
+							Form open = Application.OpenForms[i];
+							if (open != s.Form && open.Visible && open.Modal)
 							{
 								s.Dialogs.Add(Texts(open));
+								if (s.Answers.Count > 0)
+								{
+									s.Answers.Dequeue()(open);
+									return;
+								}
 								open.DialogResult = DialogResult.OK;
 								open.Close();
 								return;
