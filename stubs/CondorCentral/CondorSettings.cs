@@ -163,6 +163,8 @@ namespace CONDORCENTRALLib
 				eCondor_SettingID.CKF_DRAROVIO_DIALOG_IMAGE_MODE, eCondor_SettingID.eSetting_ImageMode })
 				Set(id, outputMode);
 
+			foreach (KeyValuePair<eCondor_SettingID, int> d in Defaults())
+				Set(d.Key, d.Value);
 			LoadProfiles();
 			Serialize(1);
 			Process();
@@ -213,6 +215,7 @@ namespace CONDORCENTRALLib
 			{
 				case (int)eCondor_SettingID.eCondorActiveProfile:
 					m_ActiveProfile = name;
+					SaveProfiles();
 					return;
 				case (int)eCondor_SettingID.eCondorAddProfile:
 					m_Profiles.Add(new Profile { Name = name, Values = CurrentValues() });
