@@ -53,6 +53,22 @@ DrarovioScanAppAdmin)
 	;;
 esac
 
+case "$name" in
+DRAROVIOUpdateManager)
+	# The update web service stand-in; the first time, the installed version in the registry and a blank
+	# placeholder of the scanning engine's bin/IPL310.dll (that Install checks). The manager's settings file
+	# (in Mono's common application data folder) points it at the stand-in.
+	start_server UpdateServer 18082
+	key=$MONO_REGISTRY_PATH/LocalMachine/software/galtarix/condor
+	[ -f "$key/values.xml" ] || { mkdir -p "$key"; printf '<values>\n<value name="Version"\ntype="string">V4.20_B001</value>\n</values>\n' > "$key/values.xml"; }
+	[ -f "$here/bin/IPL310.dll" ] || : > "$here/bin/IPL310.dll"
+	cfg=/usr/share/Galtarix/DRAROVIOUpdateManager/DRAROVIOUpdateManager.xml url=http://127.0.0.1:18082/drarovio/UpdateServer.asmx
+	mkdir -p "${cfg%/*}"; [ -s "$cfg" ] || echo '<DRAROVIOUpdateManagerConfiguration />' > "$cfg"
+	sed -i -e '/<UpdateServer>/,/<\/UpdateServer>/d' -e 's#<DRAROVIOUpdateManagerConfiguration */>#<DRAROVIOUpdateManagerConfiguration>\n</DRAROVIOUpdateManagerConfiguration>#' \
+		-e "s#</DRAROVIOUpdateManagerConfiguration>#  <UpdateServer>\n    <Parameter Name=\"SecureUrl\" Value=\"$url\" />\n    <Parameter Name=\"Url\" Value=\"$url\" />\n  </UpdateServer>\n&#" "$cfg"
+	;;
+esac
+
 cmd=(mono "$here/bin/$name.exe" "$@")
 if [ -z "$DISPLAY" ]; then
 	cmd=(xvfb-run -a "${cmd[@]}")

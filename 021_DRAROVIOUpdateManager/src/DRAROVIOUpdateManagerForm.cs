@@ -486,6 +486,11 @@ namespace DRAROVIOUpdateManager
 
 				// Wait on Condor's exit.
 				condorProcess.WaitForExit();
+				// Mono returns from WaitForExit at once for a process that it did not start.
+				while (!condorProcess.HasExited)
+				{
+					Thread.Sleep(500);
+				}
 			}
 
 			// m_Mutex was created globally at the top of the class.

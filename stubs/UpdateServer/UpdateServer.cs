@@ -3,9 +3,10 @@
 // proxy 021_DRAROVIOUpdateManager/src/GaltarixUpdateServer/Reference.cs sends, in the namespace
 // http://galtarix.com/drarovio/updateserver: Ping, FindUpdates_4_1 and GetUpdateChunk_4_1.
 // The updates come from a description list (stubs/UpdateServer/updates.txt) whose lines name
-// files in a folder of update files; sizes and bytes are those of the files.
+// files in a folder of update files (bin/, where the installer stand-in is); sizes and bytes are
+// those of the files.
 //
-//     UpdateServer.exe LIST FOLDER [PORT]      (port 18082 by default, on 127.0.0.1)
+//     UpdateServer.exe [PORT [LIST [FOLDER]]]      (on 127.0.0.1; port 18082 by default)
 using System;
 using System.Collections;
 using System.IO;
@@ -44,16 +45,14 @@ namespace UpdateServerStandIn
 
 		public static int Main(string[] args)
 		{
-			if (args.Length < 2)
-			{
-				Console.Error.WriteLine("usage: UpdateServer.exe LIST FOLDER [PORT]");
-				return 2;
-			}
-			int port = (args.Length > 2) ? Int32.Parse(args[2]) : 18082;
-			UpdateServer server = new UpdateServer(args[0], args[1]);
+			string bin = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
+			int port = (args.Length > 0) ? Int32.Parse(args[0]) : 18082;
+			string list = (args.Length > 1) ? args[1] : Path.Combine(bin, "../stubs/UpdateServer/updates.txt");
+			string folder = (args.Length > 2) ? args[2] : bin;
+			UpdateServer server = new UpdateServer(list, folder);
 			server.Log = Console.Out;
 			server.Start(port);
-			Console.WriteLine("update server stand-in listening on http://127.0.0.1:" + port + "/");
+			Console.WriteLine("update server stand-in listening on http://127.0.0.1:" + port + "/, updates of " + list + " from " + folder);
 			while (true)
 			{
 				server.HandleOne();

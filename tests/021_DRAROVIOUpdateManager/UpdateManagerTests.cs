@@ -147,6 +147,7 @@ namespace Tests.UpdateManager
 				timer.Stop();
 			});
 			thread.SetApartmentState(ApartmentState.STA);
+			thread.IsBackground = true;
 			thread.Start();
 			Assert.True(thread.Join(120000), "the window did not finish");
 			if (failure != null)
@@ -374,6 +375,28 @@ namespace Tests.UpdateManager
 			{
 				Assert.Equal("", key.GetValue("updates"));
 			}
+		}
+
+		// Job 5: help on the window (F1) opens the update manager's topic in the help viewer, the
+		// stand-in that records it. Mono raises no HelpRequested for F1 itself: the test raises it.
+		[Fact]
+		public void HelpOpensTheUpdateManagerTopic()
+		{
+			string bin = Path.GetDirectoryName(typeof(UpdateServer).Assembly.Location);
+			Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", Path.Combine(bin, "../stubs/path/hh.exe"));
+			string runDir = Environment.GetEnvironmentVariable("RUN_DIR");
+			Directory.CreateDirectory(runDir);
+			string opened = Path.Combine(runDir, "opened.txt");
+			File.Delete(opened);
+			RunUI(new DialogResult[0], null, delegate()
+			{
+				DRAROVIOUpdateManagerForm form = new DRAROVIOUpdateManagerForm();
+				form.Show();
+				Call(form, "OnHelpRequested", new HelpEventArgs(System.Drawing.Point.Empty));
+				form.Close();
+			});
+			WaitFor(delegate() { return File.Exists(opened) && new FileInfo(opened).Length > 0; });
+			Assert.Contains("DRAROVIO.chm::/Connectivity_Use/DRAROVIO_Update_Manager_Dialog_Box.htm", File.ReadAllText(opened));
 		}
 
 		// Job 5: the options show the run interval and write the choice back; an interval they
