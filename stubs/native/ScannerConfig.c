@@ -540,35 +540,57 @@ int ScannerConfig_CreateQCLaterSource(void)
 	return saveState();
 }
 
-/* Nonzero while the scan application runs: a process whose program or first argument is
- * DrarovioScanApp.exe (under Mono the program is mono and the first argument the .exe). */
+/* Reads /proc/PID/FILE (NUL-separated strings) into buf; returns the length. */
+static size_t readProc(const char *pid, const char *file, char *buf, size_t sz)
+{
+	char path[300];
+	size_t n;
+	FILE *fp;
+	snprintf(path, sizeof path, "/proc/%s/%s", pid, file);
+	fp = fopen(path, "r");
+	if (!fp)
+		return 0;
+	n = fread(buf, 1, sz - 1, fp);
+	fclose(fp);
+	buf[n] = '\0';
+	return n;
+}
+
+/* Nonzero while the scan application of this install runs: a process whose program or first
+ * argument is DrarovioScanApp.exe (under Mono the program is mono and the first argument the .exe),
+ * started with the same RUN_DIR (./run.sh gives each install folder its own). */
 int ScannerConfig_DRAROVIORunning(void)
 {
 	DIR *proc = opendir("/proc");
 	struct dirent *e;
+	const char *runDir = getenv("RUN_DIR");
 	int found = 0;
 	if (!proc)
 		return 0;
 	while (!found && (e = readdir(proc)) != NULL) {
-		char path[300], buf[4096];
-		FILE *fp;
+		static char buf[65536];
 		size_t n, off = 0;
-		int arg;
+		int arg, isScanApp = 0;
 		if (!isdigit((unsigned char)e->d_name[0]))
 			continue;
-		snprintf(path, sizeof path, "/proc/%s/cmdline", e->d_name);
-		fp = fopen(path, "r");
-		if (!fp)
-			continue;
-		n = fread(buf, 1, sizeof buf - 1, fp);
-		fclose(fp);
-		buf[n] = '\0';
+		n = readProc(e->d_name, "cmdline", buf, sizeof buf);
 		for (arg = 0; arg < 2 && off < n; arg++) {
 			const char *a = buf + off, *base = strrchr(a, '/');
 			base = base ? base + 1 : a;
 			if (strcasecmp(base, "DrarovioScanApp.exe") == 0)
-				found = 1;
+				isScanApp = 1;
 			off += strlen(a) + 1;
+		}
+		if (!isScanApp)
+			continue;
+		/* the same install: the same RUN_DIR, or none in both */
+		n = readProc(e->d_name, "environ", buf, sizeof buf);
+		found = !(runDir && *runDir);
+		for (off = 0; off < n; off += strlen(buf + off) + 1) {
+			if (strncmp(buf + off, "RUN_DIR=", 8) == 0) {
+				found = runDir && strcmp(buf + off + 8, runDir) == 0;
+				break;
+			}
 		}
 	}
 	closedir(proc);

@@ -37,10 +37,10 @@ namespace Tests.ScannerConfig
 		public void ConfiguresTheNamedScanner()
 		{
 			Reset(List, "");
-			Main("-s", "-ac", "Fast", "Scan", "200");
+			Modal(() => Main("-s", "-ac", "Fast", "Scan", "200"));
 			Assert.Contains("default\tFast Scan 200", State());
 
-			Main("-i", "-s", "Birch", "T5");
+			Modal(() => Main("-i", "-s", "Birch", "T5"));
 			Assert.Contains("default\tBirch T5", State());
 			Assert.Contains("source\tBirch T5\tTWAIN\t24", State());
 		}
@@ -58,7 +58,7 @@ namespace Tests.ScannerConfig
 		public void DashQCreatesTheQCLaterSource()
 		{
 			Reset(List, "");
-			Main("-q");
+			Modal(() => Main("-q"));
 			Assert.Contains("source\tFile Import\tQC Later\t72", State());
 		}
 
