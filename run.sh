@@ -55,14 +55,6 @@ ScannerConfigUtil)
 	# The ScannerConfig stand-in's scanner list, seeded the first time; edit run/scannerlist.txt to change it.
 	[ -f "$RUN_DIR/scannerlist.txt" ] || cp "$here/stubs/scannerlist.txt" "$RUN_DIR/"
 	;;
-VRSUIHost)
-	# VRSUI starts the update manager as <install>\bin\DRAROVIOUpdateManager.exe; Mono does not split
-	# that path at the backslashes, so the update manager finds its assemblies through MONO_PATH.
-	export MONO_PATH=$here/bin
-	;;
-esac
-
-case "$name" in
 DRAROVIOUpdateManager)
 	# The update web service stand-in; the first time, the installed version in the registry and a blank
 	# placeholder of the scanning engine's bin/IPL310.dll (that Install checks). The manager's settings file
@@ -75,6 +67,11 @@ DRAROVIOUpdateManager)
 	mkdir -p "${cfg%/*}"; [ -s "$cfg" ] || echo '<DRAROVIOUpdateManagerConfiguration />' > "$cfg"
 	sed -i -e '/<UpdateServer>/,/<\/UpdateServer>/d' -e 's#<DRAROVIOUpdateManagerConfiguration */>#<DRAROVIOUpdateManagerConfiguration>\n</DRAROVIOUpdateManagerConfiguration>#' \
 		-e "s#</DRAROVIOUpdateManagerConfiguration>#  <UpdateServer>\n    <Parameter Name=\"SecureUrl\" Value=\"$url\" />\n    <Parameter Name=\"Url\" Value=\"$url\" />\n  </UpdateServer>\n&#" "$cfg"
+	;;
+VRSUIHost)
+	# VRSUI starts the update manager as <install>\bin\DRAROVIOUpdateManager.exe; Mono does not split
+	# that path at the backslashes, so the update manager finds its assemblies through MONO_PATH.
+	export MONO_PATH=$here/bin
 	;;
 esac
 
