@@ -131,9 +131,32 @@ namespace Kofax.Eclipse.Toolkit
 
 	/// <summary>
 	/// The clean-up settings the DRAROVIO processing reads for a page (all integers, 0 = off).
+	/// A new one has every clean-up off and the levels neutral: 128 (the middle of 0-255) for the
+	/// brightness, contrast, gamma and sensitivity levels, performance level 3 of 1-5, line
+	/// weight 5 of 1-9, and the automatic colour and background choices (1).
 	/// </summary>
 	public class DrarovioCmdSettings : ISerialize
 	{
+		public DrarovioCmdSettings()
+		{
+			AdvancedClarityPerf = 3;
+			BlnkPgCtntSensitivity = 128;
+			ColorDetectColorChoice = 1;
+			ColorContentAggr = 128;
+			ColorSmallObjectAggr = 128;
+			LineWeight = 5;
+			BGSmoothingAggr = 128;
+			BGSmoothingColor = 1;
+			BWBrightness = 128;
+			BWContrast = 128;
+			GrayGamma = 128;
+			GrayBrightness = 128;
+			GrayContrast = 128;
+			ColorGamma = 128;
+			ColorBrightness = 128;
+			ColorContrast = 128;
+		}
+
 		public int AutoBrightness { get; set; }
 		public int IgnoreHoles { get; set; }
 		public int EdgeCleanup { get; set; }

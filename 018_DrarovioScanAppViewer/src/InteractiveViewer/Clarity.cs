@@ -888,9 +888,9 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
                         " CLUT Gamma = " + CLUTGamma.ToString());
 
                     AutoBrightness = (int)m_Settings.GetSetting("OutputImgColorMode");
-                    // A mode of 1 maps to bitonal and 2 to grayscale. Every other value is treated
+                    // A mode of 3 maps to bitonal and 2 to grayscale. Every other value is treated
                     // as color.
-                    m_OutputColorMode = (AutoBrightness == 1 ? InteractiveViewer.eColorMode.eBitonal :
+                    m_OutputColorMode = (AutoBrightness == 3 ? InteractiveViewer.eColorMode.eBitonal :
                         (AutoBrightness == 2 ? InteractiveViewer.eColorMode.eGrayscale : InteractiveViewer.eColorMode.eColor));
                     m_OutputColorMode_Saved = m_OutputColorMode;
 

@@ -672,6 +672,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 
                 // blankpage
                 EventLogger.log("Initializing blankpage tab");
+                m_BlankPage.Tag = this;
                 m_BlankPage.Enabled = true;
                 m_BlankPage.EnableControls = true;
                 m_BlankPage.Initialize(m_Settings);
@@ -1327,7 +1328,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
         private bool TabAvailable(int tab)
         {
             // A section counts as available only when its Tag is set. SetupControls sets Tag to
-            // this for clarity, skew, noise, colour and background. Enabled plays no part in this
+            // this for every section, blank page included. Enabled plays no part in this
             // test.
             UserControl cur = (UserControl)m_Tabs[tab];
             return (cur != null && cur.Tag != null);
