@@ -511,6 +511,9 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
         public void SetMainViewer(Viewer MainViewer)
         {
             m_MainViewer = MainViewer;
+            // The main viewer's accept and cancel buttons are this window's OK and Cancel.
+            ((Button)MainViewer.AcceptButton).Click += new System.EventHandler(this.OK_Click);
+            ((Button)MainViewer.CancelButton).Click += new System.EventHandler(this.Cancel_Click);
         }
 
         //-----------------------------------------------------------------------------
