@@ -13,7 +13,7 @@ using ColorMode = Kofax.Eclipse.Toolkit.ColorMode;
 using Kofax.Eclipse.Toolkit;
 using Xunit;
 
-namespace Tests.Viewer
+namespace Tests.ScanAppViewer
 {
 	/// <summary>
 	/// The interactive clean-up window and settings mode, driven through the viewer as the scan

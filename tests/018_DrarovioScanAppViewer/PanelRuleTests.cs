@@ -4,7 +4,7 @@ using Drarovio.ScanApp.Viewer.InteractiveViewer;
 using Kofax.Eclipse.Toolkit;
 using Xunit;
 
-namespace Tests.Viewer
+namespace Tests.ScanAppViewer
 {
 	/// <summary>
 	/// The adjustment panels' rules: which controls a colour mode enables, which sections the
