@@ -1587,6 +1587,8 @@ namespace Drarovio.ScanApp.Viewer
 
         private void Viewer_FormClosed(object sender, FormClosedEventArgs ea)
         {
+            // Lets the page view go of its device context on every way out of the window.
+            m_InteractiveViewer.Terminate();
             Viewer.m_instance = null;
         }
 
