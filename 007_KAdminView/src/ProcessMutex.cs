@@ -50,6 +50,25 @@ namespace KAdminView
                     }
                 }
             }
+            else
+            {
+                // Mono's named mutexes do not reach other processes: a running copy that recorded
+                // itself as the holder still holds the lock.
+                Process recorded = null;
+                try
+                {
+                    recorded = GetHoldingProcess(mutexKey);
+                }
+                catch (ArgumentException)
+                {
+                    // The recorded copy has ended.
+                }
+                if (recorded != null && recorded.Id != currProcess.Id)
+                {
+                    m_mutex.ReleaseMutex();
+                    return recorded;
+                }
+            }
             // Record the owner only after the lock is taken, so other instances can report which
             // process holds it.
             mutexKey.SetValue(m_name, currProcess.Id);
