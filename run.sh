@@ -32,21 +32,12 @@ start_server() {
 
 case "$name" in
 Activate|Deactivate|Register|Buy)
-	# The licence programs reach the activation web service stand-in through their .config.
+	# The licence programs reach the activation web service stand-in through a setting in their .config.
 	start_server ActivationServer 18081
-	cat > "$here/bin/$name.exe.config" <<EOF
-<?xml version="1.0" encoding="utf-8"?>
-<!-- Written by run.sh: the activation web service is the stand-in on this machine. -->
-<configuration>
-  <appSettings>
-    <add key="KAdminView.com.galtarix.activation.ActServer" value="http://127.0.0.1:18081/ActivationServer/ActSever.asmx" />
-  </appSettings>
-</configuration>
-EOF
+	config="$here/bin/$name.exe.config"
+	[ -f "$config" ] || printf '<configuration>\n</configuration>\n' > "$config"
+	grep -q 'galtarix.activation.ActServer' "$config" || sed -i 's#<configuration>#&\n  <appSettings>\n    <add key="KAdminView.com.galtarix.activation.ActServer" value="http://127.0.0.1:18081/ActivationServer/ActSever.asmx" />\n  </appSettings>#' "$config"
 	;;
-esac
-
-case "$name" in
 DrarovioScanAppAdmin)
 	# The host programs that the add-ins go into (a stand-in installation), laid down the first time.
 	[ -d "$RUN_DIR/hosts" ] || "$here/stubs/AddInHosts/install-hosts.sh" "$RUN_DIR/hosts" "$MONO_REGISTRY_PATH"
