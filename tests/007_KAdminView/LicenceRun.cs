@@ -44,15 +44,15 @@ namespace Tests.Licence
 		/// <summary>
 		/// ActServer's setting is in tests/App.config (bin/Tests.dll.config). Once a web service
 		/// proxy is made, Mono's System.Web takes the configuration over and reads the .config of
-		/// the entry assembly, which the tests' application domain lacks: its own is put back.
+		/// the entry assembly, which the tests' application domain lacks: a configuration of the
+		/// domain's own .config is put back.
 		/// </summary>
 		static void KeepTheTestsConfiguration()
 		{
-			FieldInfo field = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static);
-			ConfigurationManager.GetSection("appSettings");
-			object own = field.GetValue(null);
 			ConfigurationManager.GetSection("system.web/webServices");
-			field.SetValue(null, own);
+			Type client = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
+			typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static)
+				.SetValue(null, Activator.CreateInstance(client, true));
 		}
 
 		void Set(string name, string value)
@@ -138,6 +138,9 @@ namespace Tests.Licence
 
 		internal T Answer<T>(Func<T> job, Action<Form> handler)
 		{
+			// Windows that other tests left open are not the job's.
+			foreach (Form form in Application.OpenForms)
+				answered.Add(form);
 			using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
 			{
 				timer.Interval = 100;
