@@ -8,7 +8,7 @@ namespace KAdminView {
   /// so inserting one shifts the numbers of those after it.
   /// </summary>
   public enum LicenseLevel {
-    // Below None, so None stays 0: the licence API answers it for "no level (yet)".
+    // Below None, so that None stays 0; the licence API answers it where no upgrade level is set.
     NotLicensed = -1,
     None,
     // The demo levels (1, shown as demo in the about boxes); Pilot and above count as active.
