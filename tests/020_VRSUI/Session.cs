@@ -73,7 +73,9 @@ namespace Tests.VRSUI
 						for (int i = Application.OpenForms.Count - 1; i >= 0; i--)
 						{
 							Form open = Application.OpenForms[i];
-							if (open != s.Form && open.Visible && open.Modal)
+							// Only the session's own boxes: windows that other tests left open on
+							// their threads are not this session's to answer.
+							if (open != s.Form && open.Visible && open.Modal && !open.InvokeRequired)
 							{
 								s.Dialogs.Add(Texts(open));
 								if (s.Answers.Count > 0)
