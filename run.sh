@@ -38,6 +38,12 @@ Activate|Deactivate|Register|Buy)
 	[ -f "$config" ] || printf '<configuration>\n</configuration>\n' > "$config"
 	grep -q 'galtarix.activation.ActServer' "$config" || sed -i 's#<configuration>#&\n  <appSettings>\n    <add key="KAdminView.com.galtarix.activation.ActServer" value="http://127.0.0.1:18081/ActivationServer/ActSever.asmx" />\n  </appSettings>#' "$config"
 	;;
+DrarovioScanApp)
+	# Without /O the document goes to the relative folder C:\drarovio.scanapp.output. Mono's directory
+	# calls keep the backslash of a relative path in the name where its file streams take it for a
+	# folder; an absolute path they all read alike, so the run names that folder of the current folder.
+	printf '%s\n' "$@" | grep -q '^[-/][Oo]' || set -- "$@" /O "$(pwd | tr / '\\')\\C:\\drarovio.scanapp.output"
+	;;
 DrarovioScanAppAdmin)
 	# The host programs that the add-ins go into (a stand-in installation), laid down the first time.
 	[ -d "$RUN_DIR/hosts" ] || "$here/stubs/AddInHosts/install-hosts.sh" "$RUN_DIR/hosts" "$MONO_REGISTRY_PATH"
@@ -52,7 +58,8 @@ DRAROVIOUpdateManager)
 	# (in Mono's common application data folder) points it at the stand-in.
 	start_server UpdateServer 18082
 	key=$MONO_REGISTRY_PATH/LocalMachine/software/galtarix/condor
-	[ -f "$key/values.xml" ] || { mkdir -p "$key"; printf '<values>\n<value name="Version"\ntype="string">V4.20_B001</value>\n</values>\n' > "$key/values.xml"; }
+	[ -f "$key/values.xml" ] || { mkdir -p "$key"; printf '<values>\n</values>\n' > "$key/values.xml"; }
+	grep -q 'name="Version"' "$key/values.xml" || sed -i 's#</values>#<value name="Version" type="string">V4.20_B001</value>\n&#' "$key/values.xml"
 	[ -f "$here/bin/IPL310.dll" ] || : > "$here/bin/IPL310.dll"
 	cfg=/usr/share/Galtarix/DRAROVIOUpdateManager/DRAROVIOUpdateManager.xml url=http://127.0.0.1:18082/drarovio/UpdateServer.asmx
 	mkdir -p "${cfg%/*}"; [ -s "$cfg" ] || echo '<DRAROVIOUpdateManagerConfiguration />' > "$cfg"

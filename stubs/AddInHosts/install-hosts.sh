@@ -17,14 +17,12 @@ key() {
 	shift 2
 	mkdir -p "$dir"
 	[ $# -gt 0 ] || return 0
-	{
-		echo "<values>"
-		while [ $# -gt 0 ]; do
-			echo "<value name=\"$1\" type=\"string\">$2</value>"
-			shift 2
-		done
-		echo "</values>"
-	} > "$dir/values.xml"
+	# A key that another stand-in laid down first keeps its values.
+	[ -f "$dir/values.xml" ] || printf '<values>\n</values>\n' > "$dir/values.xml"
+	while [ $# -gt 0 ]; do
+		grep -q "name=\"$1\"" "$dir/values.xml" || sed -i "s#</values>#<value name=\"$1\" type=\"string\">$2</value>\n&#" "$dir/values.xml"
+		shift 2
+	done
 }
 
 mkdir -p "$hosts/Office12" "$hosts/Notes" "$hosts/Condor/Bin"
