@@ -30,6 +30,16 @@ start_server() {
 	done
 }
 
+# The installed version in the registry, seeded the first time, that the update manager reads: it runs
+# on its own, from Activate /install and from VRSUI.
+case "$name" in
+Activate|VRSUIHost|DRAROVIOUpdateManager)
+	key=$MONO_REGISTRY_PATH/LocalMachine/software/galtarix/condor
+	[ -f "$key/values.xml" ] || { mkdir -p "$key"; printf '<values>\n</values>\n' > "$key/values.xml"; }
+	grep -q 'name="Version"' "$key/values.xml" || sed -i 's#</values>#<value name="Version" type="string">V4.20_B001</value>\n&#' "$key/values.xml"
+	;;
+esac
+
 case "$name" in
 Activate|Deactivate|Register|Buy)
 	# The licence programs reach the activation web service stand-in through a setting in their .config.
@@ -53,13 +63,10 @@ ScannerConfigUtil)
 	[ -f "$RUN_DIR/scannerlist.txt" ] || cp "$here/stubs/scannerlist.txt" "$RUN_DIR/"
 	;;
 DRAROVIOUpdateManager)
-	# The update web service stand-in; the first time, the installed version in the registry and a blank
-	# placeholder of the scanning engine's bin/IPL310.dll (that Install checks). The manager's settings file
-	# (in Mono's common application data folder) points it at the stand-in.
+	# The update web service stand-in; the first time, a blank placeholder of the scanning engine's
+	# bin/IPL310.dll (that Install checks). The manager's settings file (in Mono's common application
+	# data folder) points it at the stand-in.
 	start_server UpdateServer 18082
-	key=$MONO_REGISTRY_PATH/LocalMachine/software/galtarix/condor
-	[ -f "$key/values.xml" ] || { mkdir -p "$key"; printf '<values>\n</values>\n' > "$key/values.xml"; }
-	grep -q 'name="Version"' "$key/values.xml" || sed -i 's#</values>#<value name="Version" type="string">V4.20_B001</value>\n&#' "$key/values.xml"
 	[ -f "$here/bin/IPL310.dll" ] || : > "$here/bin/IPL310.dll"
 	cfg=/usr/share/Galtarix/DRAROVIOUpdateManager/DRAROVIOUpdateManager.xml url=http://127.0.0.1:18082/drarovio/UpdateServer.asmx
 	mkdir -p "${cfg%/*}"; [ -s "$cfg" ] || echo '<DRAROVIOUpdateManagerConfiguration />' > "$cfg"

@@ -11,19 +11,27 @@ namespace Buy
         [STAThread]
         static void Main()
         {
-            // アプリケーションが起動中か調べます
-            if(KAdminView.Utility.ApplicationRunning("Activate"))
+            try
             {
-                return;
+                // アプリケーションが起動中か調べます
+                if(KAdminView.Utility.ApplicationRunning("Activate"))
+                {
+                    return;
+                }
+
+                // Must run before any form is created.
+                System.Windows.Forms.Application.EnableVisualStyles();
+                System.Windows.Forms.Application.DoEvents();
+
+                KAdminView.Buy self = new KAdminView.Buy();
+
+                self.Body();
             }
-
-            // Must run before any form is created.
-            System.Windows.Forms.Application.EnableVisualStyles();
-            System.Windows.Forms.Application.DoEvents();
-
-            KAdminView.Buy self = new KAdminView.Buy();
-
-            self.Body();
+            finally
+            {
+                // As in Activate: the single-instance guard is released however Main ends.
+                KAdminView.Utility.Dispose();
+            }
         }
     }
 }

@@ -87,10 +87,17 @@ namespace Drarovio.ScanApp
             Process[] processes = Process.GetProcesses();
             foreach (Process process in processes)
             {
-                if (process.ProcessName.Equals(thisProcess.ProcessName))
+                try
                 {
-                    count += 1;
-                    if (count > 1) return false;
+                    if (process.ProcessName.Equals(thisProcess.ProcessName))
+                    {
+                        count += 1;
+                        if (count > 1) return false;
+                    }
+                }
+                catch (InvalidOperationException)
+                {
+                    // A process that ended meanwhile is not counted.
                 }
             }
             return true;

@@ -157,12 +157,16 @@ namespace Drarovio.ScanApp.Dialog.Controls
 
         public void SaveProfileWithDialogPrompt()
         {
-            SaveProfileAsDlg dlg = new SaveProfileAsDlg(Profile);
-            // The dialog saves and records the new name as last used, so reloading selects the
-            // newly saved profile. On cancel the list is left alone.
-            if(dlg.ShowDialog(this) == DialogResult.OK)
+            // Disposed here: left to its finalizer, the dialog lets go of its owner on the finalizer
+            // thread, which under Mono could crash the exit.
+            using(SaveProfileAsDlg dlg = new SaveProfileAsDlg(Profile))
             {
-                ReloadProfiles();
+                // The dialog saves and records the new name as last used, so reloading selects the
+                // newly saved profile. On cancel the list is left alone.
+                if(dlg.ShowDialog(this) == DialogResult.OK)
+                {
+                    ReloadProfiles();
+                }
             }
         }
 
