@@ -48,6 +48,7 @@ namespace KAdminView
                     {
                         return currProcess;
                     }
+                    return heldProcess;
                 }
             }
             else
@@ -106,6 +107,15 @@ namespace KAdminView
                 {
                     RegistryKey mutexKey = Registry.LocalMachine.CreateSubKey(m_cRegPath);
                     mutexKey.DeleteValue(m_name);
+                    try
+                    {
+                        m_mutex.ReleaseMutex();
+                    }
+                    catch (ApplicationException)
+                    {
+                        // Not the owning thread, as when reached from the finalizer.
+                    }
+                    m_bHaveMutex = false;
                 }
                 m_mutex.Close();
                 m_mutex = null;
