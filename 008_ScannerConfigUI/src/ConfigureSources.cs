@@ -61,10 +61,9 @@ namespace ScannerConfigUI
 		private static extern int ScannerConfig_DeleteSource(string scannerName, string sourceName);
 		
         /// <summary>
-        /// CharSet.Auto marshals strings as Unicode on Windows NT-based systems, unlike the Ansi
-        /// imports around it.
+        /// Strings are marshalled as Ansi, like the imports around it.
         /// </summary>
-        [DllImport("ScannerConfig.dll", CharSet=CharSet.Auto)]
+        [DllImport("ScannerConfig.dll", CharSet=CharSet.Ansi)]
 		private static extern int ScannerConfig_CreateStandardSources(string scannerName, string driverName);
 
         [DllImport("ScannerConfig.dll", CharSet=CharSet.Ansi, SetLastError=false, ThrowOnUnmappableChar=true)]
