@@ -47,7 +47,12 @@ namespace Drarovio.ScanApp.Controls
 		private static extern int IFThreadDone();
 
 		[DllImport("IFImage.dll", CharSet = CharSet.Ansi,EntryPoint = "_IFGetLastError@0")]
-		private static extern string IFGetLastError();
+		private static extern IntPtr IFGetLastError();
+
+		private static string ReadLastError()
+		{
+			return Marshal.PtrToStringAnsi(IFGetLastError());
+		}
 		#endregion
 		#region PUBLIC methods 
 		/// <summary>
@@ -83,7 +88,7 @@ namespace Drarovio.ScanApp.Controls
 					{
 						// The native error text is read inside the try, before the finally block
 						// calls IFFreeBitmap.
-						string msg = string.Format("Error GetImage for URL '{0}' -  Error - '{1}'",imageURL,IFImageAPI.IFGetLastError());
+						string msg = string.Format("Error GetImage for URL '{0}' -  Error - '{1}'",imageURL,IFImageAPI.ReadLastError());
 						throw new IFImageAPIException(msg);
 					}
 				}
@@ -119,7 +124,7 @@ namespace Drarovio.ScanApp.Controls
 						bitmap = Bitmap.FromHbitmap(hwnd);
 					else
 					{
-						string msg = string.Format("Error GetThumbnail for URL '{0}' for page Index {1}- Error - '{2}'",imageURL,pagenum, IFImageAPI.IFGetLastError());
+						string msg = string.Format("Error GetThumbnail for URL '{0}' for page Index {1}- Error - '{2}'",imageURL,pagenum, IFImageAPI.ReadLastError());
 						throw new IFImageAPIException(msg);
 					}
 				}
@@ -151,7 +156,7 @@ namespace Drarovio.ScanApp.Controls
 						bitmap = Bitmap.FromHbitmap(new IntPtr(hwnd));
 					else
 					{
-						string msg = string.Format("Error GetImage for URL '{0}' for page Index {1}- Error - '{2}'",imageURL,pagenum, IFImageAPI.IFGetLastError());
+						string msg = string.Format("Error GetImage for URL '{0}' for page Index {1}- Error - '{2}'",imageURL,pagenum, IFImageAPI.ReadLastError());
 						throw new IFImageAPIException(msg);
 					}
 				}
@@ -190,7 +195,7 @@ namespace Drarovio.ScanApp.Controls
 					// to the caller unchanged.
 					if(retval<0)
 					{
-						string msg = string.Format("Error ExtractPage for URL '{0}' for page Index {1}- Error - '{2}'",filename,pageNum, IFImageAPI.IFGetLastError());
+						string msg = string.Format("Error ExtractPage for URL '{0}' for page Index {1}- Error - '{2}'",filename,pageNum, IFImageAPI.ReadLastError());
 						throw new IFImageAPIException(msg);
 					}
 				}

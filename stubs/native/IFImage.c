@@ -135,10 +135,10 @@ int IFFreeBitmap(void)
 	return 0;
 }
 
-/* The caller's marshaller frees the returned copy. */
-char *IFGetLastError(void)
+/* The text stays the thread's own; the caller copies it. */
+const char *IFGetLastError(void)
 {
-	return strdup(lastError);
+	return lastError;
 }
 
 int IFThreadDone(void)

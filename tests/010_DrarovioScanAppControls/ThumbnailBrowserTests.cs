@@ -115,7 +115,7 @@ namespace Tests.ScanAppControls
 		}
 
 		// Thumbnails fit the size and keep the page's shape; a missing file gives none and leaves
-		// nothing behind.
+		// nothing behind, and an unreadable one is refused.
 		[Fact]
 		public void ThumbnailsFitTheSizeAndKeepTheShape()
 		{
@@ -130,6 +130,11 @@ namespace Tests.ScanAppControls
 				Assert.Equal(new Size(50, 100), thumbnail.Size);
 				Assert.Same(thumbnail, provider.GetThumbnail(file, 100));
 				Assert.Null(provider.GetThumbnail(file + ".missing", 100));
+
+				// A file that is no image is refused with the loader's reason.
+				File.WriteAllText(file, "no image");
+				Exception refused = Assert.Throws<IFImageAPIException>(() => provider.GetThumbnail(file, 50));
+				Assert.Contains("Cannot load the image", refused.Message);
 			}
 			File.Delete(file);
 		}
