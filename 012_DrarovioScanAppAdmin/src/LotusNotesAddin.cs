@@ -170,6 +170,9 @@ namespace Drarovio.ScanApp.Admin {
                                     notesIni.WriteLine ( modifiedLine );
                                 found = true;
                             }
+                            else {
+                                notesIni.WriteLine ( line );
+                            }
                         }
                         else {
                             notesIni.WriteLine ( line );

@@ -36,6 +36,11 @@ namespace Tests.Admin
 				Assert.True(notes.Disable());
 				Assert.False(notes.IsEnabled());
 				Assert.Equal("[Notes]\nAddinMenus=c:\\other\\menu.dll\nKitType=1\n", File.ReadAllText(hosts.NotesIni));
+
+				// Another AddinMenus line without the path is kept as it is.
+				File.WriteAllText(hosts.NotesIni, "AddinMenus=c:\\other\\menu.dll," + hosts.LotusAddIn.ToLower() + "\nAddinMenus=c:\\second.dll\n");
+				Assert.True(notes.Disable());
+				Assert.Equal("AddinMenus=c:\\other\\menu.dll\nAddinMenus=c:\\second.dll\n", File.ReadAllText(hosts.NotesIni));
 			}
 		}
 
