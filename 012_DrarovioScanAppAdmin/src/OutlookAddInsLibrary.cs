@@ -51,7 +51,7 @@ namespace Drarovio.ScanApp.Admin {
                     hklmKey.Close();
                 }
 				else {
-					hklmKey = Registry.LocalMachine.OpenSubKey(hklmKeyClassId);
+					hklmKey = Registry.CurrentUser.OpenSubKey(hklmKeyClassId);
                     if (hklmKey != null) {
                         value = hklmKey.GetValue(valueName).ToString();
                         hklmKey.Close();
