@@ -118,6 +118,7 @@ namespace Drarovio.ScanApp.Library
             }
             else //NumSheets == 0. Could happen by paper size mismatch
             {
+                HideProgressBarThreadSafe();
                 ScanTaskParameters.Document.MarkScanAsCancelled(Resources.UIStrings_SCANCOMPLETED_NOPAGESSCANNED);
                 ShowMessageBoxThreadSafe(Resources.UIStrings_SCANCOMPLETED_NOPAGESSCANNED);
             }
