@@ -101,6 +101,10 @@ namespace Drarovio.ScanApp.Library
         /// </summary>
         private void DoScan( bool batchMode )
         {
+            m_CancelledFlag = false;
+            m_OutOfPaperFlag = false;
+            m_ScannerUnavailable = false;
+            m_ErrorMsg = string.Empty;
             InitializeToolkit();
             m_NumSheetsScanned = 0;
             m_ScanManager.ScannerSettings = AppStartupOptions.Instance.Profile.ScannerSettings;
@@ -135,6 +139,7 @@ namespace Drarovio.ScanApp.Library
             {
                 case ScanStatus.Cancelled:
                     m_CancelledFlag = true;
+                    UninitializeToolkit();
                     if ( m_EventScanCompleted != null )
                     {
                         m_EventScanCompleted( this, null );
@@ -146,6 +151,7 @@ namespace Drarovio.ScanApp.Library
                 case ScanStatus.AppNotLicensed:
                 case ScanStatus.ScannerTimedOut:
                     m_ScannerUnavailable = true;
+                    UninitializeToolkit();
                     if ( m_EventScanCompleted != null )
                     {
                         m_EventScanCompleted(this, null);
