@@ -419,6 +419,9 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 			{
 				m_EnableColorSaturation = chkSmoothing.Checked;
 
+				// Enable controls per the rules
+				EnableControlsPerRules();
+
 				if (SendChangesToServer)
 				{
 					StartTimer(10);
