@@ -542,8 +542,8 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 			try
 			{
 				EventLogger.log("BlankPage EnableControlsPerRules Entry");
-				// Within this class this runs only from GetSettings, so toggling the check box
-				// does not change which controls are enabled.
+				// Within this class this runs from GetSettings and when the check box is
+				// toggled, so the controls follow the deletion setting.
 				if (m_EnableBlankPageDeletion)
 				{
 					ContentSensitivitySlider.Enabled = true;
@@ -609,6 +609,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 			if (RespondToUIChanges)
 			{
 				m_EnableBlankPageDeletion = chkEnableDeletion.Checked;
+				EnableControlsPerRules();
 				// The short delay only goes to the parent's update timer. SetSettings runs when
 				// TimerExpired is called.
 				if (SendChangesToServer) StartTimer(10);
