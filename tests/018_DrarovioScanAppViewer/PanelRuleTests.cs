@@ -135,6 +135,10 @@ namespace Tests.ScanAppViewer
 			color.SettingsMode = true;
 			color.UpdateControls();
 			Assert.False(Field<GroupBox>(color, "grpOutputFormat").Enabled);
+
+			// Settings mode processes no page, so ticking the box itself applies the rules.
+			Field<CheckBox>(color, "chkEnableColorDetection").Checked = false;
+			Assert.False(Field<TrackBar>(color, "ColorSensitivitySlider").Enabled);
 		}
 	}
 }

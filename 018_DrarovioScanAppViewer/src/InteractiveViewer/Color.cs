@@ -1206,6 +1206,8 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 					m_EnableColorDetection = false;
 				}
 
+				EnableControlsPerRules();
+
 				if (SendChangesToServer)
 				{
 					StartTimer(10);
