@@ -437,6 +437,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
         private void SetSettings()
         {
             Cursor TempCursor = Cursor.Current;
+            bool SetBusy = false;
             try
             {
                 EventLogger.log("Noise SetSettings Entry");
@@ -448,6 +449,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
                     if (m_Settings.Busy == false)
                     {
                         m_Settings.Busy = true;
+                        SetBusy = true;
                         SetNoiseSettings();
                         EventLogger.log("Performing a rescan");
                         m_Settings.ProcessImage();
@@ -470,7 +472,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
             }
             finally
             {
-                if (m_Settings != null)
+                if (SetBusy && m_Settings != null)
                 {
                     // Skipped if Terminate has already cleared m_Settings.
                     m_Settings.Busy = false;
