@@ -433,6 +433,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 		private void SetSettings()
 		{
 			Cursor OldCursor = Cursor.Current;
+			bool BusySetHere = false;
 			AngleChart.CursorSet (Cursor.Current);
 
 			try
@@ -447,6 +448,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 					if (!m_Settings.Busy)
 					{
 						m_Settings.Busy = true;
+						BusySetHere = true;
 
 						SetSkewSettings();
 
@@ -469,7 +471,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 			}
 			finally
 			{
-				if (m_Settings != null)
+				if (BusySetHere && (m_Settings != null))
 					m_Settings.Busy = false;
 				EventLogger.log ("Skew SetSettings Exit");
 				Cursor.Current = OldCursor;
