@@ -483,7 +483,9 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 
 				if (m_PanCursor != null)
 				{
-					m_PanCursor.Dispose();
+					// The shared system cursor used as a fallback is not owned here.
+					if (m_PanCursor != Cursors.Cross)
+						m_PanCursor.Dispose();
 					m_PanCursor = null;
 				}
 			}
