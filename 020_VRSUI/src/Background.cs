@@ -715,15 +715,16 @@ namespace VRSUI
 					}
 
 					EventLogger.log("Performing a rescan");
-					// Apply performs the rescan. m_RescanInProgress is cleared only after it
-					// returns; if SetSetting or Apply throws, the flag stays set and TimerExpired
-					// ignores later ticks.
+					// Apply performs the rescan. m_RescanInProgress is cleared after it returns,
+					// and again in the finally block so a failed or skipped write does not leave
+					// it set.
 					m_CondorSettings.Apply();
 					m_RescanInProgress = false;
 				} else {
 					EventLogger.log("Background SetSettings not executed. SendChangesToServer = " + m_SendChangesToServer.Value.ToString());
 				}
 			} finally {
+				m_RescanInProgress = false;
 				EventLogger.log("Background SetSettings Exit");
 				Cursor.Current = OriginalCursor;
 			}
@@ -901,7 +902,7 @@ namespace VRSUI
 			if(!m_RescanInProgress) {
 				StopTimer();
 				if(this.SendChangesToServer) {
-					// Set before the write starts, and cleared by SetSettings once Apply returns.
+					// Set before the write starts, and cleared by SetSettings when it finishes.
 					m_RescanInProgress = true;
 					OnSetSettings();
 				}
