@@ -1219,8 +1219,7 @@ namespace VRSUI
 						EventLogger.log("Performing rescan");
 						m_CondorSettings.Apply();
 						// Clears the flag that TimerExpired set just before calling OnSetSettings.
-						// If Apply throws, the catch below leaves the flag true, and TimerExpired
-						// then skips every later tick.
+						// If a write or Apply throws, the catch below clears the flag instead.
 						m_RescanInProgress = false;
 					}
 				} 
@@ -1233,6 +1232,7 @@ namespace VRSUI
 			{
 				// Any failure while writing settings is shown to the operator and not rethrown.
 				// The cursor is still restored in the finally block.
+				m_RescanInProgress = false;
 				MessageBox.Show("Exception : " + ex.Message);
 			}
 			finally
