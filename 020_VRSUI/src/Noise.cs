@@ -738,8 +738,8 @@ namespace VRSUI
 
                         EventLogger.log("Performing a rescan");
                         m_CondorSettings.Apply();
-                        // Clearing this lets TimerExpired start another update. It stays true if
-                        // Apply throws.
+                        // Clearing this lets TimerExpired start another update. TimerExpired also
+                        // clears it if Apply throws.
                         m_RescanInProgress = false;
                     }
                 }
@@ -866,7 +866,14 @@ namespace VRSUI
                 if (this.SendChangesToServer == true)
                 {
                     m_RescanInProgress = true;
-                    OnSetSettings();
+                    try
+                    {
+                        OnSetSettings();
+                    }
+                    finally
+                    {
+                        m_RescanInProgress = false;
+                    }
                 }
             }
         }
