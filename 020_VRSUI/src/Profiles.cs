@@ -145,7 +145,7 @@ namespace VRSUI
 				// match is exact and case-sensitive.
 				object ret = m_CondorSettings.GetSetting	( CONDORCENTRALLib.eCondor_SettingID.eCondorProfiles, sectionid, fieldid );
 				string value = (string) ret;
-				if (value.Length == 0) break;
+				if (value == null || value.Length == 0) break;
 				if (value.Equals(profile)) return true;
 				sectionid++;
 			}
