@@ -460,8 +460,7 @@ namespace VRSUI
 					System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
 					VRSUIForm.Changed = true;
 					// CondorBusy is a shared guard across panels. If another panel holds it, this
-					// call writes nothing and m_RescanInProgress stays true, so later timer ticks
-					// are ignored until something clears it.
+					// call writes nothing; m_RescanInProgress is still cleared in the finally block.
 					if (!CVRSUI.CondorBusy)  
 					{
 						CVRSUI.CondorBusy = true;
@@ -557,6 +556,7 @@ namespace VRSUI
 				// The finally block clears CondorBusy even when this call did not set it, which
 				// releases the guard held by another caller.
 				CVRSUI.CondorBusy = false;
+				m_RescanInProgress = false;
 				EventLogger.log("Skew SetSettings Exit");
 				System.Windows.Forms.Cursor.Current = Oldcursor;
 				AngleChart.CursorReset();
