@@ -205,7 +205,11 @@ namespace DRAROVIOUpdateManager
 					}
 				}
 			
-                // Do not log the message if logging is switched off.
+                // Do not log the message if logging is switched off, unless the caller forces it.
+				if (null == m_Log && forceLogging && null != m_ErrorLog)
+				{
+					m_Log = File.AppendText(m_LogFileName);
+				}
 				if (null != m_Log)
 				{
 					if ((true == m_LoggingOn)|| forceLogging  )
