@@ -1433,6 +1433,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
             if (RespondToUIChanges == true)
             {
                 m_AdvancedThreshold = chkAdvThresh.Checked;
+                EnableControlsPerRules();
                 if (SendChangesToServer == true)
                 {
                     StartTimer(10);
