@@ -682,6 +682,7 @@ namespace VRSUI
         private void SetSettings()
         {
             Cursor OldCursor = Cursor.Current;
+            bool SetBusy = false;
             try
             {
                 EventLogger.log("Noise SetSettings Entry");
@@ -695,6 +696,7 @@ namespace VRSUI
                     if (!CVRSUI.CondorBusy)
                     {
                         CVRSUI.CondorBusy = true;
+                        SetBusy = true;
                         object Param1 = Type.Missing;
                         EventLogger.log("Enable Enhancement Filters = " + m_EnableEnhancementFilters.ToString());
                         object Value = Utility.ConvertToObject(m_EnableEnhancementFilters);
@@ -750,7 +752,10 @@ namespace VRSUI
             }
             finally
             {
-                CVRSUI.CondorBusy = false;
+                if (SetBusy)
+                {
+                    CVRSUI.CondorBusy = false;
+                }
                 EventLogger.log("Noise SetSettings Exit");
                 Cursor.Current = OldCursor;
             }

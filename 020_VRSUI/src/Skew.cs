@@ -449,6 +449,7 @@ namespace VRSUI
 		private void SetSettings()
 		{
 			System.Windows.Forms.Cursor Oldcursor = System.Windows.Forms.Cursor.Current;
+			bool BusySetHere = false;
 			// The chart is given the current cursor so it can show the wait cursor during the
 			// write and restore it in the finally block.
 			AngleChart.CursorSet(System.Windows.Forms.Cursor.Current);
@@ -464,6 +465,7 @@ namespace VRSUI
 					if (!CVRSUI.CondorBusy)  
 					{
 						CVRSUI.CondorBusy = true;
+						BusySetHere = true;
 						EventLogger.log("Deskew enabled = " + m_EnableDeskew.ToString());
 						Object Value = Utility.ConvertToObject(m_EnableDeskew);
 						m_CondorSettings.SetSetting(CONDORCENTRALLib.eCondor_SettingID.v8_Capability_Grayscale_AutoDeskew, ref Value, 0, 0);
@@ -553,9 +555,10 @@ namespace VRSUI
 			}
 			finally
 			{
-				// The finally block clears CondorBusy even when this call did not set it, which
-				// releases the guard held by another caller.
-				CVRSUI.CondorBusy = false;
+				// CondorBusy is cleared only when this call set it, so a guard held by another
+				// caller stays.
+				if (BusySetHere)
+					CVRSUI.CondorBusy = false;
 				m_RescanInProgress = false;
 				EventLogger.log("Skew SetSettings Exit");
 				System.Windows.Forms.Cursor.Current = Oldcursor;
