@@ -709,8 +709,9 @@ namespace VRSUI
 
 
                     EventLogger.log("Performing a rescan");
-                    // Apply triggers the rescan; the in-progress flag is cleared only after it
-                    // returns, so timer ticks during the call are ignored.
+                    // Apply triggers the rescan; the in-progress flag is cleared after it returns,
+                    // so timer ticks during the call are ignored, and again in the finally block
+                    // so a skipped or failed write does not leave it set.
                     m_CondorSettings.Apply();
                     m_RescanInProgress = false;
                 }
@@ -723,6 +724,7 @@ namespace VRSUI
             }
             finally
             {
+                m_RescanInProgress = false;
                 EventLogger.log("BlankPage SetSettings Exit");
 
                 // Restored in finally so an exception from the engine does not leave the wait

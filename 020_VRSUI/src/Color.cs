@@ -859,8 +859,8 @@ namespace VRSUI
 
                     m_CondorSettings.Apply();
 
-                    // This is reset only on the path that calls Apply. If SendChangesToServer is
-                    // false or there is no engine, the flag stays set and later ticks do nothing.
+                    // Cleared once Apply returns, and again in the finally block so a skipped or
+                    // failed write does not leave it set.
                     m_RescanInProgress = false;
                 }
                 else
@@ -870,6 +870,7 @@ namespace VRSUI
             }
             finally
             {
+                m_RescanInProgress = false;
                 EventLogger.log("Color SetSettings Exit");
                 Cursor.Current = defaultCursor;
             }
