@@ -502,7 +502,9 @@ public partial class ViewerControl : System.Windows.Forms.UserControl
 				//If we have created a cursor, destroy it
 				if (m_PanCursor != null)
 				{
-					m_PanCursor.Dispose();
+					// The shared system cursor used as a fallback is not owned here.
+					if (m_PanCursor != Cursors.Cross)
+						m_PanCursor.Dispose();
 					m_PanCursor = null;
 				}
 
