@@ -72,11 +72,11 @@ namespace ScannerConfigUI
         [DllImport("ScannerConfig.dll", CharSet=CharSet.Ansi, SetLastError=false, ThrowOnUnmappableChar=true)]
 		private static extern int ScannerConfig_SetScannerDefaultSource(string scannerName, string defaultSourceName);
 
-		private SoruceTypeDictionary m_sourceTypeDictionary = null;
+		private SourceTypeDictionary m_sourceTypeDictionary = null;
 
 		private void initSourceTypeDictionary()
 		{
-			m_sourceTypeDictionary = new SoruceTypeDictionary();
+			m_sourceTypeDictionary = new SourceTypeDictionary();
 			m_sourceTypeDictionary.Add(11.ToString(), "Software DRAROVIO -- ISIS scanning with Image Processing (AIPE)");
 			m_sourceTypeDictionary.Add(12.ToString(), "Software DRAROVIO -- ISIS scanning");
 			m_sourceTypeDictionary.Add(13.ToString(), "ISIS scanning with Image Processing (AIPE)");

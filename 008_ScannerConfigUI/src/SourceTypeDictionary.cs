@@ -8,7 +8,7 @@ namespace ScannerConfigUI
     /// A string-to-string map built on DictionaryBase; the On* hooks below reject any key or value
     /// that is not exactly a System.String.
     /// </summary>
-    public class SoruceTypeDictionary:DictionaryBase
+    public class SourceTypeDictionary:DictionaryBase
     {
         /// <summary>
         /// Define indexer on the Dictionary object which encapsulates most of the
