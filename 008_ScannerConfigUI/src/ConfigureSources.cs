@@ -77,21 +77,21 @@ namespace ScannerConfigUI
 		private void initSourceTypeDictionary()
 		{
 			m_sourceTypeDictionary = new SourceTypeDictionary();
-			m_sourceTypeDictionary.Add(11.ToString(), "Software DRAROVIO -- ISIS scanning with Image Processing (AIPE)");
-			m_sourceTypeDictionary.Add(12.ToString(), "Software DRAROVIO -- ISIS scanning");
-			m_sourceTypeDictionary.Add(13.ToString(), "ISIS scanning with Image Processing (AIPE)");
-			m_sourceTypeDictionary.Add(14.ToString(), "ISIS scanning");
+			m_sourceTypeDictionary.Add(ScannerData.ScannerInfo.c_source_isis_drarovio_aipe.ToString(), "Software DRAROVIO -- ISIS scanning with Image Processing (AIPE)");
+			m_sourceTypeDictionary.Add(ScannerData.ScannerInfo.c_source_isis_drarovio.ToString(), "Software DRAROVIO -- ISIS scanning");
+			m_sourceTypeDictionary.Add(ScannerData.ScannerInfo.c_source_isis_aipe.ToString(), "ISIS scanning with Image Processing (AIPE)");
+			m_sourceTypeDictionary.Add(ScannerData.ScannerInfo.c_source_isis.ToString(), "ISIS scanning");
 
-			m_sourceTypeDictionary.Add(21.ToString(), "Software DRAROVIO -- TWAIN scanning with Image Processing (AIPE)");
-			m_sourceTypeDictionary.Add(22.ToString(), "Software DRAROVIO -- TWAIN scanning");
-			m_sourceTypeDictionary.Add(23.ToString(), "TWAIN scanning with Image Processing (AIPE)");
-			m_sourceTypeDictionary.Add(24.ToString(), "TWAIN scanning");
+			m_sourceTypeDictionary.Add(ScannerData.ScannerInfo.c_source_twain_drarovio_aipe.ToString(), "Software DRAROVIO -- TWAIN scanning with Image Processing (AIPE)");
+			m_sourceTypeDictionary.Add(ScannerData.ScannerInfo.c_source_twain_drarovio.ToString(), "Software DRAROVIO -- TWAIN scanning");
+			m_sourceTypeDictionary.Add(ScannerData.ScannerInfo.c_source_twain_aipe.ToString(), "TWAIN scanning with Image Processing (AIPE)");
+			m_sourceTypeDictionary.Add(ScannerData.ScannerInfo.c_source_twain.ToString(), "TWAIN scanning");
 
-			m_sourceTypeDictionary.Add(31.ToString(), "Hardware DRAROVIO -- SCSI scanning with Image processing (AIPE)");
-			m_sourceTypeDictionary.Add(32.ToString(), "Hardware  DRAROVIO -- SCSI scanning");
+			m_sourceTypeDictionary.Add(ScannerData.ScannerInfo.c_source_kfxscsi_aipe.ToString(), "Hardware DRAROVIO -- SCSI scanning with Image processing (AIPE)");
+			m_sourceTypeDictionary.Add(ScannerData.ScannerInfo.c_source_kfxscsi.ToString(), "Hardware  DRAROVIO -- SCSI scanning");
 
-			m_sourceTypeDictionary.Add(71.ToString(), "Galtarix Software -- Import from disk with image processing");
-			m_sourceTypeDictionary.Add(72.ToString(), "Galtarix Software -- Import from disk without image processing");
+			m_sourceTypeDictionary.Add(ScannerData.ScannerInfo.c_source_file_import_aipe.ToString(), "Galtarix Software -- Import from disk with image processing");
+			m_sourceTypeDictionary.Add(ScannerData.ScannerInfo.c_source_file_import.ToString(), "Galtarix Software -- Import from disk without image processing");
 		}
 
 		public string SourceTypeInt2String(int sourceType)
