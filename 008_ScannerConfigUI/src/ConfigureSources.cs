@@ -640,7 +640,7 @@ namespace ScannerConfigUI
                     {
                         SourceListNodeTag nodeTag = (SourceListNodeTag) tn.Tag;
 
-                        this.Source_Tooltip.SetToolTip(this.SourceList, (string) this.m_sourceTypeDictionary[nodeTag.m_sourceTypeInt.ToString()]);
+                        this.Source_Tooltip.SetToolTip(this.SourceList, this.m_sourceTypeDictionary[nodeTag.m_sourceTypeInt.ToString()]);
                     }
                 }
                 else
