@@ -198,20 +198,17 @@ namespace ScannerConfigUI
 
 		static public void SaveSetting(String SectionName, String SettingName, int SettingValue)
 		{
-			int tmp = SettingValue;
-			SaveSetting(SectionName, SettingName, tmp.ToString());
+			SaveSetting(SectionName, SettingName, SettingValue.ToString());
 		}
 
 		static public void SaveSetting(String SectionName, String SettingName, bool SettingValue)
 		{
-			bool tmp = SettingValue;
-			SaveSetting(SectionName, SettingName, tmp.ToString());
+			SaveSetting(SectionName, SettingName, SettingValue.ToString());
 		}
 
 		static public void SaveSetting(String SectionName, String SettingName, DateTime SettingValue)
 		{
-			DateTime tmp = SettingValue;
-			SaveSetting(SectionName, SettingName, tmp.ToShortDateString());
+			SaveSetting(SectionName, SettingName, SettingValue.ToShortDateString());
 		}
 
 		static public void Close()

@@ -266,8 +266,7 @@ namespace ScannerConfigUI
 				int err = ScannerConfig_GetScannerDefaultSource(m_defaultDeviceName, name, c_nameMax-1);
 				if (err == 0 && name.Length > 0)
 				{
-					string sname = name.ToString(0, name.Length);
-                    this.defaultSourceNameLabel.Text = sname.Replace("&", "&&");
+                    this.defaultSourceNameLabel.Text = name.ToString(0, name.Length).Replace("&", "&&");
                 }
 				else
 				{

@@ -235,8 +235,7 @@ namespace ScannerConfigUI
 
 			helpProvider1.HelpNamespace = ScannerConfigHelp.getHelpFilePath();
 
-			String title = String.Format(StringResourceManager.getString("DialogTitle.ConfigureSourcesFor"), m_ScannerInfo.Name);
-			this.Text = title;
+			this.Text = String.Format(StringResourceManager.getString("DialogTitle.ConfigureSourcesFor"), m_ScannerInfo.Name);
 
 			// InitList does not read the type dictionary, so it can run first. Tooltips and
 			// SourceTypeInt2String need the dictionary.

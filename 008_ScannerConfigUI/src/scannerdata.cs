@@ -864,8 +864,7 @@ namespace ScannerConfigUI
                       if( i < parts.Length )
                       {
 
-                          string s1 = parts[i];
-                          m_strDriver = s1;   
+                          m_strDriver = parts[i];   
                       }   
 
                   }
@@ -925,8 +924,7 @@ namespace ScannerConfigUI
                       {
 
 
-                          string s1 = parts[i];
-                          m_strMfg = s1;
+                          m_strMfg = parts[i];
 
 
                       }
@@ -942,8 +940,7 @@ namespace ScannerConfigUI
                       if( i < parts.Length )
                       {
 
-                          string s1 = parts[i];
-                          m_strName = s1;
+                          m_strName = parts[i];
 
                       }
 
