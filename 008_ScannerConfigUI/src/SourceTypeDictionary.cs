@@ -80,15 +80,12 @@ namespace ScannerConfigUI
             {
                 throw new ArgumentException("key must be of type String.", "key");
             }
-            string
-            keyString = (string)key;
             // A null value also throws NullReferenceException on GetType, so null values can never
             // be stored.
             if (value.GetType() != System.Type.GetType("System.String"))
             {
                 throw new ArgumentException("value must be of type String.", "value");
             }
-            string valueString = (string)value;
         }
 
         /// <summary>
@@ -102,8 +99,6 @@ namespace ScannerConfigUI
             {
                 throw new ArgumentException("key must be of type String.", "key");
             }
-            string
-            keyString = (string)key;
         }
 
         /// <summary>
@@ -117,15 +112,11 @@ namespace ScannerConfigUI
             {
                 throw new ArgumentException("key must be of type String.", "key");
             }
-            string
-            keyString = (string)key;
             // Only the new value is checked; the old value is replaced without inspection.
             if (newValue.GetType() != System.Type.GetType("System.String"))
             {
                 throw new ArgumentException("newValue must be of type String.", "newValue");
             }
-            string
-            newValueString = (string)newValue;
         }
 
         /// <summary>
@@ -140,12 +131,10 @@ namespace ScannerConfigUI
             {
                 throw new ArgumentException("key must be of type String.", "key");
             }
-            string keyString = (string)key;
             if (value.GetType() != System.Type.GetType("System.String"))
             {
                 throw new ArgumentException("value must be of type String.", "value");
             }
-            string valueString = (string)value;
         }
         #endregion
     }
