@@ -293,17 +293,17 @@ namespace ScannerConfigUI
 				{
 					return;
 				}
-				string a = StringResourceManager.getString("DialogTitle.Configuration.Error");
+				string caption = StringResourceManager.getString("DialogTitle.Configuration.Error");
 				if (m_bRefreshForced)
 				{
 					string msg = String.Format(StringResourceManager.getString("Error.CannotFindDefaultDevice"), m_defaultDeviceName);
-					MessageBox.Show(msg, a,
+					MessageBox.Show(msg, caption,
 								MessageBoxButtons.OK, MessageBoxIcon.Error);
 				}
 				else
 				{
 					string msg = String.Format(StringResourceManager.getString("Warning.System.Clear.Default.Scanner"), m_defaultDeviceName);
-					DialogResult rslt = MessageBox.Show(msg, a,
+					DialogResult rslt = MessageBox.Show(msg, caption,
 						MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 					if (rslt == DialogResult.Yes)
 					{
@@ -1461,9 +1461,9 @@ namespace ScannerConfigUI
 			int err = ScannerConfig_RestoreDefaults(si.Name, si.Driver);
 			if (err != 0)
 			{
-				string a = StringResourceManager.getString("DialogTitle.Configuration.Error");
+				string caption = StringResourceManager.getString("DialogTitle.Configuration.Error");
 				string msg = String.Format(StringResourceManager.getString("Error.Restore.Defaults"), err.ToString());
-				MessageBox.Show(msg, a,
+				MessageBox.Show(msg, caption,
 					MessageBoxButtons.OK, MessageBoxIcon.Error);
 				return;
 			}
@@ -1694,16 +1694,16 @@ namespace ScannerConfigUI
 			}
 			Cursor save = Cursor.Current;
 			Cursor.Current = Cursors.WaitCursor;
-			int i1 = 0;
-			int ic = 0;
+			int icDefault = 0;
+			int warnDriverNotInstalled = 0;
 			int err = 0;
             if (m_bRunFromAscent)
             {
-                err = ScannerConfig_ConfigScanner_ForAscent(si.Name, si.Driver, i1, ic, false);
+                err = ScannerConfig_ConfigScanner_ForAscent(si.Name, si.Driver, icDefault, warnDriverNotInstalled, false);
             }
             else
             {
-                err = ScannerConfig_ConfigScanner(si.Name, si.Driver, i1, ic, false);
+                err = ScannerConfig_ConfigScanner(si.Name, si.Driver, icDefault, warnDriverNotInstalled, false);
             }
 			if (err != 0)
 			{

@@ -848,7 +848,7 @@ namespace ScannerConfigUI
 				bool created = dlgSourceProperties.NewSourceCreated();
 				if (created)
 				{
-					string ssourceName = dlgSourceProperties.GetSourceName();
+					string sSourceName = dlgSourceProperties.GetSourceName();
 
 					string sSourceType = dlgSourceProperties.GetSourceType();
 
@@ -856,24 +856,24 @@ namespace ScannerConfigUI
 					// values, and the tooltip lookup then uses key "-1".
 					int sourceTypeInt = this.SourceTypeString2int(sSourceType);
 
-	                TreeNode tn = new TreeNode(ssourceName, c_nonDefaultInx, c_nonDefaultInx);
+	                TreeNode tn = new TreeNode(sSourceName, c_nonDefaultInx, c_nonDefaultInx);
 
-					SourceListNodeTag nodeTag = new SourceListNodeTag(ssourceName, sourceTypeInt);
+					SourceListNodeTag nodeTag = new SourceListNodeTag(sSourceName, sourceTypeInt);
 					tn.Tag = nodeTag;
 
 					this.SourceList.Nodes.Add(tn);
 
-					StringBuilder tmp = new StringBuilder(c_nameMax, c_nameMax);
-					int rcNew = ScannerConfig_GetScannerDefaultSource(this.m_ScannerInfo.Name, tmp, c_nameMax);
+					StringBuilder sbDefaultSourceBuff = new StringBuilder(c_nameMax, c_nameMax);
+					int rcNew = ScannerConfig_GetScannerDefaultSource(this.m_ScannerInfo.Name, sbDefaultSourceBuff, c_nameMax);
 					// The decision rests on the buffer being empty, not on rcNew. A new source
 					// becomes the default only when the scanner has none.
-					if (tmp.Length == 0)
+					if (sbDefaultSourceBuff.Length == 0)
 					{
-						rcNew = ScannerConfig_SetScannerDefaultSource(this.m_ScannerInfo.Name, ssourceName);
+						rcNew = ScannerConfig_SetScannerDefaultSource(this.m_ScannerInfo.Name, sSourceName);
 						if (rcNew == 0)
 						{
-							ToggleSourceIcon(ssourceName);
-							this.m_defaultSource = ssourceName;
+							ToggleSourceIcon(sSourceName);
+							this.m_defaultSource = sSourceName;
 						}
 						else
 						{

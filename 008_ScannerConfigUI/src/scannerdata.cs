@@ -250,9 +250,9 @@ namespace ScannerConfigUI
           int index = 0;
           string strPath = GetPersistedScannerListFileName(); 
 
-		  for (int mfg_ = 0; mfg_ < mfg_count ; mfg_++)
+		  for (int i_mfg = 0; i_mfg < mfg_count ; i_mfg++)
          {
-             ScannerData.Manufacturer mfg = (ScannerData.Manufacturer)m_MfgList[mfg_];
+             ScannerData.Manufacturer mfg = (ScannerData.Manufacturer)m_MfgList[i_mfg];
 
              int count_scanners = mfg.ScannerList.Count;
 
@@ -328,14 +328,14 @@ namespace ScannerConfigUI
 		// terminator within it.
 		int len = 100;
 		StringBuilder name = new StringBuilder("", len );
-		StringBuilder mfg_ = new StringBuilder("", len );
+		StringBuilder mfg_name = new StringBuilder("", len );
 		StringBuilder scan_name = new StringBuilder("", len );
 		int nDRAROVIOCert = 0;
 		int nDriverInstalled = 0;
 		int nDrarovioSupportType = 0;
 
 
-		int b = ScannerConfig_GetDriverInfo( first, name, len, mfg_, len, 
+		int b = ScannerConfig_GetDriverInfo( first, name, len, mfg_name, len, 
 			scan_name, len, out nDriverInstalled, out nDRAROVIOCert, 
 			out nDrarovioSupportType );
 
@@ -349,7 +349,7 @@ namespace ScannerConfigUI
 
 			// The builders are reused on each call, so the values are copied into strings before
 			// the next fetch overwrites them.
-			ci.Manufacturer = mfg_.ToString();
+			ci.Manufacturer = mfg_name.ToString();
 			ci.Name = scan_name.ToString();
 			ci.Driver = name.ToString();
 			ci.DRAROVIOCertified = ( nDRAROVIOCert == 0 ? false : true );
@@ -379,7 +379,7 @@ namespace ScannerConfigUI
 
 
 			//  get the next driver
-			b = ScannerConfig_GetDriverInfo( first, name, len, mfg_, len, 
+			b = ScannerConfig_GetDriverInfo( first, name, len, mfg_name, len, 
 				scan_name, len, out nDriverInstalled, out nDRAROVIOCert, 
 				out nDrarovioSupportType );
 		}
