@@ -245,10 +245,8 @@ namespace Drarovio.ScanApp.Library
 
         void m_ScanManager_ScannerReserved( object sender, ScannerSourceArgs e )
         {
-            // MR-504
             if (m_CancelledFlag)
                 return;
-            // MR-504
             //Update the DRAROVIO Profile
             m_ScanManager.UpdateDrarovioSettings();
 
