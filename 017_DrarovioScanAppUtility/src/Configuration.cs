@@ -179,11 +179,10 @@ namespace Drarovio.ScanApp.Utility
 
 			try
 			{
-                Int32 nDefault = DefaultValue;
 				string strResult = GetSetting(
 				SectionName,
 				SettingName,
-				nDefault.ToString() );
+				DefaultValue.ToString() );
 				if ( strResult.Length != 0 )
 				{
 					nValue =Int32.Parse( strResult );
@@ -203,11 +202,10 @@ namespace Drarovio.ScanApp.Utility
 			Boolean bValue = DefaultValue;
 			try
 			{
-                Boolean bDefault = DefaultValue;
 				string strCopy = GetSetting(
 				SectionName,
 				SettingName,
-				bDefault.ToString() );
+				DefaultValue.ToString() );
 				if ( strCopy.Length != 0 )
 				{
 					bValue = Boolean.Parse( strCopy );
@@ -229,11 +227,10 @@ namespace Drarovio.ScanApp.Utility
 			DateTime retVal = DefaultValue;
 			try
 			{
-                DateTime dDefault = DefaultValue;
 				string strCopy = GetSetting(
 				SectionName,
 				SettingName,
-				dDefault.ToShortDateString() );
+				DefaultValue.ToShortDateString() );
 				if ( strCopy.Length != 0 )
 				{
 					retVal =DateTime.Parse( strCopy );
@@ -305,30 +302,27 @@ namespace Drarovio.ScanApp.Utility
 													string SettingName,
 													Int32 SettingValue )
 		{
-            Int32 nValue = SettingValue;
 			SaveSetting(	SectionName,
 							SettingName,
-							nValue.ToString() );
+							SettingValue.ToString() );
 		}
 
 		public static void SaveSetting( string SectionName,
 													string SettingName,
 													Boolean SettingValue )
 		{
-            Boolean bValue = SettingValue;
 			SaveSetting(	SectionName,
 							SettingName,
-							bValue.ToString() );
+							SettingValue.ToString() );
 		}
 
 		public static void SaveSetting( string SectionName,
 													string SettingName,
 													DateTime SettingValue )
 		{
-            DateTime dValue = SettingValue;
 			SaveSetting(	SectionName,
 							SettingName,
-							dValue.ToShortDateString() );
+							SettingValue.ToShortDateString() );
 		}
 
 		public static void Close()

@@ -103,8 +103,7 @@ namespace DRAROVIOUpdateManager
 
 			try
 			{
-				int value = DefaultValue;
-				string ReadValue = GetSetting(SectionName, SettingName, value.ToString());
+				string ReadValue = GetSetting(SectionName, SettingName, DefaultValue.ToString());
 				if (0 < ReadValue.Length)
 				{
 					Value = int.Parse(ReadValue);
@@ -132,8 +131,7 @@ namespace DRAROVIOUpdateManager
 
 			try
 			{
-				bool value = DefaultValue;
-				string ReadValue = GetSetting(SectionName, SettingName, value.ToString());
+				string ReadValue = GetSetting(SectionName, SettingName, DefaultValue.ToString());
 				if (0 < ReadValue.Length)
 				{
 					Value = System.Boolean.Parse(ReadValue);
@@ -158,8 +156,7 @@ namespace DRAROVIOUpdateManager
 
 			try
 			{
-				DateTime value = DefaultValue;
-				string ReadValue = GetSetting(SectionName, SettingName, value.ToShortDateString());
+				string ReadValue = GetSetting(SectionName, SettingName, DefaultValue.ToShortDateString());
 				if (0 < ReadValue.Length)
 				{
                     Value = System.DateTime.Parse(ReadValue);
@@ -247,8 +244,7 @@ namespace DRAROVIOUpdateManager
 		/// <param name="SettingValue">	Value of this setting. </param>
 		static public void SaveSetting(string SectionName, string SettingName, int SettingValue)
 		{
-			int value = SettingValue;
-			SaveSetting(SectionName, SettingName, value.ToString());
+			SaveSetting(SectionName, SettingName, SettingValue.ToString());
 		}
 
 		/// <summary>
@@ -260,8 +256,7 @@ namespace DRAROVIOUpdateManager
 		/// <param name="SettingValue">	Value of this setting. </param>
 		static public void SaveSetting(string SectionName, string SettingName, bool SettingValue)
 		{
-			bool value = SettingValue;
-			SaveSetting(SectionName, SettingName, value.ToString());
+			SaveSetting(SectionName, SettingName, SettingValue.ToString());
 		}
 
 		/// <summary>
@@ -269,8 +264,7 @@ namespace DRAROVIOUpdateManager
 		/// </summary>
 		static public void SaveSetting(string SectionName, string SettingName, DateTime SettingValue)
 		{
-			DateTime value = SettingValue;
-			SaveSetting(SectionName, SettingName, value.ToShortDateString());
+			SaveSetting(SectionName, SettingName, SettingValue.ToShortDateString());
 		}
 
 		/// <summary>
