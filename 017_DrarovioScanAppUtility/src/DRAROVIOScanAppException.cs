@@ -220,8 +220,7 @@ namespace Drarovio.ScanApp.Utility
 		private static void Initialize()
 		{
 			string sCreateError;
-			string szTemp = Properties.Resources.DRAROVIOScanAppEventLog;
-			m_LogFileName			= Configuration.DRAROVIODataDirectory + "\\" + szTemp;
+			m_LogFileName			= Configuration.DRAROVIODataDirectory + "\\" + Properties.Resources.DRAROVIOScanAppEventLog;
 			m_ErrorLogFileName		= Configuration.DRAROVIODataDirectory + "\\" + Properties.Resources.DRAROVIOScanAppErrorLog;
 
 			if(m_ErrorLog == null)
