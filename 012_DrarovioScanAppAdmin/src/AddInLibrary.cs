@@ -61,8 +61,7 @@ namespace Drarovio.ScanApp.Admin
                 }
                 catch (Win32Exception ex)
                 {
-                    int processExitCode = ex.NativeErrorCode;
-                    switch (processExitCode)
+                    switch (ex.NativeErrorCode)
                     {
                         // These two codes skip the process; any other Win32 error is rethrown to
                         // the caller.

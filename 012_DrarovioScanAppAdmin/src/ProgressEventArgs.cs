@@ -38,8 +38,7 @@ namespace Drarovio.ScanApp.Admin
         /// </summary>
         internal void SetProgress(int value)
         {
-            int maxValue = Math.Max(0, value);
-            m_progress = Math.Min(100, maxValue);
+            m_progress = Math.Min(100, Math.Max(0, value));
         }
         #endregion
     }
