@@ -10,12 +10,12 @@ namespace Drarovio.ScanApp.Admin {
     /// </summary>
     internal class ShellExtensionAddIn : IAddIn {
         private const string m_contextMenuClassId = "{8297BF6E-EE34-426B-BCDB-42274450DBB7}";
-        private const string m_contextMenuApproveledName = "DRAROVIO Shell Context menu extension";
+        private const string m_contextMenuApprovedName = "DRAROVIO Shell Context menu extension";
         private const string m_FolderContextMenuRegistryKey = @"Folder\ShellEx\ContextMenuHandlers";
         private const string m_DirectoryBackgroundContextMenuRegistryKey = @"Directory\Background\ShellEx\ContextMenuHandlers";
 
         private const string m_namespaceClassId = "{6BF5C0E3-C056-4fc9-999D-46D7BA0D2D61}";
-        private const string m_namespaceApproveledName = "DRAROVIO Virtual Folder extension";
+        private const string m_namespaceApprovedName = "DRAROVIO Virtual Folder extension";
         private const string m_namespaceExtensionRegistryKey =  @"Software\Microsoft\Windows\CurrentVersion\Explorer\MyComputer\NameSpace";
 
         private const string m_approvedShellExtensionRegistryKey = @"Software\Microsoft\Windows\CurrentVersion\Shell Extensions\Approved";
@@ -62,25 +62,25 @@ namespace Drarovio.ScanApp.Admin {
         /// way leaves earlier keys written and returns false.
         /// </summary>
         public bool Enable() {
-            bool successfull = false;
+            bool successful = false;
             using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(m_FolderContextMenuRegistryKey, true)) {
-                successfull = AddContextMenuHandlerTo(key);
+                successful = AddContextMenuHandlerTo(key);
             }
-            if ( successfull ) {
-                successfull = false;
+            if ( successful ) {
+                successful = false;
                 using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(m_DirectoryBackgroundContextMenuRegistryKey, true)) {
-                    successfull = AddContextMenuHandlerTo(key);
+                    successful = AddContextMenuHandlerTo(key);
                 }
             }
-            if ( successfull ) {
-                successfull = false;
+            if ( successful ) {
+                successful = false;
                 try {
                     // Registering the class under the approved list of the local machine needs
                     // administrator rights; an exception is shown to the user and yields false.
                     using (RegistryKey key = Registry.LocalMachine.OpenSubKey(m_approvedShellExtensionRegistryKey, true)) {
                         if (key != null) {
-                            key.SetValue(m_contextMenuClassId, m_contextMenuApproveledName);
-                            successfull = true;
+                            key.SetValue(m_contextMenuClassId, m_contextMenuApprovedName);
+                            successful = true;
                         }
                     }
                 }
@@ -88,7 +88,7 @@ namespace Drarovio.ScanApp.Admin {
                     AddInLibrary.ShowMessageBox ( e.Message );
                 }
             }
-            return successfull;
+            return successful;
         }
 
         /// <summary>
@@ -96,13 +96,13 @@ namespace Drarovio.ScanApp.Admin {
         /// when the branch could not be opened for writing, returns false.
         /// </summary>
         private bool AddContextMenuHandlerTo(RegistryKey key) {
-            bool successfull = false; 
+            bool successful = false; 
             if ( key != null ) {
                 try {
                     using (RegistryKey children = key.CreateSubKey( m_ContextMenuHandlerName )) {
                         if (children != null) {
                             children.SetValue ( null, m_contextMenuClassId );
-                            successfull = true;
+                            successful = true;
                         }
                     }
                 }
@@ -111,7 +111,7 @@ namespace Drarovio.ScanApp.Admin {
                 }
             }
 
-            return successfull;
+            return successful;
 
         }
 
@@ -124,16 +124,16 @@ namespace Drarovio.ScanApp.Admin {
         /// approved-list entry written by Enable is left in place.
         /// </summary>
         public bool Disable() {
-            bool successfull = false;
+            bool successful = false;
             using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(m_FolderContextMenuRegistryKey, true)) {
-                successfull = RemoveContextMenuHandlerTo(key);
+                successful = RemoveContextMenuHandlerTo(key);
             }
-            if ( successfull ) {
+            if ( successful ) {
                 using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(m_DirectoryBackgroundContextMenuRegistryKey, true)) {
-                    successfull = RemoveContextMenuHandlerTo(key);
+                    successful = RemoveContextMenuHandlerTo(key);
                 }
             }
-            return successfull;
+            return successful;
         }
 
     }
