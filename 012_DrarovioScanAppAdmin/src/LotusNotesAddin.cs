@@ -217,9 +217,9 @@ namespace Drarovio.ScanApp.Admin {
                         if ( serverKey != null ) {
                             // A missing value makes ToString throw; the message is shown and the
                             // next location is tried.
-                            string serverDir = ( Path.Combine ( serverKey.GetValue ( entry._value ).ToString(), Path.Combine ( m_scanAppDirectory, m_lotusAddinFilename ) ));
-                            if (File.Exists ( serverDir )) {
-                                return serverDir;
+                            string addInPath = ( Path.Combine ( serverKey.GetValue ( entry._value ).ToString(), Path.Combine ( m_scanAppDirectory, m_lotusAddinFilename ) ));
+                            if (File.Exists ( addInPath )) {
+                                return addInPath;
                             }
                         }
                     }
@@ -263,11 +263,11 @@ namespace Drarovio.ScanApp.Admin {
         }
 
         internal static string GetNotesIniFilePath() {
-            string notesInstallDir = GetNotesPath();
-            if ( notesInstallDir.Length <= 0 )
+            string notesExePath = GetNotesPath();
+            if ( notesExePath.Length <= 0 )
                 return string.Empty;
             // notes.ini is expected beside the Notes executable.
-            return Path.Combine ( Path.GetDirectoryName ( notesInstallDir ), m_notesIniName );
+            return Path.Combine ( Path.GetDirectoryName ( notesExePath ), m_notesIniName );
         }
         #endregion
     }

@@ -19,13 +19,13 @@ namespace Drarovio.ScanApp.Admin {
 
             try {
                 // Open key for read / write.
-                RegistryKey hkcuAddInKey =
+                RegistryKey hklmAddInKey =
                           Registry.LocalMachine.OpenSubKey(addInRegistryKey,
                             RegistryKeyPermissionCheck.ReadWriteSubTree, RegistryRights.FullControl);
 
-                if (hkcuAddInKey != null) {
-			        bRet = AddInLibrary.DeleteRegistrySubkey ( hkcuAddInKey, addInRegistrySubKey );
-					hkcuAddInKey.Close();
+                if (hklmAddInKey != null) {
+			        bRet = AddInLibrary.DeleteRegistrySubkey ( hklmAddInKey, addInRegistrySubKey );
+					hklmAddInKey.Close();
                 }
 			}
 			catch ( Exception e ) {
@@ -110,8 +110,8 @@ namespace Drarovio.ScanApp.Admin {
 			try {
 			    RegistryKey localMachineKey = Registry.LocalMachine.OpenSubKey(outlookVersionRegistry);
                 if (localMachineKey != null) {
-                    string clsidA = localMachineKey.GetValue("Path").ToString();
-                    appPath = Path.Combine(clsidA, m_moduleName);
+                    string installRoot = localMachineKey.GetValue("Path").ToString();
+                    appPath = Path.Combine(installRoot, m_moduleName);
                     localMachineKey.Close();
                 }
             } catch (Exception e) {
