@@ -207,12 +207,12 @@ namespace Drarovio.ScanApp.Admin {
             // installed.
             this.enableDisableButton.Enabled = this.textBoxAvailableAddIns.Text.Length != 0;
             if (this.enableDisableButton.Enabled) {
-                this.loadFormExtracted(addInsManager.AreAllEnabled() ? ActivatedState.Enabled : ActivatedState.Disabled);
+                this.showActivatedState(addInsManager.AreAllEnabled() ? ActivatedState.Enabled : ActivatedState.Disabled);
             }
             this.closeProgressBar();
         }
 
-        private void loadFormExtracted(ActivatedState activatedState) {
+        private void showActivatedState(ActivatedState activatedState) {
             if (activatedState == ActivatedState.Enabled) {
                 this.InstructionsLabel.Text = Resources.Admin_InstructionLabelEnable;
                 this.enableDisableButton.Text = Resources.ButtonText_Enable;
