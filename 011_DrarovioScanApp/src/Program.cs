@@ -111,7 +111,7 @@ namespace Drarovio.ScanApp
             Application.ExitThread();
         }
 
-        private static void OnCurrentDomainUnhandledException(object sendoer, UnhandledExceptionEventArgs e)
+        private static void OnCurrentDomainUnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
             ExceptionMsg(e.ExceptionObject.ToString());
             Application.ExitThread();

@@ -139,15 +139,15 @@ namespace Drarovio.ScanApp.Dialog
             // save a profile with every change.
             ProfileFileManager.LastAttachmentFilename = textBoxAttachmentName.Text; 
 
-            ScanTaskParameters scanTaskparameters = new ScanTaskParameters(Drarovio.ScanApp.Library.AppStartupOptions.Instance, true);
+            ScanTaskParameters scanTaskParameters = new ScanTaskParameters(Drarovio.ScanApp.Library.AppStartupOptions.Instance, true);
 
             // get the profile settings for the attachment options used
-            scanTaskparameters.AppStartupOptions.Profile.AttachmentOptions = attachmentOptionsControl1.AttachmentOptions;
+            scanTaskParameters.AppStartupOptions.Profile.AttachmentOptions = attachmentOptionsControl1.AttachmentOptions;
             // A blank or whitespace-only name falls back to the default resource name. Otherwise
             // the text is used untrimmed.
-            scanTaskparameters.AttachmentBaseFileName = (textBoxAttachmentName.Text.Trim() == string.Empty) ? Resources.DRAROVIO_DefaultFileName : textBoxAttachmentName.Text;
+            scanTaskParameters.AttachmentBaseFileName = (textBoxAttachmentName.Text.Trim() == string.Empty) ? Resources.DRAROVIO_DefaultFileName : textBoxAttachmentName.Text;
 
-            return scanTaskparameters;
+            return scanTaskParameters;
         }
 
         private void buttonScan_Click(object sender, EventArgs e)
@@ -155,9 +155,9 @@ namespace Drarovio.ScanApp.Dialog
             // save profile if it has been modified.
             profilesControl1.SaveProfileIfChanged();
 
-            ScanTaskParameters scanTaskParamaters = GetScanTaskParameters();
+            ScanTaskParameters scanTaskParameters = GetScanTaskParameters();
 
-            if (!ValidateForScan(scanTaskParamaters.AppStartupOptions.Profile))
+            if (!ValidateForScan(scanTaskParameters.AppStartupOptions.Profile))
             {
                 // Resetting to None leaves the dialog open so the user can fix the profile.
                 DialogResult = DialogResult.None;
@@ -173,7 +173,7 @@ namespace Drarovio.ScanApp.Dialog
             // Lets the pending close messages run so the dialog is gone before the scan starts.
             Application.DoEvents();
 
-            ViewerAdapter viewerAdapter = new ViewerAdapter(scanTaskParamaters);
+            ViewerAdapter viewerAdapter = new ViewerAdapter(scanTaskParameters);
             viewerAdapter.StartScan(m_ApplicationTaskTerminatedHandler);
         }
 
@@ -182,9 +182,9 @@ namespace Drarovio.ScanApp.Dialog
             // save profile if it has been modified.
             profilesControl1.SaveProfileIfChanged();
 
-            ScanTaskParameters scanTaskParamaters = GetScanTaskParameters();
+            ScanTaskParameters scanTaskParameters = GetScanTaskParameters();
 
-            if (!ValidateForScan(scanTaskParamaters.AppStartupOptions.Profile))
+            if (!ValidateForScan(scanTaskParameters.AppStartupOptions.Profile))
             {
                 DialogResult = DialogResult.None;
                 return;
@@ -197,7 +197,7 @@ namespace Drarovio.ScanApp.Dialog
             Close();
 
             Application.DoEvents();
-            ViewerAdapter viewerAdapter = new ViewerAdapter(scanTaskParamaters);
+            ViewerAdapter viewerAdapter = new ViewerAdapter(scanTaskParameters);
             viewerAdapter.StartScanWithPreview(m_ApplicationTaskTerminatedHandler);
         }
 
