@@ -81,9 +81,9 @@ namespace Drarovio.ScanApp.Controls
 				try
 				{
 					// No device context is passed, so 0 goes in as hDC.
-					int hwnd = IFImageAPI.IFLoadBitmap(0,imageURL);
-					if(hwnd!=0)
-						bitmap = Bitmap.FromHbitmap(new IntPtr(hwnd));
+					int hBitmap = IFImageAPI.IFLoadBitmap(0,imageURL);
+					if(hBitmap!=0)
+						bitmap = Bitmap.FromHbitmap(new IntPtr(hBitmap));
 					else
 					{
 						// The native error text is read inside the try, before the finally block
@@ -119,9 +119,9 @@ namespace Drarovio.ScanApp.Controls
 			{
 				try
 				{
-					IntPtr hwnd = IFImageAPI.IFLoadThumbnail(0,imageURL,pagenum,width,height);
-					if(hwnd!=IntPtr.Zero)
-						bitmap = Bitmap.FromHbitmap(hwnd);
+					IntPtr hBitmap = IFImageAPI.IFLoadThumbnail(0,imageURL,pagenum,width,height);
+					if(hBitmap!=IntPtr.Zero)
+						bitmap = Bitmap.FromHbitmap(hBitmap);
 					else
 					{
 						string msg = string.Format("Error GetThumbnail for URL '{0}' for page Index {1}- Error - '{2}'",imageURL,pagenum, IFImageAPI.ReadLastError());
@@ -151,9 +151,9 @@ namespace Drarovio.ScanApp.Controls
 			{
 				try
 				{
-					int hwnd = IFImageAPI.IFLoadBitmapPage(0,imageURL,pagenum );
-					if(hwnd!=0)
-						bitmap = Bitmap.FromHbitmap(new IntPtr(hwnd));
+					int hBitmap = IFImageAPI.IFLoadBitmapPage(0,imageURL,pagenum );
+					if(hBitmap!=0)
+						bitmap = Bitmap.FromHbitmap(new IntPtr(hBitmap));
 					else
 					{
 						string msg = string.Format("Error GetImage for URL '{0}' for page Index {1}- Error - '{2}'",imageURL,pagenum, IFImageAPI.ReadLastError());
@@ -243,42 +243,42 @@ namespace Drarovio.ScanApp.Controls
 		/// </summary>
 		private static ImageType GetImageType(int iType)
 		{
-			ImageType imageType1 = ImageType.UNKNOWN;
+			ImageType imageType = ImageType.UNKNOWN;
 
 			switch(iType)
 			{
 				case -1:
-					imageType1 = ImageType.ERROR;
+					imageType = ImageType.ERROR;
 					break;
 				case 0:
-					imageType1 =ImageType.UNKNOWN;
+					imageType =ImageType.UNKNOWN;
 					break;
 				case 1:
-					imageType1 =ImageType.WINDIB;
+					imageType =ImageType.WINDIB;
 					break;
 				case 2:
-					imageType1 =ImageType.TIFF;
+					imageType =ImageType.TIFF;
 					break;
 				case 3:
-					imageType1 = ImageType.JPEG;
+					imageType = ImageType.JPEG;
 					break;
 				case 4 :
-					imageType1 = ImageType.JPEG2000; 
+					imageType = ImageType.JPEG2000; 
 					break;
 				case 5 :
-					imageType1 =ImageType.PDF;
+					imageType =ImageType.PDF;
 					break; 
 				case 6:
-					imageType1 =ImageType.TEXT;
+					imageType =ImageType.TEXT;
 					break;
 				case 7 :
-					imageType1 =ImageType.MIME;
+					imageType =ImageType.MIME;
 					break;
 				case 8 :
-					imageType1=ImageType.HTML;
+					imageType=ImageType.HTML;
 					break;
 			}
-			return imageType1;
+			return imageType;
 		}
  
 		#endregion
