@@ -23,8 +23,8 @@ namespace Drarovio.ScanApp.Library
                 Profile p = Profile.New(Resources.ProfileStrings_DRAFT_BW);
                 p.ScannerSettings.OutputColorMode = ColorMode.ccmBlackWhite;
                 p.ScannerSettings.MasterImageColorMode = ColorMode.ccmGrayscale;
-                p.ScannerSettings.NonColorDPI = 150;
-                p.ScannerSettings.ColorDPI = 150;
+                p.ScannerSettings.NonColorDPI = Profile.DraftDPI;
+                p.ScannerSettings.ColorDPI = Profile.DraftDPI;
 
                 // The B/W profiles set ColorMode 3 and ColorDetect 0, while the color profiles set
                 // ColorMode 1 and enable background smoothing. Keep each pair in step when adding
@@ -43,8 +43,8 @@ namespace Drarovio.ScanApp.Library
                 Profile p = Profile.New(Resources.ProfileStrings_DRAFT_COLOR);
                 p.ScannerSettings.OutputColorMode = ColorMode.ccmFullColor;
                 p.ScannerSettings.MasterImageColorMode = ColorMode.ccmFullColor;
-                p.ScannerSettings.NonColorDPI = 150;
-                p.ScannerSettings.ColorDPI = 150;
+                p.ScannerSettings.NonColorDPI = Profile.DraftDPI;
+                p.ScannerSettings.ColorDPI = Profile.DraftDPI;
 
                 p.DrarovioCmdSettings.BGSmoothing = 1;
                 p.DrarovioCmdSettings.BGSmoothingColor = 1;
@@ -60,8 +60,8 @@ namespace Drarovio.ScanApp.Library
                 Profile p = Profile.New(Resources.ProfileStrings_NORMAL_BW);
                 p.ScannerSettings.OutputColorMode = ColorMode.ccmBlackWhite;
                 p.ScannerSettings.MasterImageColorMode = ColorMode.ccmGrayscale;
-                p.ScannerSettings.NonColorDPI = 200;
-                p.ScannerSettings.ColorDPI = 200;
+                p.ScannerSettings.NonColorDPI = Profile.NormalDPI;
+                p.ScannerSettings.ColorDPI = Profile.NormalDPI;
 
                 p.DrarovioCmdSettings.BGSmoothing = 0;
                 p.DrarovioCmdSettings.ColorMode = 3;
@@ -77,8 +77,8 @@ namespace Drarovio.ScanApp.Library
                 Profile p = Profile.New(Resources.ProfileStrings_NORMAL_COLOR);
                 p.ScannerSettings.OutputColorMode = ColorMode.ccmFullColor;
                 p.ScannerSettings.MasterImageColorMode = ColorMode.ccmFullColor;
-                p.ScannerSettings.NonColorDPI = 200;
-                p.ScannerSettings.ColorDPI = 200;
+                p.ScannerSettings.NonColorDPI = Profile.NormalDPI;
+                p.ScannerSettings.ColorDPI = Profile.NormalDPI;
 
                 p.DrarovioCmdSettings.BGSmoothing = 1;
                 p.DrarovioCmdSettings.BGSmoothingColor = 1;
@@ -94,8 +94,8 @@ namespace Drarovio.ScanApp.Library
                 Profile p = Profile.New(Resources.ProfileStrings_HIGH_BW);
                 p.ScannerSettings.OutputColorMode = ColorMode.ccmBlackWhite;
                 p.ScannerSettings.MasterImageColorMode = ColorMode.ccmGrayscale;
-                p.ScannerSettings.NonColorDPI = 300;
-                p.ScannerSettings.ColorDPI = 300;
+                p.ScannerSettings.NonColorDPI = Profile.HighDPI;
+                p.ScannerSettings.ColorDPI = Profile.HighDPI;
 
                 p.DrarovioCmdSettings.BGSmoothing = 0;
                 p.DrarovioCmdSettings.ColorMode = 3;
@@ -111,8 +111,8 @@ namespace Drarovio.ScanApp.Library
                 Profile p = Profile.New(Resources.ProfileStrings_HIGH_COLOR);
                 p.ScannerSettings.OutputColorMode = ColorMode.ccmFullColor;
                 p.ScannerSettings.MasterImageColorMode = ColorMode.ccmFullColor;
-                p.ScannerSettings.NonColorDPI = 300;
-                p.ScannerSettings.ColorDPI = 300;
+                p.ScannerSettings.NonColorDPI = Profile.HighDPI;
+                p.ScannerSettings.ColorDPI = Profile.HighDPI;
 
                 p.DrarovioCmdSettings.BGSmoothing = 1;
                 p.DrarovioCmdSettings.BGSmoothingColor = 1;

@@ -103,15 +103,15 @@ namespace Drarovio.ScanApp.Dialog.Controls
                     int dpi = value.ScannerSettings.ScanDPI;
                     switch (dpi)
                     {
-                        case 150 :
+                        case Profile.DraftDPI :
                             radioButtonDraft.Checked = true;
                             break;
 
-                        case 200 :
+                        case Profile.NormalDPI :
                             radioButtonNormal.Checked = true;
                             break;
 
-                        case 300 :
+                        case Profile.HighDPI :
                             radioButtonHigh.Checked = true;
                             break;
                     }
@@ -268,11 +268,11 @@ namespace Drarovio.ScanApp.Dialog.Controls
 
             // Colour and non-colour resolutions get the same value, so the chosen quality applies
             // whichever colour mode is used.
-            Profile.ScannerSettings.NonColorDPI = 150;
-            Profile.ScannerSettings.ColorDPI = 150;
+            Profile.ScannerSettings.NonColorDPI = Profile.DraftDPI;
+            Profile.ScannerSettings.ColorDPI = Profile.DraftDPI;
 
-            Profile.ScannerSettings.NonColorDPI = 150;
-            Profile.ScannerSettings.ColorDPI = 150;
+            Profile.ScannerSettings.NonColorDPI = Profile.DraftDPI;
+            Profile.ScannerSettings.ColorDPI = Profile.DraftDPI;
             FireValuesChangedEvent();
         }
 
@@ -281,11 +281,11 @@ namespace Drarovio.ScanApp.Dialog.Controls
             if (m_Initializing)
                 return;
 
-            Profile.ScannerSettings.NonColorDPI = 200;
-            Profile.ScannerSettings.ColorDPI = 200;
+            Profile.ScannerSettings.NonColorDPI = Profile.NormalDPI;
+            Profile.ScannerSettings.ColorDPI = Profile.NormalDPI;
 
-            Profile.ScannerSettings.NonColorDPI = 200;
-            Profile.ScannerSettings.ColorDPI = 200;
+            Profile.ScannerSettings.NonColorDPI = Profile.NormalDPI;
+            Profile.ScannerSettings.ColorDPI = Profile.NormalDPI;
             FireValuesChangedEvent();
         }
 
@@ -294,11 +294,11 @@ namespace Drarovio.ScanApp.Dialog.Controls
             if (m_Initializing)
                 return;
 
-            Profile.ScannerSettings.NonColorDPI = 300;
-            Profile.ScannerSettings.ColorDPI = 300;
+            Profile.ScannerSettings.NonColorDPI = Profile.HighDPI;
+            Profile.ScannerSettings.ColorDPI = Profile.HighDPI;
 
-            Profile.ScannerSettings.NonColorDPI = 300;
-            Profile.ScannerSettings.ColorDPI = 300;
+            Profile.ScannerSettings.NonColorDPI = Profile.HighDPI;
+            Profile.ScannerSettings.ColorDPI = Profile.HighDPI;
             FireValuesChangedEvent();
         }
 
