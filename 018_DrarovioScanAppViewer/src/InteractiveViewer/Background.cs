@@ -358,7 +358,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 
 					if (SendChangesToServer)
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}
@@ -381,7 +381,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 
 					if (SendChangesToServer)
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}
@@ -403,7 +403,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 
 					if (SendChangesToServer)
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}
@@ -424,7 +424,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 
 				if (SendChangesToServer)
 				{
-					StartTimer(10);
+					StartTimer(Utility.SingleEventDelayTime);
 				}
 			}
 		}
@@ -473,11 +473,11 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 						// short delay.
 						if (Utility.AcceptButtonEnabled)
 						{
-							StartTimer(300);
+							StartTimer(Utility.MultiEventDelayTime);
 						}
 						else
 						{
-							StartTimer(10);
+							StartTimer(Utility.SingleEventDelayTime);
 						}										
 					}
 				}

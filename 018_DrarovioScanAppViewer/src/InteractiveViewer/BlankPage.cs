@@ -612,7 +612,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 				EnableControlsPerRules();
 				// The short delay only goes to the parent's update timer. SetSettings runs when
 				// TimerExpired is called.
-				if (SendChangesToServer) StartTimer(10);
+				if (SendChangesToServer) StartTimer(Utility.SingleEventDelayTime);
 			}
 		}
 
@@ -649,9 +649,9 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 						// We want to adjust this directly from the keyboard, but not 
 						// update it while its scrolling due to a continuous click.
 						if (Utility.AcceptButtonEnabled)
-							StartTimer(300);
+							StartTimer(Utility.MultiEventDelayTime);
 						else 
-							StartTimer(10);
+							StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}
@@ -782,7 +782,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 			if (SendChangesToServer)
 			{
 				m_IgnoreHoles = chkIgnoreHolesEnable.Checked;
-				StartTimer(10);
+				StartTimer(Utility.SingleEventDelayTime);
 			}
 		}
 

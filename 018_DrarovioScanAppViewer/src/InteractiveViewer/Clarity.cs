@@ -1134,7 +1134,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
                 m_AutoBrightness = chkAutoBrightness.Checked;
                 if (SendChangesToServer == true)
                 {
-                    StartTimer(10);
+                    StartTimer(Utility.SingleEventDelayTime);
                 }
             }
         }
@@ -1224,7 +1224,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
                     }
                     else
                     {
-                        StartTimer(10);
+                        StartTimer(Utility.SingleEventDelayTime);
                     }
                 }
                 finally
@@ -1309,7 +1309,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
                         }
                         else
                         {
-                            StartTimer(10);
+                            StartTimer(Utility.SingleEventDelayTime);
                         }
                     }
                 }
@@ -1397,7 +1397,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
                         }
                         else
                         {
-                            StartTimer(10);
+                            StartTimer(Utility.SingleEventDelayTime);
                         }
                     }
                 }
@@ -1436,7 +1436,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
                 EnableControlsPerRules();
                 if (SendChangesToServer == true)
                 {
-                    StartTimer(10);
+                    StartTimer(Utility.SingleEventDelayTime);
                 }
             }
         }

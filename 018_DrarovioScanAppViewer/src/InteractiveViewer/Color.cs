@@ -1210,7 +1210,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 
 				if (SendChangesToServer)
 				{
-					StartTimer(10);
+					StartTimer(Utility.SingleEventDelayTime);
 				}
 			}
 		}
@@ -1292,11 +1292,11 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 						// rapid steps collapse into one update.
 						if (Utility.AcceptButtonEnabled)
 						{
-							StartTimer(300);
+							StartTimer(Utility.MultiEventDelayTime);
 						}
 						else
 						{
-							StartTimer(10);
+							StartTimer(Utility.SingleEventDelayTime);
 						}
 
 					}
@@ -1332,7 +1332,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 
 				if (SendChangesToServer)
 				{
-					StartTimer(10);
+					StartTimer(Utility.SingleEventDelayTime);
 				}
 			}
 		}
@@ -1394,11 +1394,11 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 
 						if (Utility.AcceptButtonEnabled)
 						{
-							StartTimer(300);
+							StartTimer(Utility.MultiEventDelayTime);
 						}
 						else
 						{
-							StartTimer(10);
+							StartTimer(Utility.SingleEventDelayTime);
 						}
 
 
@@ -1418,7 +1418,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 				m_DropBGForBitonalFG = chkDropBGForBitonalFG.Checked;
 				if (SendChangesToServer)
 				{
-					StartTimer(10);
+					StartTimer(Utility.SingleEventDelayTime);
 				}
 			}
 		}
@@ -1450,7 +1450,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 					m_ColorSelection = eColorChoice.eAutomatic;
 					if (SendChangesToServer)
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}
@@ -1467,7 +1467,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 					m_ColorSelection = eColorChoice.eColor;
 					if (SendChangesToServer)
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}
@@ -1484,7 +1484,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 					m_ColorSelection = eColorChoice.eBitonal;
 					if (SendChangesToServer)
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}

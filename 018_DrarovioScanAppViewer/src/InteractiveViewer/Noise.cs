@@ -495,7 +495,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
                 {
                     // A short delay for discrete choices. The sliders use 300 ms so that a drag
                     // collapses into one reprocess.
-                    StartTimer(10);
+                    StartTimer(Utility.SingleEventDelayTime);
                 }
             }
         }
@@ -509,7 +509,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
                     m_lineWeight = LineFilterSlider.Value;
                 }
                 // SendChangesToServer is not checked here; TimerExpired checks it before sending.
-                StartTimer(300);
+                StartTimer(Utility.MultiEventDelayTime);
             }
         }
 
@@ -521,7 +521,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
                 {
                     m_DespeckleLevel = SpeckleRemovalFilterSlider.Value;
                 }
-                StartTimer(300);
+                StartTimer(Utility.MultiEventDelayTime);
             }
         }
 
@@ -714,7 +714,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
                 m_FillHolesEnable = chkFillHolesEnable.Checked;
                 // Checkbox changes are sent without checking SendChangesToServer; TimerExpired
                 // checks it.
-                StartTimer(10);
+                StartTimer(Utility.SingleEventDelayTime);
             }
         }
     }

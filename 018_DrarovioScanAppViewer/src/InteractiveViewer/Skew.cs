@@ -487,7 +487,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 				{
 					m_EnableAutoOrientation = chkAutoOrientation.Checked;
 					if (SendChangesToServer)
-						StartTimer (10);
+						StartTimer (Utility.SingleEventDelayTime);
 				}
 			}
 			catch (Exception ex)
@@ -505,7 +505,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 				{
 					m_EnableEdgeCleanup = chkEdgeCleanup.Checked;
 					if (SendChangesToServer)
-						StartTimer (10);			
+						StartTimer (Utility.SingleEventDelayTime);			
 				}
 			}
 			catch (Exception ex)
@@ -527,7 +527,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 					else
 						chkEdgeCleanup.Enabled = false;
 					if (SendChangesToServer)
-						StartTimer (10);
+						StartTimer (Utility.SingleEventDelayTime);
 				}
 			}
 			catch (Exception ex)
@@ -562,7 +562,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 
 					SendChangesToServer = ChangeServerSetting;
 					if (SendChangesToServer)
-						StartTimer (10);
+						StartTimer (Utility.SingleEventDelayTime);
 				}
 			}
 			catch (Exception ex)
@@ -582,9 +582,9 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 					m_EnableDeskew = false;
 
 					if (Utility.AcceptButtonEnabled)
-						StartTimer (300);
+						StartTimer (Utility.MultiEventDelayTime);
 					else
-						StartTimer (10);
+						StartTimer (Utility.SingleEventDelayTime);
 				}
 			}
 			catch (Exception ex)
