@@ -920,14 +920,14 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 					
 					m_ColorSelection            = eColorChoice.eColor;
 					iSetting2                   = (int) m_Settings.GetSetting("ColorDetectColorChoice");
-					if (iSetting2 == 3)
+					if (iSetting2 == (int)eColorChoice.eBitonal)
 					{
 						m_ColorSelection            = eColorChoice.eBitonal;	
 						optOutputBitonal.Checked    = true;
 						optOutputColor.Checked      = false;
 						optOutputAsDetected.Checked = false;
 					}
-					else if (iSetting2 == 2)
+					else if (iSetting2 == (int)eColorChoice.eColor)
 					{
 						m_ColorSelection            = eColorChoice.eColor;
 						optOutputColor.Checked      = true;
@@ -942,7 +942,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 						optOutputColor.Checked      = false;
 					}
 					m_ColorSelection_Saved = m_ColorSelection;
-					EventLogger.log("Color Selection = " + (iSetting2 == 3 ? "Bitonal" : iSetting2 == 2 ? "Color" : "As Detected"));
+					EventLogger.log("Color Selection = " + (iSetting2 == (int)eColorChoice.eBitonal ? "Bitonal" : iSetting2 == (int)eColorChoice.eColor ? "Color" : "As Detected"));
 
 					iSetting                         = (int) m_Settings.GetSetting("DropBGColorForBitonalFG");
 					m_DropBGForBitonalFG             = iSetting == 1;
