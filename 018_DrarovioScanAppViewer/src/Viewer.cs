@@ -57,9 +57,9 @@ namespace Drarovio.ScanApp.Viewer
         private int m_Top = 0;
         private int m_RescanSheetIndex = -1;
         private int m_LastDocumentPageCount = -1;
-        private int m_Width = 258; // minimum size
-        private int m_Height = 150;
-        private int m_MinimumHeight = 150; // minimum size
+        private int m_Width = c_MinimumFormWidth; // minimum size
+        private int m_Height = c_MinimumFormHeight;
+        private int m_MinimumHeight = c_MinimumFormHeight; // minimum size
         private int m_MinimumWidth = 150;
         private bool m_FinishButtonClicked = false;
         private bool m_UserInputAllowed = true;
