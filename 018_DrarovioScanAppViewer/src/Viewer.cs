@@ -1150,11 +1150,11 @@ namespace Drarovio.ScanApp.Viewer
                     // An invalid stored width becomes three quarters of the primary screen. For
                     // example, 1920 gives 1440. The same rule applies to height with the screen
                     // height.
-                    m_Width = (int)Screen.PrimaryScreen.Bounds.Width * 3 / 4;
+                    m_Width = Screen.PrimaryScreen.Bounds.Width * 3 / 4;
                 }
                 m_Height = Configuration.GetSetting(c_ViewerSection, c_Height, m_Height); if (!((m_Height > 0) && (m_Height <= Screen.PrimaryScreen.Bounds.Height)))
                 {
-                    m_Height = (int)Screen.PrimaryScreen.Bounds.Height * 3 / 4;
+                    m_Height = Screen.PrimaryScreen.Bounds.Height * 3 / 4;
                 }
                 wndState = Configuration.GetSetting(c_ViewerSection, c_State, wndState);
 

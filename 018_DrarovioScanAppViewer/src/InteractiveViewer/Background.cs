@@ -24,7 +24,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 
 		public bool RespondToUIChanges
 		{
-			get {return ((bool)this.m_RespondToUIChanges.Value);}
+			get {return this.m_RespondToUIChanges.Value;}
 			set 
 			{
 				System.Threading.Monitor.Enter(m_RespondToUIChanges);
@@ -35,7 +35,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 
 		public bool SendChangesToServer
 		{
-			get {return ((bool)this.m_SendChangesToServer.Value);}
+			get {return this.m_SendChangesToServer.Value;}
 			set 
 			{
 				System.Threading.Monitor.Enter(m_SendChangesToServer);
