@@ -24,34 +24,22 @@ namespace Drarovio.ScanApp.Viewer
 
 		public static object ConvertToObject(bool val)
 		{
-			int objectVal;
-			objectVal = val ? 1 : 0;
-
-			return objectVal;
+			return val ? 1 : 0;
 		}
 
 		public static object ConvertToObject(int val)
 		{
-			int objectVal;
-			objectVal = val;
-
-			return objectVal;
+			return val;
 		}
 
 		public static object ConvertToObject(long val)
 		{
-			long objectVal;
-			objectVal = val;
-
-			return objectVal;
+			return val;
 		}
 
 		public static object ConvertToObject(string str)
 		{
-			string objectVal;
-			objectVal = str;
-
-			return objectVal;
+			return str;
 		}
 
 		public static int ConvertFrom255To100Range(int val)

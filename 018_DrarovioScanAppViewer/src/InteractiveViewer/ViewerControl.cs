@@ -510,8 +510,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 		private static int VarPtr(object o)
 		{
 			GCHandle gch = GCHandle.Alloc(o, GCHandleType.Pinned);
-			int x = gch.AddrOfPinnedObject().ToInt32();
-			return x;
+			return gch.AddrOfPinnedObject().ToInt32();
 		}
 
 		/// <summary>
@@ -1224,8 +1223,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 		/// </summary>
 		private void GetScaleFactors(out int ScaleN_New, out int ScaleM_New, double ScaleToApply)
 		{
-			int SfMaxHorz = 255;
-			int max_ScaleFactor = SfMaxHorz;
+			int max_ScaleFactor = 255;
 
 			if (ScaleToApply > MAX_SCALE)
 			{
@@ -1271,8 +1269,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 		{
 			get
 			{
-				int scaledWidth = (int) ((m_ImageWidth * m_Scale) + 0.5);// CK appears to round up for scaled dimensions.
-				return scaledWidth;
+				return (int) ((m_ImageWidth * m_Scale) + 0.5);// CK appears to round up for scaled dimensions.
 			}
 		}
 
@@ -1280,8 +1277,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 		{
 			get
 			{
-				int scaledHeight = (int) ((m_ImageHeight * m_Scale) + 0.5);// CK appears to round up for scaled dimensions.
-				return scaledHeight;
+				return (int) ((m_ImageHeight * m_Scale) + 0.5);// CK appears to round up for scaled dimensions.
 			}
 		}
 
