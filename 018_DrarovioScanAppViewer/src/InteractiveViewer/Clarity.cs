@@ -1292,10 +1292,10 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
                     // Reading Value makes NumericUpDown parse any text still being typed, so
                     // LostFocus and Enter both commit the edit. decimal.ToInt32 truncates toward
                     // zero.
-                    int newVale = decimal.ToInt32(GammaCounter.Value);
-                    if (newVale != m_Gamma)
+                    int newValue = decimal.ToInt32(GammaCounter.Value);
+                    if (newValue != m_Gamma)
                     {
-                        m_Gamma = newVale;
+                        m_Gamma = newValue;
                         GammaSlider.Value = m_Gamma;
 
                         if (m_OutputColorMode == InteractiveViewer.eColorMode.eGrayscale)
@@ -1386,10 +1386,10 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
             {
                 if (RespondToUIChanges == true)
                 {
-                    int newVale = decimal.ToInt32(AdvThreshCounter.Value);
-                    if (newVale != m_AdvThreshPerf)
+                    int newValue = decimal.ToInt32(AdvThreshCounter.Value);
+                    if (newValue != m_AdvThreshPerf)
                     {
-                        m_AdvThreshPerf = newVale;
+                        m_AdvThreshPerf = newValue;
                         AdvThreshSlider.Value = m_AdvThreshPerf;
                         if (Utility.AcceptButtonEnabled == true)
                         {

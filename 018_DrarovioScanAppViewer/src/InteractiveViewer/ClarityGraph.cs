@@ -924,7 +924,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
                     !m_DrawingBoxDragRectangle.Contains(e.X, e.Y))
                 {
                     /* Clear m_DrawingBoxDragRectangle, set
-                     * m_DragInProgess to true */
+                     * m_DragInProgress to true */
                     m_DrawingBoxDragRectangle = Rectangle.Empty;
                     // From here until MouseUp, every move sets both values and raises
                     // ClarityEvent, so listeners get a stream of events during a drag.

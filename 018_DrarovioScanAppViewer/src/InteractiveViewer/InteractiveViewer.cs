@@ -1998,7 +1998,7 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
         }
 
         //-----------------------------------------------------------------------------
-        private void ZoomToobarButton_Click(object sender, System.EventArgs e)
+        private void ZoomToolbarButton_Click(object sender, System.EventArgs e)
         {
         }
 
