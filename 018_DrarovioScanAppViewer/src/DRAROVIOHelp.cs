@@ -102,10 +102,10 @@ namespace Drarovio.ScanApp.Viewer
         /// <summary>
         /// Displays the contents of a Document in its default viewer (as described by the Operating System.)
         /// </summary>
-        /// <param name="nDocumentIdx"></param>
-        public static void ShowDocument(String nDocumentIdx)
+        /// <param name="strDocumentId"></param>
+        public static void ShowDocument(String strDocumentId)
         {
-            String strDocumentPath = GetDocumentPath(nDocumentIdx);
+            String strDocumentPath = GetDocumentPath(strDocumentId);
             System.Diagnostics.ProcessStartInfo psi = new System.Diagnostics.ProcessStartInfo(strDocumentPath);
             // Shell execution lets the operating system choose the viewer from the file's
             // association.

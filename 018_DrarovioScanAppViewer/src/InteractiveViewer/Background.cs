@@ -171,12 +171,12 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 
 					// Background Sensitivity
 
-					int nTemp2 = 0;
-					nTemp2 = (int)m_Settings.GetSetting("BGSmoothingSensitivity");
+					int engineSensitivity = 0;
+					engineSensitivity = (int)m_Settings.GetSetting("BGSmoothingSensitivity");
 					// Engine values are on a 0–255 scale and the controls on 0–100, so divide by
 					// 2.55 and round half up. For example, an engine value of 128 gives 128 / 2.55
 					// = 50.2, which becomes 50; 255 gives 100.
-					m_BackgroundSensitivity = (int)(nTemp2 / c_BackgroundSensitivityAdjustmentFactor + 0.5);
+					m_BackgroundSensitivity = (int)(engineSensitivity / c_BackgroundSensitivityAdjustmentFactor + 0.5);
 					m_BackgroundSensitivity_Saved = m_BackgroundSensitivity;
 
 					BackgroundSensitivityCounter.Value = m_BackgroundSensitivity;
@@ -689,8 +689,8 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 			EventLogger.log("Background sensitivity = " + m_BackgroundSensitivity.ToString());
 			// This is the inverse of the read in GetSettings. For example, 50 * 2.55 = 127.5,
 			// which rounds to 128, so 128 read and written back stays 128; 100 gives 255.
-			int nTemp = (int)(m_BackgroundSensitivity * c_BackgroundSensitivityAdjustmentFactor + 0.5);
-			objTemp = Utility.ConvertToObject(nTemp);
+			int engineSensitivity = (int)(m_BackgroundSensitivity * c_BackgroundSensitivityAdjustmentFactor + 0.5);
+			objTemp = Utility.ConvertToObject(engineSensitivity);
 			m_Settings.SetSetting("BGSmoothingSensitivity", ref objTemp);
 
 			EventLogger.log("Background color choice = " + m_ColorSelection.ToString());

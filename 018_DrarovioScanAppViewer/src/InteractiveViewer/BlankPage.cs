@@ -726,14 +726,14 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 			// end snap to Minimum or Maximum. With Width 228, the usable span is 200 px, so X =
 			// 114 gives 100 * 100 / 200 + 0.5 = 50. The middle branch is reached only when Width >
 			// 28, so its divisor is never zero.
-			int nValue = e.X;
-			if (nValue < c_TrackerOffset)
+			int xPos = e.X;
+			if (xPos < c_TrackerOffset)
 				ContentSensitivitySlider.Value = ContentSensitivitySlider.Minimum;
-			else if (nValue >= ContentSensitivitySlider.Width-c_TrackerOffset)
+			else if (xPos >= ContentSensitivitySlider.Width-c_TrackerOffset)
 				ContentSensitivitySlider.Value = ContentSensitivitySlider.Maximum;
 			else
 				ContentSensitivitySlider.Value = ContentSensitivitySlider.Minimum + 
-                    (int)((nValue - c_TrackerOffset) * 
+                    (int)((xPos - c_TrackerOffset) * 
 						(double)(ContentSensitivitySlider.Maximum-ContentSensitivitySlider.Minimum)
 						/(ContentSensitivitySlider.Width-2*c_TrackerOffset) + 0.5);
 		}

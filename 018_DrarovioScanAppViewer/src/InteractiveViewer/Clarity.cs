@@ -397,14 +397,14 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
         {
             // Return Enable/Disable settings for color switching feature.
 
-            int lTemp = 0;
+            int colorDetectEnable = 0;
 
             if (m_Settings != null)
             {
-                lTemp = (int)m_Settings.GetSetting("ColorDetectEnable");
+                colorDetectEnable = (int)m_Settings.GetSetting("ColorDetectEnable");
             }
 
-            if (lTemp == 1)
+            if (colorDetectEnable == 1)
             {
                 return (true);
             }

@@ -65,10 +65,10 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 			}
 		}
 
-		public ScanAppSettings(InteractiveViewer iv, Viewer v)
+		public ScanAppSettings(InteractiveViewer interactiveViewer, Viewer viewer)
 		{
-			m_InteractiveViewer = iv;
-			m_Viewer = v;
+			m_InteractiveViewer = interactiveViewer;
+			m_Viewer = viewer;
 		}
 
 		public void LoadPageInfo()
@@ -722,8 +722,8 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 		{
 			if (m_Profile != null)
 			{
-				DrarovioCmdSettings m_CurrentSettings = m_Profile.DrarovioCmdSettings;
-				m_Changed = Different(m_CurrentSettings, m_OriginalSettings);
+				DrarovioCmdSettings currentSettings = m_Profile.DrarovioCmdSettings;
+				m_Changed = Different(currentSettings, m_OriginalSettings);
 			}
 			else
 			{

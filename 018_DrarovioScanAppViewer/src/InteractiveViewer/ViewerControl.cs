@@ -383,9 +383,9 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 					}
 				}
 			}
-			catch (Exception e1)
+			catch (Exception ex)
 			{
-				MessageBox.Show(e1.Message, string.Format(Drarovio.ScanApp.Library.Properties.Resources.ViewerControl_RefreshException, Resources.DRAROVIO_DRAROVIOProfessionalScan));
+				MessageBox.Show(ex.Message, string.Format(Drarovio.ScanApp.Library.Properties.Resources.ViewerControl_RefreshException, Resources.DRAROVIO_DRAROVIOProfessionalScan));
 			}
 		}
 
@@ -407,9 +407,9 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 					}
 				}
 			}
-			catch (Exception e1)
+			catch (Exception ex)
 			{
-				MessageBox.Show(e1.Message, string.Format(Drarovio.ScanApp.Library.Properties.Resources.ViewerControl_RefreshFileException, Resources.DRAROVIO_DRAROVIOProfessionalScan));
+				MessageBox.Show(ex.Message, string.Format(Drarovio.ScanApp.Library.Properties.Resources.ViewerControl_RefreshFileException, Resources.DRAROVIO_DRAROVIOProfessionalScan));
 			}
 		}
 
@@ -446,9 +446,9 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 				m_LastSelectionRectangle = Rectangle.Empty;
 				m_LastZoomRectangle = Rectangle.Empty;
 			}
-			catch (Exception e1)
+			catch (Exception ex)
 			{
-				MessageBox.Show(e1.Message, string.Format(Drarovio.ScanApp.Library.Properties.Resources.ViewerControl_InitException, Resources.DRAROVIO_DRAROVIOProfessionalScan));
+				MessageBox.Show(ex.Message, string.Format(Drarovio.ScanApp.Library.Properties.Resources.ViewerControl_InitException, Resources.DRAROVIO_DRAROVIOProfessionalScan));
 			}
 			finally
 			{
@@ -489,9 +489,9 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 					m_PanCursor = null;
 				}
 			}
-			catch (Exception e1)
+			catch (Exception ex)
 			{
-				MessageBox.Show(e1.Message, string.Format(Drarovio.ScanApp.Library.Properties.Resources.ViewerControl_TermException, Resources.DRAROVIO_DRAROVIOProfessionalScan));
+				MessageBox.Show(ex.Message, string.Format(Drarovio.ScanApp.Library.Properties.Resources.ViewerControl_TermException, Resources.DRAROVIO_DRAROVIOProfessionalScan));
 			}
 			finally
 			{
@@ -1092,23 +1092,23 @@ namespace Drarovio.ScanApp.Viewer.InteractiveViewer
 				// current scale, before m_Scale is changed below.
 				int newLeft = m_HorizontalOffset + m_LastZoomRectangle.X;
 				int newTop = m_VerticalOffset + m_LastZoomRectangle.Y;
-				double tmp_vert_scale = 0;
+				double bandScale = 0;
 
 				// The scale is computed twice. The first pass against the full client area decides
 				// which scrollbars the new scale needs. The second pass fits the band into the
 				// drawing area that is left after those scrollbars.
-				tmp_vert_scale = CalcScaleForBandZoom(ClientRectangle);
-				if (tmp_vert_scale <= MAX_SCALE)
+				bandScale = CalcScaleForBandZoom(ClientRectangle);
+				if (bandScale <= MAX_SCALE)
 				{
-					int tmp_scalem;
-					int tmp_scaleN;
+					int firstPassScaleM;
+					int firstPassScaleN;
 					
-					GetScaleFactors(out tmp_scaleN, out tmp_scalem, tmp_vert_scale);
-					m_Scale = (double) tmp_scalem / tmp_scaleN;
+					GetScaleFactors(out firstPassScaleN, out firstPassScaleM, bandScale);
+					m_Scale = (double) firstPassScaleM / firstPassScaleN;
 
 					SetDrawingRectangle();
-					tmp_vert_scale = CalcScaleForBandZoom(m_DrawingRectangle);
-					GetScaleFactors(out m_ScaleN, out m_ScaleM, tmp_vert_scale);
+					bandScale = CalcScaleForBandZoom(m_DrawingRectangle);
+					GetScaleFactors(out m_ScaleN, out m_ScaleM, bandScale);
 					m_Scale = (double) m_ScaleM / m_ScaleN;
 				}
 
