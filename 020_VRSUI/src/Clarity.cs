@@ -793,7 +793,6 @@ namespace VRSUI
 		public bool GetColorSwitchingEnable()
 		{
 			int ColorSwitchingEnable;
-			// SCR 43109
 			if(((VRSUIForm)this.ParentForm).HVRSColorDetectCap)
 			{
 				// The two branches read differently named setting IDs depending on the HVRS
@@ -813,7 +812,7 @@ namespace VRSUI
 		
 		/// <summary>
 		/// This method determines the color mode of the displayed image.  
-		/// SCR 43109 Allow color switching to find bitonal if adv thresh is on color/gs
+		/// Allow color switching to find bitonal if adv thresh is on color/gs
 		/// </summary>
 		/// <param name="bColorSwitchingEnable">
 		///						false = color switching is off
@@ -836,7 +835,6 @@ namespace VRSUI
 			if(!bColorSwitchingEnable)
 				return m_OutputColorMode;
 
-			// SCR 43109
 			if(((VRSUIForm)this.ParentForm).HVRSColorDetectCap)
 			{
 				colorSwitchingAreaType=(int)m_CondorSettings.GetSetting(CONDORCENTRALLib.eCondor_SettingID.Setting_ColorSwitchingAreaType, 0, 0);
@@ -851,7 +849,6 @@ namespace VRSUI
 			{
 				int colorDisplayMode;
 
-				// SCR 43109
 				if(((VRSUIForm)this.ParentForm).HVRSColorDetectCap)
 				{
 					colorDisplayMode=(int)m_CondorSettings.GetSetting(CONDORCENTRALLib.eCondor_SettingID.Setting_ColorSwitchingModeAndSetting, 0, 0);
@@ -1155,7 +1152,7 @@ namespace VRSUI
 					}
 					else if (GetColorSwitchingEnable())
 					{
-						// SCR 43109 allows the color switching to pick bitonal cc if adv thresh on
+						// allows the color switching to pick bitonal cc if adv thresh on
 						VRSUIForm.eColorMode displayColorMode = GetDisplayedImageColor(true, false);
 
 						if (displayColorMode == VRSUIForm.eColorMode.eBitonal)
@@ -1422,7 +1419,6 @@ namespace VRSUI
 				{
 					if(GetColorSwitchingEnable())
 					{
-						// SCR 43109
 						VRSUIForm.eColorMode displayColorMode = GetDisplayedImageColor(true, false);
 						if(displayColorMode == VRSUIForm.eColorMode.eBitonal)
 						{
@@ -1677,7 +1673,7 @@ namespace VRSUI
 						|| (m_Brightness != e.Brightness))
 					{
 						// Determine displayed color
-						// SCR 43109 if colorswitching and out put cc then:  check get displayed image color
+						// if colorswitching and out put cc then:  check get displayed image color
 						// for bitonal cc, reset adv brightness
 						if(m_OutputColorMode == VRSUIForm.eColorMode.eBitonal)
 						{

@@ -43,7 +43,6 @@ namespace VRSUI
 			eIdxFit200Gray
 		}
 
-		// [p2077]
 		/// <summary>
 		/// Zoom levels for this image viewer
 		/// </summary>
@@ -58,7 +57,6 @@ namespace VRSUI
 			e200Percent = 8,
 			eRectangle = 9
 		}
-		// [/p2077]
 
 		/// <summary>
 		/// current color mode of image being viewed
@@ -201,7 +199,7 @@ namespace VRSUI
 		{
 			// The tooltip is armed only while no mouse button is held, so dragging over the combo
 			// does not start it.
-			if (e.Button == System.Windows.Forms.MouseButtons.None)  // & condition required for App20-337
+			if (e.Button == System.Windows.Forms.MouseButtons.None)
 			{
 				m_CurrentTooltipItem = m_ProfileCombo;
 				m_CurrentTooltip = StringResourceManager.getString("Info.ProfileCombo.TooltipString");
@@ -354,7 +352,7 @@ namespace VRSUI
 				m_Profiles.LoadProfileByKey(m_keyData.ToString());
 			// This runs even in profile-editor mode or when loading fails, so the combo always
 			// shows the profile actually in effect.
-			m_ProfileCombo.SelectedIndex = m_Profiles.ActiveProfileIndex;	// app16-69 if load fails, displayed text must be profile in effect, not selected one
+			m_ProfileCombo.SelectedIndex = m_Profiles.ActiveProfileIndex;	// if load fails, displayed text must be profile in effect, not selected one
 		}
 		#endregion
 
@@ -368,7 +366,7 @@ namespace VRSUI
 			SetHelpTopic(this, "DRAROVIO_Viewer_Overview.htm");
 			SetHelpTopic(m_Clarity, "Clarity_Tab.htm");
             SetHelpTopic(m_Noise, "Noise_Tab.htm");
-            SetHelpTopic(m_Skew, "Skew_Tab.htm"); // AppServer - doc847
+            SetHelpTopic(m_Skew, "Skew_Tab.htm");
 			SetHelpTopic(m_Color, "Color_Tab_v35.htm");
 			SetHelpTopic(m_Background, "Background.htm");
 			SetHelpTopic(m_BlankPage, "Blank_Page.htm");
