@@ -385,7 +385,7 @@ namespace VRSUI
 			this.FitAllMenu.Text = resources.GetString("FitAllMenu.Text");
 			this.FitAllMenu.Visible = ((bool)(resources.GetObject("FitAllMenu.Visible")));
 			this.FitAllMenu.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.ZoomToolbar_DrawItem);
-			this.FitAllMenu.Click += new System.EventHandler(this.ZoomToobarButton_Click);
+			this.FitAllMenu.Click += new System.EventHandler(this.ZoomToolbarButton_Click);
 			this.FitAllMenu.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.ZoomToolbar_MeasureItem);
 			// 
 			// Fit25Menu
@@ -398,7 +398,7 @@ namespace VRSUI
 			this.Fit25Menu.Text = resources.GetString("Fit25Menu.Text");
 			this.Fit25Menu.Visible = ((bool)(resources.GetObject("Fit25Menu.Visible")));
 			this.Fit25Menu.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.ZoomToolbar_DrawItem);
-			this.Fit25Menu.Click += new System.EventHandler(this.ZoomToobarButton_Click);
+			this.Fit25Menu.Click += new System.EventHandler(this.ZoomToolbarButton_Click);
 			this.Fit25Menu.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.ZoomToolbar_MeasureItem);
 			// 
 			// Fit50Menu
@@ -411,7 +411,7 @@ namespace VRSUI
 			this.Fit50Menu.Text = resources.GetString("Fit50Menu.Text");
 			this.Fit50Menu.Visible = ((bool)(resources.GetObject("Fit50Menu.Visible")));
 			this.Fit50Menu.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.ZoomToolbar_DrawItem);
-			this.Fit50Menu.Click += new System.EventHandler(this.ZoomToobarButton_Click);
+			this.Fit50Menu.Click += new System.EventHandler(this.ZoomToolbarButton_Click);
 			this.Fit50Menu.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.ZoomToolbar_MeasureItem);
 			// 
 			// Fit75Menu
@@ -424,7 +424,7 @@ namespace VRSUI
 			this.Fit75Menu.Text = resources.GetString("Fit75Menu.Text");
 			this.Fit75Menu.Visible = ((bool)(resources.GetObject("Fit75Menu.Visible")));
 			this.Fit75Menu.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.ZoomToolbar_DrawItem);
-			this.Fit75Menu.Click += new System.EventHandler(this.ZoomToobarButton_Click);
+			this.Fit75Menu.Click += new System.EventHandler(this.ZoomToolbarButton_Click);
 			this.Fit75Menu.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.ZoomToolbar_MeasureItem);
 			// 
 			// Fit100Menu
@@ -437,7 +437,7 @@ namespace VRSUI
 			this.Fit100Menu.Text = resources.GetString("Fit100Menu.Text");
 			this.Fit100Menu.Visible = ((bool)(resources.GetObject("Fit100Menu.Visible")));
 			this.Fit100Menu.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.ZoomToolbar_DrawItem);
-			this.Fit100Menu.Click += new System.EventHandler(this.ZoomToobarButton_Click);
+			this.Fit100Menu.Click += new System.EventHandler(this.ZoomToolbarButton_Click);
 			this.Fit100Menu.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.ZoomToolbar_MeasureItem);
 			// 
 			// Fit200Menu
@@ -450,7 +450,7 @@ namespace VRSUI
 			this.Fit200Menu.Text = resources.GetString("Fit200Menu.Text");
 			this.Fit200Menu.Visible = ((bool)(resources.GetObject("Fit200Menu.Visible")));
 			this.Fit200Menu.DrawItem += new System.Windows.Forms.DrawItemEventHandler(this.ZoomToolbar_DrawItem);
-			this.Fit200Menu.Click += new System.EventHandler(this.ZoomToobarButton_Click);
+			this.Fit200Menu.Click += new System.EventHandler(this.ZoomToolbarButton_Click);
 			this.Fit200Menu.MeasureItem += new System.Windows.Forms.MeasureItemEventHandler(this.ZoomToolbar_MeasureItem);
 			// 
 			// m_StatusBar

@@ -369,13 +369,13 @@ namespace VRSUI
 				// resize them to they match the width of the tab area
 				for( iIndex = 0; iIndex < m_Buttons.Count; iIndex++ )
 				{
-					Button btnCurrnetButton = (Button)m_Buttons[iIndex];
+					Button btnCurrentButton = (Button)m_Buttons[iIndex];
 					bool bIsTabAvailable = TabAvailable( iIndex );
 
-					btnCurrnetButton.Visible = bIsTabAvailable;
-					btnCurrnetButton.Enabled = bIsTabAvailable;
-					btnCurrnetButton.Left = 0;
-					btnCurrnetButton.Width = m_DRAROVIOAdjustmentsPanel.ClientSize.Width;
+					btnCurrentButton.Visible = bIsTabAvailable;
+					btnCurrentButton.Enabled = bIsTabAvailable;
+					btnCurrentButton.Left = 0;
+					btnCurrentButton.Width = m_DRAROVIOAdjustmentsPanel.ClientSize.Width;
 				}
 				// start top for layout of buttons
 				int iTopPos = m_DRAROVIOAdjustmentsPanel.ClientRectangle.Top + 

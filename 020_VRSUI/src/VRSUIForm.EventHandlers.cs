@@ -1080,7 +1080,7 @@ namespace VRSUI
 		}
 
 
-		private void ZoomToobarButton_Click(object sender, System.EventArgs e)
+		private void ZoomToolbarButton_Click(object sender, System.EventArgs e)
 		{
 			if(sender == FitAllMenu)
 				ZoomToLevel(0);

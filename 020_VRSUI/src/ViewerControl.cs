@@ -965,15 +965,15 @@ public partial class ViewerControl : System.Windows.Forms.UserControl
 		double dRefInvAspect = ((double) rectReferenceArea.Width / (double) rectReferenceArea.Height);
 		double dAreaInvAspect = ((double) rectAreaToChange.Width / (double) rectAreaToChange.Height);
 
-		int nRefAsepectAsInt = (int) (dRefInvAspect * 100 + 0.5);
+		int nRefAspectAsInt = (int) (dRefInvAspect * 100 + 0.5);
 		int nToChangeAspectAsInt = (int) (dAreaInvAspect * 100 + 0.5);
 
 		int nWidthTrial = 0;
 
 		//Match the Aspect Ratios of Scaled Image Area and the ClientRect
-		if (nRefAsepectAsInt != nToChangeAspectAsInt)
+		if (nRefAspectAsInt != nToChangeAspectAsInt)
 		{
-			if (nRefAsepectAsInt > nToChangeAspectAsInt)
+			if (nRefAspectAsInt > nToChangeAspectAsInt)
 			{
 				nWidthTrial = (int) (
 					rectAreaToChange.Height * dRefInvAspect + 0.5);
