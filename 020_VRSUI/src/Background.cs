@@ -910,18 +910,18 @@ namespace VRSUI
 		}
 
 		private void BackgroundSensitivitySlider_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e) {
-			int d = e.X;
+			int x = e.X;
  
-			// Clicks inside the left margin snap to Minimum. This also keeps d - c_TrackerOffset
+			// Clicks inside the left margin snap to Minimum. This also keeps x - c_TrackerOffset
 			// from going negative in the formula below.
-			if(d < c_TrackerOffset) {
+			if(x < c_TrackerOffset) {
 				BackgroundSensitivitySlider.Value = BackgroundSensitivitySlider.Minimum;
 				return;
 			}
 
 			// Clicks inside the right margin snap to Maximum, so the computed value never goes
 			// past the range.
-			if(d >= this.BackgroundSensitivitySlider.Width - c_TrackerOffset) {
+			if(x >= this.BackgroundSensitivitySlider.Width - c_TrackerOffset) {
 				BackgroundSensitivitySlider.Value = BackgroundSensitivitySlider.Maximum;
 				return;
 			}
@@ -929,7 +929,7 @@ namespace VRSUI
 			// Maps the click's X position onto the slider range, leaving out a c_TrackerOffset
 			// margin at each end. On a 228-pixel-wide slider with range 0–100, a click at x=114
 			// gives 0 + (int)(100*100/200 + 0.5) = 50.
-			BackgroundSensitivitySlider.Value = BackgroundSensitivitySlider.Minimum + (int)(((double)(d - c_TrackerOffset) * (double)(BackgroundSensitivitySlider.Maximum - BackgroundSensitivitySlider.Minimum)) / (this.BackgroundSensitivitySlider.Width - (2*c_TrackerOffset)) +0.5);
+			BackgroundSensitivitySlider.Value = BackgroundSensitivitySlider.Minimum + (int)(((double)(x - c_TrackerOffset) * (double)(BackgroundSensitivitySlider.Maximum - BackgroundSensitivitySlider.Minimum)) / (this.BackgroundSensitivitySlider.Width - (2*c_TrackerOffset)) +0.5);
 		}
 
 		private void BackgroundSensitivityCounter_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e) {

@@ -77,18 +77,18 @@ namespace VRSUI
 		/// changes from all instances and must use sender to tell them apart. Add and remove are
 		/// serialized under a lock on the type.
 		/// </summary>
-		private static ClarityEventHandler d;
+		private static ClarityEventHandler s_ClarityEventHandlers;
 		public delegate void ClarityEventHandler(Object sender, ClarityEventArgs args);
 		public static event ClarityEventHandler ClarityEvent
 		{
 			add
 			{	lock(typeof(ClarityGraph)){
-					d += new ClarityEventHandler(value);
+					s_ClarityEventHandlers += new ClarityEventHandler(value);
 				}
 			}
 			remove
 			{	lock(typeof(ClarityGraph)){
-					d -= new ClarityEventHandler(value);
+					s_ClarityEventHandlers -= new ClarityEventHandler(value);
 				}
 			}
 		}
@@ -711,9 +711,9 @@ namespace VRSUI
 			{	m_Contrast = (int)ContrastCounter.Value;
 				ContrastSlider.Value = m_Contrast;
 				if(m_Update) UpdateGraph(null);
-				if(m_RaiseEvent && d != null){
-					ClarityEventArgs ars = new ClarityEventArgs(m_Brightness,m_Contrast); 
-					d(this,ars); }
+				if(m_RaiseEvent && s_ClarityEventHandlers != null){
+					ClarityEventArgs args = new ClarityEventArgs(m_Brightness,m_Contrast); 
+					s_ClarityEventHandlers(this,args); }
 			}
 		}
 
@@ -723,9 +723,9 @@ namespace VRSUI
 			{	m_Contrast = ContrastSlider.Value;
 				ContrastCounter.Value = (decimal) m_Contrast;
 				if(m_Update) UpdateGraph(null);
-				if(m_RaiseEvent && d != null){
-					ClarityEventArgs ars = new ClarityEventArgs(m_Brightness,m_Contrast); 
-					d(this,ars); }
+				if(m_RaiseEvent && s_ClarityEventHandlers != null){
+					ClarityEventArgs args = new ClarityEventArgs(m_Brightness,m_Contrast); 
+					s_ClarityEventHandlers(this,args); }
 			}
 		}
 		/// <summary>
@@ -738,9 +738,9 @@ namespace VRSUI
 			{	m_Contrast = (int)ContrastCounter.Value;
 				ContrastSlider.Value = m_Contrast;
 				UpdateGraph(null);
-				if(d != null){
-					ClarityEventArgs ars = new ClarityEventArgs(m_Brightness,m_Contrast); 
-					d(this,ars); }
+				if(s_ClarityEventHandlers != null){
+					ClarityEventArgs args = new ClarityEventArgs(m_Brightness,m_Contrast); 
+					s_ClarityEventHandlers(this,args); }
 			}
 		}
 		private void BrightnessCounter_ValueChanged(object sender, System.EventArgs e)
@@ -749,9 +749,9 @@ namespace VRSUI
 			{	m_Brightness = (int)BrightnessCounter.Value;
 				BrightnessSlider.Value = m_Brightness;
 				if(m_Update) UpdateGraph(null);
-				if(m_RaiseEvent && d != null){
-					ClarityEventArgs ars = new ClarityEventArgs(m_Brightness,m_Contrast); 
-					d(this,ars); }
+				if(m_RaiseEvent && s_ClarityEventHandlers != null){
+					ClarityEventArgs args = new ClarityEventArgs(m_Brightness,m_Contrast); 
+					s_ClarityEventHandlers(this,args); }
 			}
 		}
 
@@ -761,9 +761,9 @@ namespace VRSUI
 			{	m_Brightness = BrightnessSlider.Value;
 				BrightnessCounter.Value = (decimal) m_Brightness;
 				if(m_Update) UpdateGraph(null);
-				if(m_RaiseEvent && d != null){
-					ClarityEventArgs ars = new ClarityEventArgs(m_Brightness,m_Contrast); 
-					d(this,ars); }
+				if(m_RaiseEvent && s_ClarityEventHandlers != null){
+					ClarityEventArgs args = new ClarityEventArgs(m_Brightness,m_Contrast); 
+					s_ClarityEventHandlers(this,args); }
 			}
 		}
 
@@ -774,9 +774,9 @@ namespace VRSUI
 			{	m_Brightness = (int)BrightnessCounter.Value;
 				BrightnessSlider.Value = m_Brightness;
 				UpdateGraph(null);
-				if(d != null){
-					ClarityEventArgs ars = new ClarityEventArgs(m_Brightness,m_Contrast); 
-					d(this,ars); }
+				if(s_ClarityEventHandlers != null){
+					ClarityEventArgs args = new ClarityEventArgs(m_Brightness,m_Contrast); 
+					s_ClarityEventHandlers(this,args); }
 			}
 		}
 
@@ -787,16 +787,16 @@ namespace VRSUI
 			if(!m_DragInProgress)
 			{	if(e.Button == MouseButtons.Left)
 				{	TranslateMousePosition(e);
-					if(d!=null){
-						ClarityEventArgs ars = new ClarityEventArgs(m_Brightness,m_Contrast); 
-						d(this,ars); }
+					if(s_ClarityEventHandlers!=null){
+						ClarityEventArgs args = new ClarityEventArgs(m_Brightness,m_Contrast); 
+						s_ClarityEventHandlers(this,args); }
 				}
 			} else {
 				m_DragInProgress = false;
 				TranslateMousePosition(e);
-				if(d!=null){
-					ClarityEventArgs ars = new ClarityEventArgs(m_Brightness,m_Contrast); 
-					d(this,ars); }
+				if(s_ClarityEventHandlers!=null){
+					ClarityEventArgs args = new ClarityEventArgs(m_Brightness,m_Contrast); 
+					s_ClarityEventHandlers(this,args); }
 			}
 			CursorReset();
 		}
@@ -813,9 +813,9 @@ namespace VRSUI
 				}
 				if(m_DragInProgress) 
 				{	TranslateMousePosition(e);
-					if(d!=null){
-						ClarityEventArgs ars = new ClarityEventArgs(m_Brightness,m_Contrast); 
-						d(this,ars); }
+					if(s_ClarityEventHandlers!=null){
+						ClarityEventArgs args = new ClarityEventArgs(m_Brightness,m_Contrast); 
+						s_ClarityEventHandlers(this,args); }
 				}
 			}
 		}

@@ -83,9 +83,9 @@ namespace VRSUI
       KAdminServics_HtmlHelp (0, null, HH_CLOSE_ALL, null);
     }
 
-    public static void ShowDocument (string nDocumentIdx)
+    public static void ShowDocument (string strDocumentId)
     {
-      string strFilePath = getDocumentPath (nDocumentIdx);
+      string strFilePath = getDocumentPath (strDocumentId);
 
       //
       // Open file with program associated with its type

@@ -98,13 +98,13 @@ namespace VRSUI
             etrap.Configurable = (long)m_TrapSettings.GetSetting(etrap.ErrorID,
                             (short)eCondor_BoardID.eCondor_BoardID_DRAROVIO,
                             (int)eCondor_TrapSettings.eCondor_Configurable_SettingField);
-            int temp;
-            temp = (int)m_TrapSettings.GetSetting(etrap.ErrorID,
+            int thresholdEnable;
+            thresholdEnable = (int)m_TrapSettings.GetSetting(etrap.ErrorID,
                             (short)eCondor_BoardID.eCondor_BoardID_DRAROVIO,
                             (int)eCondor_TrapSettings.eCondor_Threshold_Enable_SettingField);
             // Only the value 1 turns the threshold on. Any other value, including 2, counts as
             // off.
-            etrap.HasThreshold = (temp == 1) ? true : false;
+            etrap.HasThreshold = (thresholdEnable == 1) ? true : false;
             etrap.Threshold = (int)m_TrapSettings.GetSetting(etrap.ErrorID,
                             (short)eCondor_BoardID.eCondor_BoardID_DRAROVIO,
                             (int)eCondor_TrapSettings.eCondor_Threshold_SettingField);

@@ -25,17 +25,17 @@ namespace VRSUI
 			Process p = Process.GetCurrentProcess();
 			// The handle is needed only to read this process's creation time through
 			// GetProcessTimes.
-			IntPtr hwndProcess = OpenProcess(PROCESS_QUERY_INFORMATION, 0, p.Id);
-            if (hwndProcess == System.IntPtr.Zero)
+			IntPtr hProcess = OpenProcess(PROCESS_QUERY_INFORMATION, 0, p.Id);
+            if (hProcess == System.IntPtr.Zero)
             {
                 // If the process cannot be opened, the updater is not started and the stored start
                 // time stays as it was.
                 return;
             }
-			// Only the creation time is used; exit, kernel and user times all land in lolongTime
+			// Only the creation time is used; exit, kernel and user times all land in ignoredTime
 			// and are discarded.
-			long ticksCreation = 0, lolongTime = 0;
-			if(GetProcessTimes(hwndProcess, ref ticksCreation, ref lolongTime, ref lolongTime, ref lolongTime)==0)
+			long ticksCreation = 0, ignoredTime = 0;
+			if(GetProcessTimes(hProcess, ref ticksCreation, ref ignoredTime, ref ignoredTime, ref ignoredTime)==0)
 			{
 				return;
 			}
