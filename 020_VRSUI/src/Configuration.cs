@@ -167,18 +167,15 @@ namespace VRSUI
 		}
 
 		public static void SaveSetting (String SectionName, String SettingName, int SettingValue) {
-			int intValue = SettingValue;
-			Configuration.SaveSetting(SectionName, SettingName, intValue.ToString());
+			Configuration.SaveSetting(SectionName, SettingName, SettingValue.ToString());
 		}
 
 		public static void SaveSetting (String SectionName, String SettingName, bool SettingValue) {
-			bool boolValue = SettingValue;
-			Configuration.SaveSetting(SectionName, SettingName, boolValue.ToString());
+			Configuration.SaveSetting(SectionName, SettingName, SettingValue.ToString());
 		}
 
 		public static void SaveSetting (String SectionName, String SettingName, DateTime SettingValue) {
-			DateTime dateValue = SettingValue;
-			Configuration.SaveSetting (SectionName, SettingName, dateValue.ToShortDateString());
+			Configuration.SaveSetting (SectionName, SettingName, SettingValue.ToShortDateString());
 		}
 
         #region Misc methods

@@ -111,8 +111,7 @@ namespace VRSUI
 
 		public static string getHelpFilePath ()
     {
-      string strHelpPath = getDocumentPath ("Info.Doc.Help");
-      return strHelpPath;
+      return getDocumentPath ("Info.Doc.Help");
     }
     
     private static string getDocumentPath (string strDocumentId)

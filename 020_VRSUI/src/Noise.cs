@@ -734,8 +734,7 @@ namespace VRSUI
                         Param1 = Utility.ConvertToObject(m_ErosionDilation);
                         m_CondorSettings.SetSetting(eCondor_SettingID.eCondor_ErosionDilation, ref Param1, 0, 0);
                         EventLogger.log("Fill Holes = " + chkFillHolesEnable.Checked.ToString());
-                        bool FillHoles = chkFillHolesEnable.Checked;
-                        Value = Utility.ConvertToObject(FillHoles);
+                        Value = Utility.ConvertToObject(chkFillHolesEnable.Checked);
                         m_CondorSettings.SetSetting(eCondor_SettingID.eCondor_FillHoles, ref Value, 0, 0);
 
                         EventLogger.log("Performing a rescan");

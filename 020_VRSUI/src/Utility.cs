@@ -17,20 +17,17 @@ namespace VRSUI
 
         public static object ConvertToObject(int val)
         {
-            int res = val;
-            return res;
+            return val;
         }
 
         public static object ConvertToObject(long val)
         {
-            long res = val;
-            return res;
+            return val;
         }
 
         public static object ConvertToObject(string str)
         {
-            string res = str;
-            return res;
+            return str;
         }
 
 

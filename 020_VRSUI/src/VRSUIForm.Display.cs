@@ -891,7 +891,7 @@ namespace VRSUI
                 m_StatusBar.Panels[1].Text = string.Format(StringResourceManager.getString("Info.StatusBar.SizePanelString"), m_DetectedImageWidth, m_DetectedImageHeight);                                                                          				m_StatusBar.Panels[1].ToolTipText = string.Format(StringResourceManager.getString("Info.StatusBar.SizePanelTooltipString"), m_DetectedImageWidth, m_DetectedImageHeight);
 
 				// Skew
-				double dSkew = (double)m_DetectedSkew / (double)100.0;
+				double dSkew = m_DetectedSkew / 100.0;
 
 				if( dSkew > 180 )
 					dSkew -= 360;

@@ -525,8 +525,7 @@ public partial class ViewerControl : System.Windows.Forms.UserControl
 		private static int VarPtr(object o)
 		{
 			GCHandle gch = GCHandle.Alloc(o,GCHandleType.Pinned);
-			int function_result = ((IntPtr) gch.AddrOfPinnedObject()).ToInt32();
-			return function_result;
+			return gch.AddrOfPinnedObject().ToInt32();
 		}
 
 	#endregion
