@@ -517,17 +517,17 @@ namespace VRSUI
 				//			10	100% zoom
 				//			12	200% zoom
 
-				if (tbrZoom.ImageIndex == 2)
+				if (tbrZoom.ImageIndex == (int)ImageIndexes.eIdxFitAll)
 					ZoomToLevel((int)eZoomLevel.eFitToWindow);
-				else if (tbrZoom.ImageIndex == 4)
+				else if (tbrZoom.ImageIndex == (int)ImageIndexes.eIdxFit25)
 					ZoomToLevel((int)eZoomLevel.e25Percent);
-				else if( tbrZoom.ImageIndex == 6 )
+				else if( tbrZoom.ImageIndex == (int)ImageIndexes.eIdxFit50 )
 					ZoomToLevel((int)eZoomLevel.e50Percent);
-				else if( tbrZoom.ImageIndex == 8 )
+				else if( tbrZoom.ImageIndex == (int)ImageIndexes.eIdxFit75 )
 					ZoomToLevel((int)eZoomLevel.e75Percent);
-				else if( tbrZoom.ImageIndex == 10 )
+				else if( tbrZoom.ImageIndex == (int)ImageIndexes.eIdxFit100 )
 					ZoomToLevel((int)eZoomLevel.e100Percent);
-				else if( tbrZoom.ImageIndex == 12 )
+				else if( tbrZoom.ImageIndex == (int)ImageIndexes.eIdxFit200 )
 					ZoomToLevel((int)eZoomLevel.e200Percent);
 			}
 		}
@@ -553,27 +553,27 @@ namespace VRSUI
 				switch( zoomfactor )
 				{
 					case (int)eZoomLevel.e25Percent:
-                        tbrZoom.ImageIndex = 4;
+                        tbrZoom.ImageIndex = (int)ImageIndexes.eIdxFit25;
                         tbrZoom.ToolTipText = StringResourceManager.getString("Info.Zoom25.TooltipString");
                         break;
 					case (int)eZoomLevel.e50Percent:
-                        tbrZoom.ImageIndex = 6;
+                        tbrZoom.ImageIndex = (int)ImageIndexes.eIdxFit50;
                         tbrZoom.ToolTipText = StringResourceManager.getString("Info.Zoom50.TooltipString");
                         break;
 					case (int)eZoomLevel.e75Percent:
-                        tbrZoom.ImageIndex = 8;
+                        tbrZoom.ImageIndex = (int)ImageIndexes.eIdxFit75;
                         tbrZoom.ToolTipText = StringResourceManager.getString("Info.Zoom75.TooltipString");
                         break;
 					case (int)eZoomLevel.e100Percent:
-                        tbrZoom.ImageIndex = 10;
+                        tbrZoom.ImageIndex = (int)ImageIndexes.eIdxFit100;
                         tbrZoom.ToolTipText = StringResourceManager.getString("Info.Zoom100.TooltipString");
                         break;
 					case (int)eZoomLevel.e200Percent:
-                        tbrZoom.ImageIndex = 12;
+                        tbrZoom.ImageIndex = (int)ImageIndexes.eIdxFit200;
                         tbrZoom.ToolTipText = StringResourceManager.getString("Info.Zoom200.TooltipString");
                         break;
 					default:
-                        tbrZoom.ImageIndex = 2;
+                        tbrZoom.ImageIndex = (int)ImageIndexes.eIdxFitAll;
                         tbrZoom.ToolTipText = StringResourceManager.getString("Info.ZoomFit.TooltipString");
                         break;
 				}
@@ -742,7 +742,7 @@ namespace VRSUI
                 EventLogger.log("Zoom factor is " + zoomfactor.ToString());
 
                 // Do not fit all
-                if (zoomfactor != 0)
+                if (zoomfactor != (int)eZoomLevel.eFitToWindow)
                 {
                     m_ViewerCtl.FitAll = false;
                     EventLogger.log("Zooming to factor");

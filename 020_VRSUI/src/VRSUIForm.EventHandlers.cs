@@ -510,7 +510,7 @@ namespace VRSUI
 				FitWindow();
 				// A double-click fits the image to the window, and the zoom controls are then set
 				// to level 0, the fit level.
-				UpdateZoomControls(0);
+				UpdateZoomControls((int)eZoomLevel.eFitToWindow);
 			}
 			catch(Exception ex)
 			{
@@ -1057,17 +1057,17 @@ namespace VRSUI
 			//draw the image
 			System.Drawing.Image img = null;
 			if(miSender == Fit25Menu)
-				img = ToolbarImageList.Images[4];
+				img = ToolbarImageList.Images[(int)ImageIndexes.eIdxFit25];
 			else if(miSender == Fit50Menu)
-				img = ToolbarImageList.Images[6];
+				img = ToolbarImageList.Images[(int)ImageIndexes.eIdxFit50];
 			else if(miSender == Fit75Menu)
-				img = ToolbarImageList.Images[8];
+				img = ToolbarImageList.Images[(int)ImageIndexes.eIdxFit75];
 			else if(miSender == Fit100Menu)
-				img = ToolbarImageList.Images[10];
+				img = ToolbarImageList.Images[(int)ImageIndexes.eIdxFit100];
 			else if(miSender == Fit200Menu)
-				img = ToolbarImageList.Images[12];
+				img = ToolbarImageList.Images[(int)ImageIndexes.eIdxFit200];
 			else
-				img = ToolbarImageList.Images[2];
+				img = ToolbarImageList.Images[(int)ImageIndexes.eIdxFitAll];
 
 			if(img != null)
 				e.Graphics.DrawImage(img, e.Bounds.X + 1, e.Bounds.Y + 1, cMenuIconWidth, cMenuIconHeight);
@@ -1083,17 +1083,17 @@ namespace VRSUI
 		private void ZoomToolbarButton_Click(object sender, System.EventArgs e)
 		{
 			if(sender == FitAllMenu)
-				ZoomToLevel(0);
+				ZoomToLevel((int)eZoomLevel.eFitToWindow);
 			else if(sender == Fit25Menu)
-				ZoomToLevel(1);
+				ZoomToLevel((int)eZoomLevel.e25Percent);
 			else if(sender == Fit50Menu)
-				ZoomToLevel(2);
+				ZoomToLevel((int)eZoomLevel.e50Percent);
 			else if(sender == Fit75Menu)
-				ZoomToLevel(3);
+				ZoomToLevel((int)eZoomLevel.e75Percent);
 			else if(sender == Fit100Menu)
-				ZoomToLevel(4);
+				ZoomToLevel((int)eZoomLevel.e100Percent);
 			else if(sender == Fit200Menu)
-				ZoomToLevel(8);
+				ZoomToLevel((int)eZoomLevel.e200Percent);
 		}
 
 		#endregion

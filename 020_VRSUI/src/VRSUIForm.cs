@@ -360,24 +360,24 @@ namespace VRSUI
                 // The zoom images come in pairs, so both indices of a pair (4 and 5 for 25%) give
                 // the same tooltip. Any index outside 4 to 13 falls through to the fit-to-window
                 // tooltip.
-                case 4:
-                case 5:
+                case (int)ImageIndexes.eIdxFit25:
+                case (int)ImageIndexes.eIdxFit25Gray:
                     tbrZoom.ToolTipText = StringResourceManager.getString("Info.Zoom25.TooltipString");
                     break;
-                case 6:
-                case 7:
+                case (int)ImageIndexes.eIdxFit50:
+                case (int)ImageIndexes.eIdxFit50Gray:
                     tbrZoom.ToolTipText = StringResourceManager.getString("Info.Zoom50.TooltipString");
                     break;
-                case 8:
-                case 9:
+                case (int)ImageIndexes.eIdxFit75:
+                case (int)ImageIndexes.eIdxFit75Gray:
                     tbrZoom.ToolTipText = StringResourceManager.getString("Info.Zoom75.TooltipString");
                     break;
-                case 10:
-                case 11:
+                case (int)ImageIndexes.eIdxFit100:
+                case (int)ImageIndexes.eIdxFit100Gray:
                     tbrZoom.ToolTipText = StringResourceManager.getString("Info.Zoom100.TooltipString");
                     break;
-                case 12:
-                case 13:
+                case (int)ImageIndexes.eIdxFit200:
+                case (int)ImageIndexes.eIdxFit200Gray:
                     tbrZoom.ToolTipText = StringResourceManager.getString("Info.Zoom200.TooltipString");
                     break;
                 default:
