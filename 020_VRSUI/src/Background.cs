@@ -784,7 +784,7 @@ namespace VRSUI
 					m_ColorSelection = eColorChoice.eAutomatic;
 					// Colour, smoothing and snap changes are scheduled with a short 10 ms delay; a
 					// sensitivity change typed while the accept button is enabled waits 300 ms.
-					if(this.SendChangesToServer ) { StartTimer(10); }
+					if(this.SendChangesToServer ) { StartTimer(Utility.SingleEventDelayTime); }
 				}
 			}
 		}
@@ -796,7 +796,7 @@ namespace VRSUI
 				if(m_ColorSelection != eColorChoice.eBlack) {
 					EventLogger.log("Background color selection set to black");
 					m_ColorSelection = eColorChoice.eBlack;
-					if(this.SendChangesToServer ) { StartTimer(10); }
+					if(this.SendChangesToServer ) { StartTimer(Utility.SingleEventDelayTime); }
 				}
 			}
 		}
@@ -808,7 +808,7 @@ namespace VRSUI
 				if(m_ColorSelection != eColorChoice.eWhite) {
 					EventLogger.log("Background color selection set to white");
 					m_ColorSelection = eColorChoice.eWhite;
-					if(this.SendChangesToServer ) { StartTimer(10); }
+					if(this.SendChangesToServer ) { StartTimer(Utility.SingleEventDelayTime); }
 				}
 			}
 		}
@@ -816,7 +816,7 @@ namespace VRSUI
 		private void chkSmoothing_CheckedChanged(object sender, System.EventArgs e)	{
 			if(this.RespondToUIChanges) {
 				m_EnableColorSaturation = chkSmoothing.Checked;
-				if(this.SendChangesToServer ) { StartTimer(10); }
+				if(this.SendChangesToServer ) { StartTimer(Utility.SingleEventDelayTime); }
 			}
 		}
 
@@ -842,9 +842,9 @@ namespace VRSUI
 							BackgroundSensitivitySlider.Value = m_BackgroundSensitivity;
 						}
 						if(Utility.AcceptButtonEnabled) {
-							StartTimer(300);
+							StartTimer(Utility.MultiEventDelayTime);
 						} else {
-							StartTimer(10);
+							StartTimer(Utility.SingleEventDelayTime);
 						}
 					}
 				}
@@ -858,7 +858,7 @@ namespace VRSUI
 		private void chkSnapToWhite_CheckedChanged(object sender, System.EventArgs e) {
 			if(this.RespondToUIChanges) {
 				m_SnapToWhite = chkSnapToWhite.Checked;
-				if(this.SendChangesToServer ) { StartTimer(10); }
+				if(this.SendChangesToServer ) { StartTimer(Utility.SingleEventDelayTime); }
 			}
 		}
 

@@ -747,7 +747,7 @@ namespace VRSUI
                 {
                     // A short delay for checkbox changes, compared with the longer delay used
                     // while the counter is being typed into.
-                    StartTimer(10);
+                    StartTimer(Utility.SingleEventDelayTime);
                 }
             }
         }
@@ -785,11 +785,11 @@ namespace VRSUI
                         // time to keep adjusting before the engine is updated.
                         if (Utility.AcceptButtonEnabled)
                         {
-                            StartTimer(300);
+                            StartTimer(Utility.MultiEventDelayTime);
                         }
                         else
                         {
-                            StartTimer(10);
+                            StartTimer(Utility.SingleEventDelayTime);
                         }
                     }
                 }
@@ -941,7 +941,7 @@ namespace VRSUI
             // also clears SendChangesToServer, so loading still schedules no write.
             if (SendChangesToServer)
             {
-                StartTimer(10);
+                StartTimer(Utility.SingleEventDelayTime);
             }
         }
         #endregion 
@@ -954,7 +954,7 @@ namespace VRSUI
 
                 if (SendChangesToServer)
                 {
-                    StartTimer(10);
+                    StartTimer(Utility.SingleEventDelayTime);
                 }
             }
         

@@ -1597,7 +1597,7 @@ namespace VRSUI
 		{
 			if(RespondToUIChanges && SendChangesToServer)
 			{
-				StartTimer(10);
+				StartTimer(Utility.SingleEventDelayTime);
 			}
 		}
 
@@ -1605,7 +1605,7 @@ namespace VRSUI
 		{
 			if(RespondToUIChanges && SendChangesToServer)
 			{
-				StartTimer(10);
+				StartTimer(Utility.SingleEventDelayTime);
 			}
 		}
 
@@ -1613,7 +1613,7 @@ namespace VRSUI
 		{
 			if(RespondToUIChanges && SendChangesToServer)
 			{
-				StartTimer(10);
+				StartTimer(Utility.SingleEventDelayTime);
 			}
 		}
 
@@ -1625,7 +1625,7 @@ namespace VRSUI
 
 				if(SendChangesToServer)
 				{
-					StartTimer(10);
+					StartTimer(Utility.SingleEventDelayTime);
 				}
 			}	
 		}
@@ -1711,11 +1711,11 @@ namespace VRSUI
 					if (Utility.AcceptButtonEnabled)
 					{
 						// Give a little more time if it should not already be active.
-						StartTimer(300);
+						StartTimer(Utility.MultiEventDelayTime);
 					}
 					else
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 				finally
@@ -1768,7 +1768,7 @@ namespace VRSUI
 						UncheckAutoBrightness();
 					}
 
-					StartTimer(300);
+					StartTimer(Utility.MultiEventDelayTime);
 				}
 			}	
 		}
@@ -1798,11 +1798,11 @@ namespace VRSUI
 						if (Utility.AcceptButtonEnabled)
 						{
 							// Give a little more time if it should not already be active.
-							StartTimer(300);
+							StartTimer(Utility.MultiEventDelayTime);
 						}
 						else
 						{
-							StartTimer(10);
+							StartTimer(Utility.SingleEventDelayTime);
 						}
 					}
 				}
@@ -1868,7 +1868,7 @@ namespace VRSUI
 				{
 					m_AdvThreshPerf = AdvThreshSlider.Value;
 					AdvThreshCounter.Value = m_AdvThreshPerf;
-					StartTimer(300);
+					StartTimer(Utility.MultiEventDelayTime);
 				}
 			}	
 		}
@@ -1892,11 +1892,11 @@ namespace VRSUI
 						if (Utility.AcceptButtonEnabled)
 						{
 							// Give a little more time if it should not already be active.
-							StartTimer(300);
+							StartTimer(Utility.MultiEventDelayTime);
 						}
 						else
 						{
-							StartTimer(10);
+							StartTimer(Utility.SingleEventDelayTime);
 						}
 					}
 				}
@@ -1944,7 +1944,7 @@ namespace VRSUI
 
 				if(SendChangesToServer)
 				{
-					StartTimer(10);
+					StartTimer(Utility.SingleEventDelayTime);
 				}
 			}	
 		}

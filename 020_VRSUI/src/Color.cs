@@ -956,7 +956,7 @@ namespace VRSUI
 
 				if (SendChangesToServer)
 				{
-					StartTimer(10);
+					StartTimer(Utility.SingleEventDelayTime);
 				}
 			}
 		}
@@ -1020,11 +1020,11 @@ namespace VRSUI
 					// even when the value did not change.
 					if (Utility.AcceptButtonEnabled)
 					{
-						StartTimer(300);
+						StartTimer(Utility.MultiEventDelayTime);
 					}
 					else
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}
@@ -1053,7 +1053,7 @@ namespace VRSUI
 
 				if (SendChangesToServer)
 				{
-					StartTimer(10);
+					StartTimer(Utility.SingleEventDelayTime);
 				}
 			}
 		}
@@ -1108,11 +1108,11 @@ namespace VRSUI
 
 					if (Utility.AcceptButtonEnabled)
 					{
-						StartTimer(300);
+						StartTimer(Utility.MultiEventDelayTime);
 					}
 					else
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}
@@ -1129,7 +1129,7 @@ namespace VRSUI
 				m_DropBGForBitonalFG = chkDropBGForBitonalFG.Checked;
 				if (SendChangesToServer)
 				{
-					StartTimer(10);
+					StartTimer(Utility.SingleEventDelayTime);
 				}
 			}
 		}
@@ -1161,7 +1161,7 @@ namespace VRSUI
 					m_ColorSelection = eColorChoice.eAutomatic;
 					if (SendChangesToServer)
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}
@@ -1178,7 +1178,7 @@ namespace VRSUI
 					m_ColorSelection = eColorChoice.eColor;
 					if (SendChangesToServer)
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}
@@ -1195,7 +1195,7 @@ namespace VRSUI
 					m_ColorSelection = eColorChoice.eBitonal;
 					if (SendChangesToServer)
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}

@@ -771,7 +771,7 @@ namespace VRSUI
                     }
                     // Unlike the sliders, the combo starts the delay only while sending is on.
                     if (m_SendChangesToServer.Value == true)
-                        StartTimer(10);               
+                        StartTimer(Utility.SingleEventDelayTime);               
                 }
         }
 
@@ -787,7 +787,7 @@ namespace VRSUI
                     }
                     // Slider moves use a longer delay than the combo and checkbox (10 ms), so a
                     // drag sends only the last position.
-                    StartTimer(300);              
+                    StartTimer(Utility.MultiEventDelayTime);              
 
                 }
         }
@@ -801,7 +801,7 @@ namespace VRSUI
                     {
                         m_DespeckleLevel = SpeckleRemovalFilterSlider.Value;
                     }
-                    StartTimer(300);               
+                    StartTimer(Utility.MultiEventDelayTime);               
                 }
         }
         private void OnSetSettings()
@@ -942,7 +942,7 @@ namespace VRSUI
         {
             if (m_RespondToUIChanges.Value == true)
             {
-                StartTimer(10);
+                StartTimer(Utility.SingleEventDelayTime);
             }
         }
     }

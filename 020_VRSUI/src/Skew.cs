@@ -577,7 +577,7 @@ namespace VRSUI
 					m_EnableAutoOrientation = chkAutoOrientation.Checked;
 					if(m_SendChangesToServer)
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}
@@ -596,7 +596,7 @@ namespace VRSUI
 					m_EnableEdgeCleanup = chkEdgeCleanup.Checked;
 					if(m_SendChangesToServer)
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}
@@ -623,7 +623,7 @@ namespace VRSUI
 					}
 					if(m_SendChangesToServer)
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}
@@ -664,7 +664,7 @@ namespace VRSUI
 					SendChangesToServer = PrevSendChanges;
 					if(m_SendChangesToServer)
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}
@@ -695,11 +695,11 @@ namespace VRSUI
 					// If the UI is busy, delay processing
 					if (Utility.AcceptButtonEnabled)
 					{
-						StartTimer(300);
+						StartTimer(Utility.MultiEventDelayTime);
 					}
 					else
 					{
-						StartTimer(10);
+						StartTimer(Utility.SingleEventDelayTime);
 					}
 				}
 			}
