@@ -28,8 +28,8 @@ namespace VRSUI
 		/// Required designer variable.
 		/// </summary>
 		private System.ComponentModel.Container components = null;
-		private Pen gBlackPen = new Pen(System.Drawing.Color.Black,1);
-		private Pen gBluePen = new Pen(System.Drawing.Color.DodgerBlue,4);
+		private Pen gBlackPen = new Pen(System.Drawing.Color.Black,gBlackPenWidth);
+		private Pen gBluePen = new Pen(System.Drawing.Color.DodgerBlue,gBluePenWidth);
 
 		/// <summary>
 		/// Pixel margins between the DrawingBox edges and the plot axes.
@@ -825,9 +825,9 @@ namespace VRSUI
 			int x = e.X;
 			int y = e.Y;
 			x -= XLeftOffset;
-			// Flips y so the bottom axis is 0; the 6 matches YBottomOffset. With a height of 112,
+			// Flips y so the bottom axis is 0. With a height of 112,
 			// e.Y 56 gives y = 50 and vy = 50.
-			y = DrawingBox.Height - y - 6;
+			y = DrawingBox.Height - y - YBottomOffset;
 			
 			//Need to Translate Pic box into valance 0 - 100
 			int vy = y*100/(DrawingBox.Height - YTopOffset - YBottomOffset);

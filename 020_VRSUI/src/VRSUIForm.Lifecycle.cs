@@ -1006,7 +1006,7 @@ namespace VRSUI
                 // Run through each Tab and record the longest width required to display the tab
                 // Also track the total height required to display all tabs, command panel and header
                 //
-                m_RequiredControlPanelWidth = 100;
+                m_RequiredControlPanelWidth = c_MinimumControlPanelWidth;
                 for (int nTab = 0; nTab < m_TabSizes.Count; nTab++)
                 {
                     Size TabSize = (Size)m_TabSizes[nTab];
@@ -1051,7 +1051,7 @@ namespace VRSUI
                 // room for the viewer panel and height of all the tabs
                 // Add 4 to account for panel border
                 //
-                m_MinimumWidth = m_RequiredControlPanelWidth + 150 + 4;
+                m_MinimumWidth = m_RequiredControlPanelWidth + c_MinimumViewerWidth + 4;
                 // The height sums one button per adjustment tab, the commands panel, the label,
                 // 100 pixels for the viewer and two 4-pixel borders. It assumes all buttons share
                 // the height of the clarity button.
