@@ -533,13 +533,13 @@ namespace VRSUI
                     //
                     // Retrieve delete setting
                     //
-                    int DeleteBlankPages = (int)m_CondorSettings.GetSetting(CONDORCENTRALLib.eCondor_SettingID.eCondor_DetectOnly,
+                    int DetectOnly = (int)m_CondorSettings.GetSetting(CONDORCENTRALLib.eCondor_SettingID.eCondor_DetectOnly,
                        0,
                        (int)CONDORCENTRALLib.eCondor_SettingFlags.eCondor_ExcludeLive);
 
                     // The engine flag means "detect only", so it is inverted here: 1 means pages
                     // are kept, anything else means they are deleted.
-                    if (DeleteBlankPages == 1)
+                    if (DetectOnly == 1)
                     {
                         m_DeleteBlankPages = false;
                     }

@@ -485,7 +485,7 @@ namespace VRSUI
 							// degree are dropped.
 							int iAngle = (int)(m_SkewAngle * 100);
 							int iOffsetAngle = 0;
-							int iPolarEnabled = 1;
+							int iPolarOrigin = 1;
 							// The angle is held in hundredths of a degree, 0 to 35999 after
 							// negative chart angles are wrapped. It is split into an origin flag
 							// (1, 2, 4 or 8 for the 0, 90, 180 and 270 degree quadrants) and an
@@ -494,7 +494,7 @@ namespace VRSUI
 							// degrees gives 35000, origin 1 and offset -1000.
 							if (iAngle > 31500 || iAngle <= 4500)
 							{
-								iPolarEnabled = 1;
+								iPolarOrigin = 1;
 								if(iAngle >= 31500)
 									iOffsetAngle = iAngle - 36000;
 								else
@@ -502,21 +502,21 @@ namespace VRSUI
 							}
 							else if(iAngle > 4500 && iAngle < 13500)
 							{
-								iPolarEnabled = 2;
+								iPolarOrigin = 2;
 								iOffsetAngle = iAngle - 9000;
 							}
 							else if(iAngle <= 22500 && iAngle >= 13500)
 							{
-								iPolarEnabled = 4;
+								iPolarOrigin = 4;
 								iOffsetAngle = iAngle - 18000;
 							}
 							else
 							{
-								iPolarEnabled = 8;
+								iPolarOrigin = 8;
 								iOffsetAngle = iAngle - 27000;
 							}
-							EventLogger.log("Polar origin = " + iPolarEnabled.ToString());
-							Value = Utility.ConvertToObject(iPolarEnabled);
+							EventLogger.log("Polar origin = " + iPolarOrigin.ToString());
+							Value = Utility.ConvertToObject(iPolarOrigin);
 							m_CondorSettings.SetSetting(CONDORCENTRALLib.eCondor_SettingID.v8_Grayscale_AutoDeskewRotateOrigin, ref Value, 0, 0);
 							EventLogger.log("Offset skew angle = " + iOffsetAngle.ToString());
 							Value = Utility.ConvertToObject(iOffsetAngle);
