@@ -129,7 +129,7 @@ void GetWindowModuleFileName(intptr_t hWnd, char *fileName, int max)
 }
 
 /*
- * kernel32: OpenProcess and GetProcessTimes, for 020 VRSUI (VRSUIForm.5.cs LaunchUpdateManager,
+ * kernel32: OpenProcess and GetProcessTimes, for 020 VRSUI (VRSUIForm.EventHandlers.cs LaunchUpdateManager,
  * the host process's start time). A process handle here is the process id; the times come from
  * /proc as FILETIME values (100 ns units; the creation time since 1601).
  * user32: MessageBeep, for the viewers of 018 and 020 (ViewerControl.cs); there is no sound.
