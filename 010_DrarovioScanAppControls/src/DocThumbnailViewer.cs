@@ -159,13 +159,14 @@ namespace Drarovio.ScanApp.Controls
 
         void thumbBrowser_VScrollPropertiesChanged(object sender, ImageBrowser<SimpleGroupId, SimpleItemId>.SimpleScrollEventArgs e)
         {
-            // Setting Value raises ValueChanged, which scrolls the browser to the position it just
-            // reported.
-            vScrollBar1.Value = e.Value;
+            // The range is set first, so a position beyond the old range is not refused.
             vScrollBar1.Minimum = e.Minimum;
             vScrollBar1.Maximum = e.Maximum;
             vScrollBar1.SmallChange = e.SmallChange;
             vScrollBar1.LargeChange = e.LargeChange;
+            // Setting Value raises ValueChanged, which scrolls the browser to the position it just
+            // reported.
+            vScrollBar1.Value = e.Value;
 
         }
         void thumbBrowser_SelectedItemsMoved(object sender, ImageBrowser<SimpleGroupId, SimpleItemId>.WithinGroupEventArgs e)
