@@ -178,14 +178,14 @@ namespace Drarovio.ScanApp.Controls
 		/// <param name="filename">The path to the TIFF or PDF file.</param>
 		/// <param name="pageNum">The page number in the file to extract</param>
 		/// <param name="outputfileName">The path to the new (single page) file to create.</param>
-		/// <returns>0 if all clean, or the error value returned from the Internet Format.DLL</returns>
+		/// <returns>0 if all clean, -1 if the file is missing, or the error value returned from the Internet Format.DLL</returns>
 		public int ExtractPage(
 			string filename,
 			int pageNum,
 			string outputfileName)
 		{
-			int retval = 0 ;
-			// A missing source file skips extraction and returns 0, the same value as a clean run.
+			int retval = -1 ;
+			// A missing source file skips extraction and returns -1, an error value.
 			if(File.Exists(filename))
 			{
 				try

@@ -115,7 +115,7 @@ namespace Tests.ScanAppControls
 		}
 
 		// Thumbnails fit the size and keep the page's shape; a missing file gives none and leaves
-		// nothing behind, and an unreadable one is refused.
+		// nothing behind, its page is not extracted, and an unreadable one is refused.
 		[Fact]
 		public void ThumbnailsFitTheSizeAndKeepTheShape()
 		{
@@ -130,6 +130,8 @@ namespace Tests.ScanAppControls
 				Assert.Equal(new Size(50, 100), thumbnail.Size);
 				Assert.Same(thumbnail, provider.GetThumbnail(file, 100));
 				Assert.Null(provider.GetThumbnail(file + ".missing", 100));
+				using (IFImageAPI api = new IFImageAPI())
+					Assert.Equal(-1, api.ExtractPage(file + ".missing", 0, file + ".page"));
 
 				// A file that is no image is refused with the loader's reason.
 				File.WriteAllText(file, "no image");
